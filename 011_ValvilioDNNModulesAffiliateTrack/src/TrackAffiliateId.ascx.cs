@@ -1,0 +1,367 @@
+using System;
+using System.Collections.Specialized;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Web.Profile;
+using DotNetNuke;
+using DotNetNuke.Common.Utilities;
+using DotNetNuke.Services.Exceptions;
+using DotNetNuke.Services.Localization;
+using Valvilio.DNN.Modules.BuyNow;
+using DotNetNuke.Services.Log.EventLog;
+using DotNetNuke.Security.Membership;
+using DotNetNuke.Entities.Users;
+using DotNetNuke.Entities.Profile;
+using DotNetNuke.Security.Roles;
+using System.Net;
+using ASP;
+
+namespace Valvilio.DNN.Modules.AffiliateTracking
+{
+	public class TrackAffiliateId : DotNetNuke.Entities.Modules.PortalModuleBase
+	{
+		EventLogController objEventLog = new EventLogController();
+		RoleController roleController = new RoleController();
+		ProductsController product = new ProductsController();
+		
+		protected void Page_Init(System.Object sender, System.EventArgs e)
+        {
+            string url = Request.RawUrl.ToString();
+
+			if (Request["ccustname"] != null)
+			{
+				//If Clickbank, create their account
+				CustomerInfo objCustomer = new CustomerInfo();
+				objCustomer.FirstName = "Sam";
+				objCustomer.LastName = Request["ccustname"].ToString();
+				if (Request["ccuststate"] != null)
+				{
+					objCustomer.State = Request["ccuststate"].ToString();
+				}
+				if (Request["ccustcc"] != null)
+				{
+					objCustomer.Country = Request["ccustcc"].ToString();
+				}
+				if (Request["ccustemail"] != null)
+				{
+					objCustomer.Email = Request["ccustemail"].ToString();
+					objCustomer.DNNLogin = Request["ccustemail"].ToString();
+				}
+				objCustomer.Address1 = "";
+				objCustomer.Address2 = "";
+				objCustomer.City = "";
+				objCustomer.Contact = false;
+				objCustomer.IPAddress = "";
+				objCustomer.UDF = "";
+				objCustomer.UDTB1 = "";
+				objCustomer.UDTB2 = "";
+				objCustomer.CompanyName = "";
+				objCustomer.UDDate = Convert.ToDateTime("01/01/1900");
+				RegistrationController objController = new RegistrationController();
+				ProductsController objOrderController = new ProductsController();
+
+				//Create them as a BuyNow customer
+				int newId = objController.AddCustomer(objCustomer.FirstName, objCustomer.LastName, objCustomer.Address1, objCustomer.Address2, objCustomer.City, objCustomer.Country, objCustomer.State, objCustomer.Zip, objCustomer.WorkPhone, objCustomer.HomePhone, objCustomer.Email, objCustomer.DNNLogin, objCustomer.Contact, objCustomer.IPAddress, objCustomer.UDF, objCustomer.UDTB1, objCustomer.UDTB2, objCustomer.CompanyName, PortalId, objCustomer.UDDate);
+
+				//Also Store payment transaction 
+				int PaymentId = -1;
+				if (newId > 0)
+				{
+					PaymentHistoryInfo objPaymentInfo = new PaymentHistoryInfo();
+					objPaymentInfo.CustomerID = newId;
+					if (Request["ctransamount"] != null)
+					{
+						objPaymentInfo.Amount = Convert.ToDecimal(Request["ctransamount"]);
+					}
+					if (Request["ctranspaymentmethod"] != null)
+					{
+						objPaymentInfo.PayType = Request["ctranspaymentmethod"].ToString();
+					}
+					if (Request["ctransreceipt"] != null)
+					{
+						objPaymentInfo.TransID = Request["ctransreceipt"].ToString();
+					}
+					PaymentId = objController.AddPaymentHistory(objCustomer.CustomerID, objPaymentInfo.PayType, objPaymentInfo.Amount, "", "", "", objCustomer.Address1, objCustomer.City, objCustomer.State, objCustomer.Zip, objCustomer.Country, "", "false", objPaymentInfo.TransID, objCustomer.FirstName + "," + objCustomer.LastName, "", "", "");
+				}
+				int OrderId = -1;
+
+				//Also add the successful Clickbank order
+				if (PaymentId > 0)
+				{
+					StoreOrdersInfo objOrders = new StoreOrdersInfo();
+					objOrders.OrderDate = DateTime.Now;
+					objOrders.Status = "Open";
+					if (Request["ctransaffiliate"] != null)
+					{
+						objOrders.AffiliateId = Request["ctransaffiliate"].ToString();
+					}
+					if (Request["ccustname"] != null)
+					{
+						objOrders.ShipFirstName = Request["ccustname"].ToString();
+					}
+					if (Request["ccuststate"] != null)
+					{
+						objOrders.ShipState = Request["ccuststate"].ToString();
+					}
+					if (Request["ccustcc"] != null)
+					{
+						objOrders.ShipCountry = Request["ccustcc"].ToString();
+					}
+					OrderId = objOrderController.AddStoreOrders(objOrders);
+				}
+				if (OrderId > 0)
+				{
+					StoreOrderDetailsInfo objDetails = new StoreOrderDetailsInfo();
+					objDetails.OrderID = OrderId;
+					objDetails.PortalID = this.PortalId;
+					if (Request["cprodtitle"] != null)
+					{
+						objDetails.ProductName = Request["cprodtitle"].ToString();
+					}
+					if (Request["cproditem"] != null)
+					{
+						objDetails.ProductSKU = Request["cproditem"].ToString();
+					}
+					objOrderController.AddStoreOrderDetails(objDetails);
+				}
+
+				//And finally make them a DNN account
+				UserInfo newuser = CreateDNNAccount(objCustomer);
+				//Create the account in DNN
+				DotNetNuke.Security.Membership.UserCreateStatus status = UserController.CreateUser(ref newuser);
+				if (status == UserCreateStatus.Success)
+				{
+					newuser = UserController.GetUserByName(PortalId, newuser.Username);
+					//Add users to the correct role
+					ProductsInfo objProduct = new ProductsInfo();
+					objProduct = product.GetProductBySku(Request["cproditem"].ToString());
+					DotNetNuke.Security.Roles.RoleInfo role = new RoleInfo();
+					if (newuser != null && objProduct.AddDnnRole != null && objProduct.AddDnnRole.ToString().Length > 0)
+					{
+						//There is a role to be added
+						string roles = objProduct.AddDnnRole.ToString();
+						string expires = objProduct.RoleExpireDays.ToString();
+						string[] rolearray = new string[500];
+						//remove the trailing comma
+						roles = roles.Remove(roles.Length - 1, 1);
+						rolearray = roles.ToString().Split(',');
+
+						expires = expires.Remove(expires.Length - 1, 1);
+						expires.ToString().Split(',');
+
+						if (rolearray[0].Length > 0)
+						{
+							foreach (string role1 in rolearray)
+							{
+								roleController.AddUserRole(PortalId, newuser.UserID, Convert.ToInt32(role1), Null.NullDate);
+							}
+						}
+					}
+				}
+			}
+		}
+		
+		protected void Page_Load(System.Object sender, System.EventArgs e)
+		{
+			//Query the AffiliateID
+			string affiliateidname = "AffiliateId";
+			if (Settings["AffiliateIdName"] != null)
+			{
+				affiliateidname = Settings["AffiliateIdName"].ToString();
+			}
+			
+			if (Request[affiliateidname] != null)
+			{
+				//Check for session
+				if (Session["AffiliateId"] != null)
+				{
+					Session["AffiliateId"] = Request[affiliateidname].ToString();
+				}
+				else
+				{
+					Session.Add("AffiliateId", Request[affiliateidname].ToString());
+				}
+			}
+			
+			//Check for Clickbank URLs and process them
+			string url = Request.RawUrl.ToString();
+			
+			//Write the URLs to the log so we can see what is coming in
+			objEventLog.AddLog("Page Load event Clickbank URL", url, PortalSettings, -1, DotNetNuke.Services.Log.EventLog.EventLogController.EventLogType.ADMIN_ALERT);
+			NameValueCollection form = Request.Form;
+			string logCustomerName = "";
+			if (!string.IsNullOrEmpty(form["ccustname"]))
+			{
+				logCustomerName = form["ccustname"];
+			}
+			
+			objEventLog.AddLog("Customer name", logCustomerName, PortalSettings, -1, DotNetNuke.Services.Log.EventLog.EventLogController.EventLogType.ADMIN_ALERT);
+			
+			if (Request["ccustname"] != null)
+			{
+				//If Clickbank, create their account
+				var customer = new CustomerInfo();
+				customer.FirstName = "Sam";
+				customer.LastName = Request["ccustname"].ToString();
+				if (Request["ccuststate"] != null)
+				{
+					customer.State = Request["ccuststate"].ToString();
+				}
+				if (Request["ccustcc"] != null)
+				{
+					customer.Country = Request["ccustcc"].ToString();
+				}
+				if (Request["ccustemail"] != null)
+				{
+					customer.Email = Request["ccustemail"].ToString();
+					customer.DNNLogin = Request["ccustemail"].ToString();
+				}
+				customer.Address1 = "";
+				customer.Address2 = "";
+				customer.City = "";
+				customer.Contact = false;
+				customer.IPAddress = "";
+				customer.UDF = "";
+				customer.UDTB1 = "";
+				customer.UDTB2 = "";
+				customer.CompanyName = "";
+				customer.UDDate = Convert.ToDateTime("01/01/1900");
+				RegistrationController objController = new RegistrationController();
+				ProductsController objOrderController = new ProductsController();
+
+				//Create them as a BuyNow customer
+				int newId = objController.AddCustomer(customer.FirstName, customer.LastName, customer.Address1, customer.Address2, customer.City, customer.Country, customer.State, customer.Zip, customer.WorkPhone, customer.HomePhone, customer.Email, customer.DNNLogin, customer.Contact, customer.IPAddress, customer.UDF, customer.UDTB1, customer.UDTB2, customer.CompanyName, PortalId, customer.UDDate);
+
+				//Also Store payment transaction 
+				int PaymentId = -1;
+				if (newId > 0)
+				{
+					var payment = new PaymentHistoryInfo();
+					payment.CustomerID = newId;
+					if (Request["ctransamount"] != null)
+					{
+						payment.Amount = Convert.ToDecimal(Request["ctransamount"]);
+					}
+					if (Request["ctranspaymentmethod"] != null)
+					{
+						payment.PayType = Request["ctranspaymentmethod"].ToString();
+					}
+					if (Request["ctransreceipt"] != null)
+					{
+						payment.TransID = Request["ctransreceipt"].ToString();
+					}
+					PaymentId = objController.AddPaymentHistory(customer.CustomerID, payment.PayType, payment.Amount, "", "", "", customer.Address1, customer.City, customer.State, customer.Zip, customer.Country, "", "false", payment.TransID, customer.FirstName + "," + customer.LastName, "", "", "");
+				}
+				int OrderId = -1;
+
+				//Also add the successful Clickbank order
+				if (PaymentId > 0)
+				{
+					StoreOrdersInfo objOrders = new StoreOrdersInfo();
+					objOrders.OrderDate = DateTime.Now;
+					objOrders.Status = "Open";
+					if (Request["ctransaffiliate"] != null)
+					{
+						objOrders.AffiliateId = Request["ctransaffiliate"].ToString();
+					}
+					if (Request["ccustname"] != null)
+					{
+						objOrders.ShipFirstName = Request["ccustname"].ToString();
+					}
+					if (Request["ccuststate"] != null)
+					{
+						objOrders.ShipState = Request["ccuststate"].ToString();
+					}
+					if (Request["ccustcc"] != null)
+					{
+						objOrders.ShipCountry = Request["ccustcc"].ToString();
+					}
+					OrderId = objOrderController.AddStoreOrders(objOrders);
+				}
+				if (OrderId > 0)
+				{
+					StoreOrderDetailsInfo objDetails = new StoreOrderDetailsInfo();
+					objDetails.OrderID = OrderId;
+					objDetails.PortalID = this.PortalId;
+					if (Request["cprodtitle"] != null)
+					{
+						objDetails.ProductName = Request["cprodtitle"].ToString();
+					}
+					if (Request["cproditem"] != null)
+					{
+						objDetails.ProductSKU = Request["cproditem"].ToString();
+					}
+					objOrderController.AddStoreOrderDetails(objDetails);
+				}
+
+				//And finally make them a DNN account
+				UserInfo newuser = CreateDNNAccount(customer);
+				//Create the account in DNN
+				UserCreateStatus status = UserController.CreateUser(ref newuser);
+				if (status == UserCreateStatus.Success)
+				{
+					objEventLog.AddLog("Successfully create UserName", newuser.Username, PortalSettings, -1, DotNetNuke.Services.Log.EventLog.EventLogController.EventLogType.ADMIN_ALERT);
+					newuser = UserController.GetUserByName(PortalId, newuser.Username);
+					//Add users to the correct role
+					ProductsInfo objProduct = new ProductsInfo();
+					objProduct = product.GetProductBySku(Request["cproditem"].ToString());
+					RoleInfo role = new RoleInfo();
+					if (newuser != null && objProduct.AddDnnRole != null && objProduct.AddDnnRole.ToString().Length > 0)
+					{
+						//There is a role to be added
+						string roles = objProduct.AddDnnRole.ToString();
+						string expires = objProduct.RoleExpireDays.ToString();
+						string[] rolearray = new string[500];
+						//remove the trailing comma
+						roles = roles.Remove(roles.Length - 1, 1);
+						rolearray = roles.ToString().Split(',');
+
+						expires = expires.Remove(expires.Length - 1, 1);
+						expires.ToString().Split(',');
+
+						if (rolearray[0].Length > 0)
+						{
+							foreach (string role1 in rolearray)
+							{
+								roleController.AddUserRole(PortalId, newuser.UserID, Convert.ToInt32(role1), Null.NullDate);
+							}
+						}
+					}
+				}
+			}
+		}
+
+		private UserInfo CreateDNNAccount(CustomerInfo customer)
+		{
+			var newuser = new UserInfo();
+			newuser.PortalID = PortalId;
+			newuser.Username = customer.Email;
+			newuser.Email = customer.Email;
+			newuser.FirstName = customer.FirstName;
+			newuser.LastName = customer.LastName;
+			newuser.Membership.Username = customer.Email;
+			newuser.Profile.FirstName = customer.FirstName;
+			newuser.Profile.LastName = customer.LastName;
+			newuser.Profile.Street = customer.Address1 + " , " + customer.Address2;
+			newuser.Profile.PostalCode = customer.Zip;
+			newuser.Profile.City = customer.City;
+			newuser.Profile.Region = customer.StateText;
+			newuser.Profile.Cell = customer.WorkPhone;
+			newuser.Profile.Telephone = customer.HomePhone;
+			newuser.Email = customer.Email;
+			newuser.Profile.Country = customer.Country;
+			newuser.Profile.SetProfileProperty("Company", customer.CompanyName);
+			newuser.Membership.Email = customer.Email;
+			newuser.IsSuperUser = false;
+			newuser.Membership.Approved = true;
+			newuser.Membership.Password = "password";
+
+			newuser.DisplayName = customer.FirstName + " " + customer.LastName;
+			return newuser;
+		}
+	}
+}

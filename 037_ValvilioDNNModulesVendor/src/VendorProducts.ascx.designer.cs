@@ -1,0 +1,40 @@
+namespace Valvilio.DNN.Modules.Vendor {
+  public partial class VendorProducts {
+    protected global::System.Web.UI.WebControls.Button btnAdminMenu;
+    protected global::System.Web.UI.WebControls.Button btnEditProductNav;
+    protected global::System.Web.UI.WebControls.Button btnAddProductNav;
+    protected global::System.Web.UI.HtmlControls.HtmlTable ButtonRow;
+    protected global::System.Web.UI.WebControls.Label lblMessage;
+    protected global::System.Web.UI.WebControls.Label Label1;
+    protected global::System.Web.UI.WebControls.Label lblVendorName;
+    protected global::System.Web.UI.WebControls.Label lblVendorLabel;
+    protected global::System.Web.UI.WebControls.DropDownList ddlVendor;
+    protected global::System.Web.UI.WebControls.GridView grdVendorProduct;
+    protected global::System.Web.UI.WebControls.View viewEditProduct;
+    protected global::System.Web.UI.WebControls.Label lblEditorTitle;
+    protected global::System.Web.UI.WebControls.DropDownList ddlVendor1;
+    protected global::System.Web.UI.WebControls.Label lblProductName;
+    protected global::System.Web.UI.WebControls.DropDownList ddlProduct;
+    protected global::System.Web.UI.WebControls.TextBox txtQtyLimit;
+    protected global::System.Web.UI.WebControls.CompareValidator CVQtyLimit;
+    protected global::System.Web.UI.WebControls.TextBox txtQtyPurchased;
+    protected global::System.Web.UI.WebControls.CompareValidator cvQtyPurchased;
+    protected global::System.Web.UI.WebControls.TextBox txtQtyRefunded;
+    protected global::System.Web.UI.WebControls.CompareValidator cvQtyRefunded;
+    protected global::System.Web.UI.WebControls.TextBox txtQtyReturned;
+    protected global::System.Web.UI.WebControls.CompareValidator cvQtyReturned;
+    protected global::System.Web.UI.WebControls.Label lblReturnDate;
+    protected global::System.Web.UI.WebControls.TextBox txtReturnDate;
+    protected global::System.Web.UI.WebControls.Image calendar;
+    protected global::System.Web.UI.WebControls.Label lblReturnShipper;
+    protected global::System.Web.UI.WebControls.TextBox txtReturnShipper;
+    protected global::System.Web.UI.WebControls.TextBox txtReturnNotes;
+    protected global::System.Web.UI.WebControls.TextBox txtAdjustedNotes;
+    protected global::System.Web.UI.WebControls.TextBox txtComments;
+    protected global::System.Web.UI.WebControls.Button btnCancel;
+    protected global::System.Web.UI.WebControls.Button btnAddProduct;
+    protected global::System.Web.UI.WebControls.View viewAddProduct;
+    protected global::System.Web.UI.WebControls.MultiView mvMain;
+    protected global::System.Web.UI.WebControls.HiddenField hdProductID;
+  }
+}
