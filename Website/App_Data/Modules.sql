@@ -1,0 +1,6 @@
+-- The module registrations (the counterpart of the modules' manifests): module name, control key
+-- ('' = the view) and the control under Website/.
+INSERT INTO ModuleControls (ModuleName, ControlKey, ControlSrc) VALUES
+    ('Valvilio.AffiliateTracking', '', 'DesktopModules/Valvilio.AffiliateTracking/TrackAffiliateId.ascx'),
+    ('Valvilio.AffiliateTracking', 'Settings', 'DesktopModules/Valvilio.AffiliateTracking/AffiliateTrackingSettings.ascx')
+ON CONFLICT (ModuleName, ControlKey) DO UPDATE SET ControlSrc = EXCLUDED.ControlSrc;

@@ -1,0 +1,20 @@
+#!/usr/bin/env bash
+# Builds everything, makes a fresh test database from the schema files, starts the site on it at
+# 127.0.0.1:8089, runs the tests and stops what it started. Ends with "N passed, N failed".
+set -uo pipefail
+cd "$(dirname "$0")/.."
+dotnet build tests/Valvilio.Tests/Valvilio.Tests.csproj -nologo -v q || exit 1
+scripts/db.sh valvilio_test --fresh || exit 1
+site=/tmp/valvilio-test-site
+rm -rf "$site" && cp -r Website "$site"
+sed -i 's/Database=valvilio;/Database=valvilio_test;/' "$site/web.config"
+trap 'scripts/site.sh stop 8089' EXIT
+scripts/site.sh start "$site" 8089
+runner=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
+log=$(mktemp)
+mono "$runner" tests/Valvilio.Tests/bin/Debug/net48/Valvilio.Tests.dll | tee "$log"
+summary=$(grep -o 'Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*' "$log" | tail -1)
+read -r total errors failed skipped <<< "$(echo "$summary" | grep -o '[0-9]\+' | tr '\n' ' ')"
+failed=$(( ${failed:-1} + ${errors:-0} ))
+echo "$(( ${total:-0} - failed - ${skipped:-0} )) passed, $failed failed"
+[ -n "$summary" ] && [ "$failed" -eq 0 ]

@@ -1,0 +1,7 @@
+// Stand-in for the DotNetNuke host: namespaces that the modules import. Each holds the host type of
+// that name that the modules use; those that only are imported hold no type of use.
+namespace DotNetNuke.Entities.Controllers { public class HostController { } }
+namespace DotNetNuke.Services.Localization { public static class Localization { } }
+namespace DotNetNuke.Entities.Tabs { public class TabController { } }
+namespace DotNetNuke.Entities.Users { public class UserInfo { } }
+namespace DotNetNuke.Entities.Profile { internal class ImportedOnly { } }

@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace Valvilio.Tests
+{
+    /// <summary>A user's browser on the site: keeps its cookies, posts the form back as a browser does.</summary>
+    class Browser
+    {
+        readonly CookieContainer _cookies = new CookieContainer();
+        public string Html { get; private set; }
+        public Uri Address { get; private set; }
+
+        public string Open(string pathAndQuery)
+        {
+            return Send(new Uri(new Uri(Site.Url), pathAndQuery), null);
+        }
+
+        public string Open(int tabId, string query = "")
+        {
+            return Open("Default.aspx?tabid=" + tabId + query);
+        }
+
+        string Send(Uri address, string form)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(address);
+            request.CookieContainer = _cookies;
+            if (form != null)
+            {
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                byte[] body = Encoding.UTF8.GetBytes(form);
+                using (var stream = request.GetRequestStream())
+                    stream.Write(body, 0, body.Length);
+            }
+            HttpWebResponse response;
+            try { response = (HttpWebResponse)request.GetResponse(); }
+            catch (WebException e) when (e.Response != null) { response = (HttpWebResponse)e.Response; }
+            using (response)
+            using (var reader = new StreamReader(response.GetResponseStream()))
+            {
+                Address = response.ResponseUri;
+                Html = reader.ReadToEnd();
+                if (response.StatusCode != HttpStatusCode.OK)
+                    throw new InvalidOperationException(response.StatusCode + " from " + address + "\n" + Html);
+            }
+            return Html;
+        }
+
+        static string Attribute(string tag, string name)
+        {
+            var match = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+            return match.Success ? WebUtility.HtmlDecode(match.Groups[1].Value) : null;
+        }
+
+        /// <summary>The values the form would post: inputs, checked boxes, selected options, text areas.</summary>
+        public Dictionary<string, string> Fields()
+        {
+            var fields = new Dictionary<string, string>();
+            foreach (Match input in Regex.Matches(Html, "<input\\b[^>]*>", RegexOptions.IgnoreCase))
+            {
+                string name = Attribute(input.Value, "name"), type = (Attribute(input.Value, "type") ?? "text").ToLowerInvariant();
+                if (name == null || type == "submit" || type == "image" || type == "button" || type == "file"
+                    || ((type == "checkbox" || type == "radio") && Attribute(input.Value, "checked") == null))
+                    continue;
+                fields[name] = Attribute(input.Value, "value") ?? (type == "checkbox" ? "on" : "");
+            }
+            foreach (Match select in Regex.Matches(Html, "<select\\b[^>]*>.*?</select>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+            {
+                var options = Regex.Matches(select.Value, "<option\\b[^>]*>", RegexOptions.IgnoreCase).Cast<Match>().Select(m => m.Value).ToList();
+                string chosen = options.FirstOrDefault(o => Attribute(o, "selected") != null) ?? options.FirstOrDefault();
+                if (chosen != null)
+                    fields[Attribute(select.Value, "name")] = Attribute(chosen, "value");
+            }
+            foreach (Match area in Regex.Matches(Html, "<textarea\\b([^>]*)>(.*?)</textarea>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+                fields[Attribute(area.Value, "name")] = WebUtility.HtmlDecode(area.Groups[2].Value);
+            return fields;
+        }
+
+        /// <summary>The full name of the form field whose id ends with the given control id.</summary>
+        public string Name(string id)
+        {
+            var match = Regex.Match(Html, "name=\"([^\"]*\\$" + Regex.Escape(id) + "|" + Regex.Escape(id) + ")\"");
+            if (!match.Success)
+                throw new InvalidOperationException("no field " + id + " on " + Address + "\n" + Html);
+            return match.Groups[1].Value;
+        }
+
+        public string Value(string id)
+        {
+            return Fields()[Name(id)];
+        }
+
+        /// <summary>Posts the form back, with the given fields changed (control id, value, ...), through the named button.</summary>
+        public string Submit(string button, params string[] idsAndValues)
+        {
+            var fields = Fields();
+            for (int i = 0; i < idsAndValues.Length; i += 2)
+                fields[Name(idsAndValues[i])] = idsAndValues[i + 1];
+            string buttonName = Name(button);
+            fields[buttonName] = Attribute(Regex.Match(Html, "<input\\b[^>]*name=\"" + Regex.Escape(buttonName) + "\"[^>]*>").Value, "value") ?? "";
+            string action = Attribute(Regex.Match(Html, "<form\\b[^>]*>").Value, "action");
+            string form = string.Join("&", fields.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
+            return Send(new Uri(Address, action), form);
+        }
+    }
+}
