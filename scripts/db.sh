@@ -19,6 +19,6 @@ fi
 if [ "$(psql_as_postgres -c "SELECT 1 FROM pg_database WHERE datname = '$db'")" != 1 ]; then
     psql_as_postgres -c "CREATE DATABASE $db OWNER valvilio"
 fi
-for f in stubs/DotNetNuke/Schema.sql Website/App_Data/Modules.sql; do
+for f in stubs/DotNetNuke/Schema.sql BuyNow/Schema.sql Website/App_Data/Modules.sql; do
     PGOPTIONS="-c client_min_messages=warning" PGPASSWORD=valvilio psql -v ON_ERROR_STOP=1 -qtA -h 127.0.0.1 -U valvilio -d "$db" -f "$f" >/dev/null
 done

@@ -3,5 +3,4 @@
 namespace DotNetNuke.Entities.Controllers { public class HostController { } }
 namespace DotNetNuke.Services.Localization { public static class Localization { } }
 namespace DotNetNuke.Entities.Tabs { public class TabController { } }
-namespace DotNetNuke.Entities.Users { public class UserInfo { } }
 namespace DotNetNuke.Entities.Profile { internal class ImportedOnly { } }

@@ -38,3 +38,41 @@ CREATE TABLE IF NOT EXISTS ModuleControls (
     ControlSrc varchar(256) NOT NULL,
     PRIMARY KEY (ModuleName, ControlKey)
 );
+CREATE TABLE IF NOT EXISTS Users (
+    UserID serial PRIMARY KEY,
+    PortalID int NOT NULL DEFAULT 0,
+    Username varchar(100) NOT NULL,
+    Password varchar(100) NOT NULL,
+    FirstName varchar(50),
+    LastName varchar(50),
+    DisplayName varchar(128),
+    Email varchar(256),
+    IsSuperUser boolean NOT NULL DEFAULT false,
+    Approved boolean NOT NULL DEFAULT true
+);
+CREATE TABLE IF NOT EXISTS UserProfile (
+    UserID int NOT NULL REFERENCES Users,
+    PropertyName varchar(50) NOT NULL,
+    PropertyValue text,
+    PRIMARY KEY (UserID, PropertyName)
+);
+CREATE TABLE IF NOT EXISTS Roles (
+    RoleID serial PRIMARY KEY,
+    PortalID int NOT NULL DEFAULT 0,
+    RoleName varchar(50) NOT NULL
+);
+CREATE TABLE IF NOT EXISTS UserRoles (
+    UserID int NOT NULL REFERENCES Users,
+    RoleID int NOT NULL REFERENCES Roles,
+    ExpiryDate timestamp,
+    PRIMARY KEY (UserID, RoleID)
+);
+CREATE TABLE IF NOT EXISTS EventLog (
+    LogID serial PRIMARY KEY,
+    LogTypeKey varchar(35) NOT NULL,
+    PortalID int,
+    UserID int,
+    PropertyName varchar(200),
+    PropertyValue text,
+    LogCreateDate timestamp NOT NULL DEFAULT now()
+);

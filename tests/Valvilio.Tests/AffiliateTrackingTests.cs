@@ -1,3 +1,6 @@
+using System;
+using System.Data;
+using System.Linq;
 using DotNetNuke.Entities.Modules;
 using Valvilio.DNN.Modules.AffiliateTracking;
 using Xunit;
@@ -41,6 +44,53 @@ namespace Valvilio.Tests
             Assert.Equal("xyz", Capture(module, "", "one"));
 
             Assert.Equal("def", Capture(Site.AddModule("Valvilio.AffiliateTracking"), "AffiliateId=def&ref=abc", "two"));
+        }
+
+        static int NewRole(string name)
+        {
+            return Convert.ToInt32(Site.Scalar("INSERT INTO Roles (RoleName) VALUES (@p0) RETURNING RoleID", name));
+        }
+
+        /// <summary>ClickBank's notice of a sale of the product with that SKU to the customer of that e-mail.</summary>
+        static ModuleInfo ClickBankSale(string sku, string email)
+        {
+            var module = Site.AddModule("Valvilio.AffiliateTracking");
+            new Browser().Post("Default.aspx?tabid=" + module.TabID, "ccustname", "Smith", "ccuststate", "CA", "ccustcc", "US", "ccustemail", email,
+                "ctransamount", "19.95", "ctranspaymentmethod", "VISA", "ctransreceipt", "R-" + sku, "ctransaffiliate", "aff7",
+                "cprodtitle", "Guide", "cproditem", sku);
+            return module;
+        }
+
+        [Fact]
+        public void ClickBankSaleRecordsCustomerPaymentOrderAndLineOnceAndMakesTheUser()
+        {
+            int role = NewRole("ClickBank buyers");
+            Site.Scalar("INSERT INTO Products (ModelNumber, AddDnnRole, RoleExpireDays) VALUES ('CB-1', @p0, '30,')", role + ",");
+            var module = ClickBankSale("CB-1", "smith@example.com");
+
+            var customer = Site.Table("SELECT * FROM Customers WHERE Email = 'smith@example.com'");
+            Assert.Single(customer.Rows);
+            Assert.Equal("Smith", customer.Rows[0]["LastName"]);
+            var payment = Site.Table("SELECT * FROM PaymentHistory WHERE TransID = 'R-CB-1'");
+            Assert.Single(payment.Rows);
+            Assert.Equal(customer.Rows[0]["CustomerID"], payment.Rows[0]["CustomerID"]);
+            Assert.Equal(19.95m, payment.Rows[0]["Amount"]);
+            var order = Site.Table("SELECT o.*, d.ProductName FROM StoreOrders o JOIN StoreOrderDetails d ON d.OrderID = o.OrderID WHERE d.ProductSKU = 'CB-1'");
+            Assert.Single(order.Rows);
+            Assert.Equal(new object[] { "Open", "aff7", "Smith", "CA", "US", "Guide" },
+                new[] { "Status", "AffiliateId", "ShipFirstName", "ShipState", "ShipCountry", "ProductName" }.Select(c => order.Rows[0][c]));
+            Assert.Equal(role, Site.Scalar("SELECT r.RoleID FROM Users u JOIN UserRoles r ON r.UserID = u.UserID WHERE u.Username = 'smith@example.com'"));
+            Assert.Equal(2L, Site.Scalar("SELECT count(*) FROM EventLog WHERE PropertyValue IN ('Smith', @p0)", "/Default.aspx?tabid=" + module.TabID));
+        }
+
+        [Fact]
+        public void ClickBankBuyerGetsEveryRoleOfTheProductsCommaList()
+        {
+            int first = NewRole("Members"), second = NewRole("Gold");
+            Site.Scalar("INSERT INTO Products (ModelNumber, AddDnnRole, RoleExpireDays) VALUES ('CB-2', @p0, '30,60,')", first + "," + second + ",");
+            ClickBankSale("CB-2", "jones@example.com");
+            Assert.Equal(new[] { first, second }, Site.Table("SELECT r.RoleID FROM Users u JOIN UserRoles r ON r.UserID = u.UserID " +
+                "WHERE u.Username = 'jones@example.com' ORDER BY r.RoleID").Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])));
         }
     }
 }

@@ -25,6 +25,18 @@ namespace Valvilio.Tests
             return Open("Default.aspx?tabid=" + tabId + query);
         }
 
+        /// <summary>Posts the named fields (name, value, ...) to the address, as another site's form does.</summary>
+        public string Post(string pathAndQuery, params string[] namesAndValues)
+        {
+            return Send(new Uri(new Uri(Site.Url), pathAndQuery), Encode(Enumerable.Range(0, namesAndValues.Length / 2)
+                .ToDictionary(i => namesAndValues[2 * i], i => namesAndValues[2 * i + 1])));
+        }
+
+        static string Encode(Dictionary<string, string> fields)
+        {
+            return string.Join("&", fields.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
+        }
+
         string Send(Uri address, string form)
         {
             var request = (HttpWebRequest)WebRequest.Create(address);
@@ -104,8 +116,7 @@ namespace Valvilio.Tests
             string buttonName = Name(button);
             fields[buttonName] = Attribute(Regex.Match(Html, "<input\\b[^>]*name=\"" + Regex.Escape(buttonName) + "\"[^>]*>").Value, "value") ?? "";
             string action = Attribute(Regex.Match(Html, "<form\\b[^>]*>").Value, "action");
-            string form = string.Join("&", fields.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
-            return Send(new Uri(Address, action), form);
+            return Send(new Uri(Address, action), Encode(fields));
         }
     }
 }

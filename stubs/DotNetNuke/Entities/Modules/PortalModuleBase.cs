@@ -1,6 +1,7 @@
 // Stand-in for the DotNetNuke host: the base class of every module control.
 using System.Collections;
 using System.Web.UI;
+using DotNetNuke.Entities.Portals;
 
 namespace DotNetNuke.Entities.Modules
 {
@@ -18,6 +19,7 @@ namespace DotNetNuke.Entities.Modules
 
         public int PortalId { get { return ModuleConfiguration.PortalID; } }
         public int TabModuleId { get { return ModuleConfiguration.TabModuleID; } }
+        public PortalSettings PortalSettings { get { return new PortalSettings { PortalId = PortalId }; } }
 
         public Hashtable Settings
         {

@@ -1,0 +1,64 @@
+-- The shop's tables (PostgreSQL).
+CREATE TABLE IF NOT EXISTS Customers (
+    CustomerID serial PRIMARY KEY,
+    PortalID int NOT NULL DEFAULT 0,
+    FirstName varchar(100),
+    LastName varchar(100),
+    CompanyName varchar(200),
+    Address1 varchar(200),
+    Address2 varchar(200),
+    City varchar(100),
+    State varchar(100),
+    Country varchar(100),
+    Zip varchar(20),
+    WorkPhone varchar(50),
+    HomePhone varchar(50),
+    Email varchar(200),
+    DNNLogin varchar(200),
+    Contact boolean NOT NULL DEFAULT false,
+    IPAddress varchar(50),
+    UDF varchar(200),
+    UDTB1 varchar(200),
+    UDTB2 varchar(200),
+    UDDate timestamp
+);
+CREATE TABLE IF NOT EXISTS PaymentHistory (
+    PayHistID serial PRIMARY KEY,
+    CustomerID int REFERENCES Customers,
+    PayType varchar(50),
+    Amount numeric(18, 2) NOT NULL DEFAULT 0,
+    AcctNo varchar(200),
+    ExpRoute varchar(50),
+    AuthCode varchar(50),
+    Address varchar(200),
+    City varchar(100),
+    State varchar(100),
+    Zip varchar(20),
+    Country varchar(100),
+    Status varchar(50),
+    TransID varchar(100),
+    NameOnCard varchar(200)
+);
+CREATE TABLE IF NOT EXISTS StoreOrders (
+    OrderID serial PRIMARY KEY,
+    OrderDate timestamp NOT NULL DEFAULT now(),
+    Status varchar(50),
+    AffiliateId varchar(100),
+    ShipFirstName varchar(100),
+    ShipState varchar(100),
+    ShipCountry varchar(100)
+);
+CREATE TABLE IF NOT EXISTS Products (
+    ProductID serial PRIMARY KEY,
+    PortalID int NOT NULL DEFAULT 0,
+    ModelNumber varchar(100),
+    AddDnnRole varchar(500),
+    RoleExpireDays varchar(500)
+);
+CREATE TABLE IF NOT EXISTS StoreOrderDetails (
+    OrderDetailID serial PRIMARY KEY,
+    OrderID int NOT NULL REFERENCES StoreOrders,
+    PortalID int NOT NULL DEFAULT 0,
+    ProductName varchar(500),
+    ProductSKU varchar(100)
+);
