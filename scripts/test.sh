@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Builds everything, makes a fresh test database from the schema files, starts the site on it at
-# 127.0.0.1:8089, runs the tests and stops what it started. Ends with "N passed, N failed".
+# 127.0.0.1:8089 and the payment services stand-in at 127.0.0.1:8099, runs the tests and stops what
+# it started. Ends with "N passed, N failed".
 set -uo pipefail
 cd "$(dirname "$0")/.."
 dotnet build tests/Valvilio.Tests/Valvilio.Tests.csproj -nologo -v q || exit 1
@@ -8,8 +9,9 @@ scripts/db.sh valvilio_test --fresh || exit 1
 site=/tmp/valvilio-test-site
 rm -rf "$site" && cp -r Website "$site"
 sed -i 's/Database=valvilio;/Database=valvilio_test;/' "$site/web.config"
-trap 'scripts/site.sh stop 8089' EXIT
+trap 'scripts/site.sh stop 8089; scripts/gateway.sh stop 8099' EXIT
 scripts/site.sh start "$site" 8089
+scripts/gateway.sh start 8099 || exit 1
 runner=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 log=$(mktemp)
 mono "$runner" tests/Valvilio.Tests/bin/Debug/net48/Valvilio.Tests.dll | tee "$log"

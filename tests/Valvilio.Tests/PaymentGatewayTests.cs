@@ -1,0 +1,281 @@
+using System.IO;
+using System.Xml.Serialization;
+using FirstDataGlobalLive;
+using Xunit;
+
+namespace Valvilio.Tests
+{
+    // The payment service proxies of 001_com, unmodified, against the stand-in (stubs/PaymentGateway).
+    [Collection("Payment services")]
+    public class ExactTests
+    {
+        readonly Exact.Service exact = Gateway.Client<Exact.Service>();
+
+        static Exact.Transaction Purchase(string card)
+        {
+            return new Exact.Transaction { Transaction_Type = "00", DollarAmount = "10.00", Card_Number = card, Expiry_Date = "1230" };
+        }
+
+        [Fact]
+        public void SendAndCommitPurchaseIsDeclinedByDefaultAndApprovedOnceATestApprovedTheCard()
+        {
+            string card = Gateway.Number();
+            var declined = exact.SendAndCommit(Purchase(card));
+            Assert.False(declined.Transaction_Approved);
+            Assert.StartsWith("Declined", declined.Bank_Message);
+
+            var approved = exact.SendAndCommit(Purchase(Gateway.Approve(card)));
+            Assert.True(approved.Transaction_Approved);
+            Assert.NotEmpty(approved.Transaction_Tag);
+            Assert.NotEmpty(approved.Authorization_Num);
+        }
+
+        [Fact]
+        public void TransactionInfoReportsThatPurchase()
+        {
+            var purchase = exact.SendAndCommit(Purchase(Gateway.Approve(Gateway.Number())));
+            var info = exact.TransactionInfo(new Exact.Transaction { Transaction_Tag = purchase.Transaction_Tag });
+            Assert.True(info.Transaction_Approved);
+            Assert.Equal(purchase.Authorization_Num, info.Authorization_Num);
+        }
+    }
+
+    [Collection("Payment services")]
+    public class UgsPayTests
+    {
+        readonly UGSPay.Interface ugs = Gateway.Client<UGSPay.Interface>();
+
+        static UGSPay.DirectAuthorizationRequest Charge(string order = "order")
+        {
+            return new UGSPay.DirectAuthorizationRequest
+            {
+                orderID = order, amount = 1000, currency = "USD", cardNumber = Gateway.Approve(Gateway.Number()), cardExpireMonth = "12", cardExpireYear = "2030"
+            };
+        }
+
+        static UGSPay.ReferralDetailedRequest Referral(int transactionId)
+        {
+            return new UGSPay.ReferralDetailedRequest { transactionID = transactionId, amount = 1000 };
+        }
+
+        [Fact]
+        public void SaleTransactionIsApprovedForAnApprovedCard()
+        {
+            var sale = ugs.SaleTransaction(Charge());
+            Assert.Equal("000", sale.errorcode);
+            Assert.Equal("approved", sale.status);
+            Assert.True(sale.transactionID > 0);
+        }
+
+        [Fact]
+        public void AuthorizeTransactionThenCaptureTransaction()
+        {
+            var authorization = ugs.AuthorizeTransaction(Charge());
+            Assert.Equal("authorized", authorization.status);
+            var capture = ugs.CaptureTransaction(Referral(authorization.transactionID));
+            Assert.Equal("000", capture.errorcode);
+            Assert.Equal("captured", capture.status);
+        }
+
+        [Fact]
+        public void CancelRefundAndCreditActOnTheSaleAndCancelOfAnUnknownIdIsRefused()
+        {
+            Assert.Equal("005", ugs.CancelTransaction(new UGSPay.ReferralRequest { transactionID = 1 }).errorcode);
+            int id = ugs.SaleTransaction(Charge()).transactionID;
+            Assert.Equal("refunded", ugs.RefundTransaction(Referral(id)).status);
+            Assert.Equal("credited", ugs.CreditTransaction(Referral(id)).status);
+            var cancel = ugs.CancelTransaction(new UGSPay.ReferralRequest { transactionID = id });
+            Assert.Equal("000", cancel.errorcode);
+            Assert.Equal("cancelled", cancel.status);
+        }
+
+        [Fact]
+        public void S3DCheckTransactionAnswersNotEnrolled()
+        {
+            var check = ugs.S3DCheckTransaction(new UGSPay.DirectRequest { cardNumber = Gateway.Number() });
+            Assert.Equal("000", check.errorcode);
+            Assert.Equal("not enrolled", check.status);
+        }
+
+        [Fact]
+        public void RebillTransactionChargesTheSameCardAgain()
+        {
+            int id = ugs.SaleTransaction(Charge()).transactionID;
+            var rebill = ugs.RebillTransaction(Referral(id));
+            Assert.Equal("000", rebill.errorcode);
+            Assert.NotEqual(id, rebill.transactionID);
+        }
+
+        [Fact]
+        public void OrderStatusReportsTheTransactionOfTheOrder()
+        {
+            string order = "order-" + Gateway.Number();
+            int id = ugs.SaleTransaction(Charge(order)).transactionID;
+            var status = ugs.OrderStatus(new UGSPay.OrderStatusRequest { orderID = order });
+            Assert.Equal("000", status.errorcode);
+            Assert.Equal(id.ToString(), status.transactionID);
+            Assert.Equal("approved", status.result);
+        }
+    }
+
+    [Collection("Payment services")]
+    public class CreditCardTests
+    {
+        const string Merchant = "test", Key = "key";
+        readonly com.CreditCard cards = Gateway.Client<com.CreditCard>();
+        readonly string card = Gateway.Approve(Gateway.Number());
+
+        com.BankCardDebitStatus Sale()
+        {
+            return cards.CreditCardSale(Merchant, Key, 10m, card, "Test Buyer", "1230", "ref", null, "10001", null);
+        }
+
+        [Fact]
+        public void CreditCardSaleIsApprovedForAnApprovedCard()
+        {
+            var sale = Sale();
+            Assert.Equal(com.StatusCode.Approved, sale.Status);
+            Assert.True(sale.TransID > 0);
+            Assert.NotEmpty(sale.AuthCode);
+        }
+
+        [Fact]
+        public void VerifyAccountApprovesAnApprovedCard()
+        {
+            var verification = cards.VerifyAccount(Merchant, Key, card, "Test Buyer", "1230", "123", "ref", null, "10001",
+                null, null, null, null, null, null, null, null, null, null, null, null);
+            Assert.Equal(com.StatusCode.Approved, verification.Status);
+            Assert.NotEmpty(verification.AuthCode);
+        }
+
+        [Fact]
+        public void VoidCreditCardSaleAndCreditCardCreditActOnTheSaleAndAVoidOfAnUnknownIdIsRefused()
+        {
+            var unknown = cards.VoidCreditCardSale(Merchant, Key, "1");
+            Assert.Equal(com.StatusCode.Declined, unknown.Status);
+            Assert.StartsWith("Refused", unknown.Message);
+
+            string id = Sale().TransID.ToString();
+            var credit = cards.CreditCardCredit(Merchant, Key, 5m, id, "ref");
+            Assert.Equal(com.StatusCode.Approved, credit.Status);
+            Assert.Equal(id, credit.TransID.ToString());
+            Assert.True(credit.CreditID > 0);
+            Assert.Equal(com.StatusCode.Voided, cards.VoidCreditCardSale(Merchant, Key, id).Status);
+        }
+
+        [Fact]
+        public void CloseBatchSettlesTheSale()
+        {
+            Assert.Equal(com.StatusCode.Settled, cards.CloseBatch(Merchant, Key, Sale().TransID.ToString(), 10m, null, null).Status);
+        }
+
+        [Fact]
+        public void GetBankCardDebitStatusReportsTheSale()
+        {
+            string id = Sale().TransID.ToString();
+            var status = cards.GetBankCardDebitStatus(id, Merchant, Key);
+            Assert.Equal(com.StatusCode.Approved, status.Status);
+            Assert.Equal(id, status.TransID.ToString());
+        }
+    }
+
+    [Collection("Payment services")]
+    public class CheckVerifyTests
+    {
+        const string Merchant = "test", Key = "key", Route = "021000021";
+        readonly com.CheckVerify checks = Gateway.Client<com.CheckVerify>();
+        readonly string account = Gateway.Approve(Gateway.Number());
+
+        com.CheckStatus Debit()
+        {
+            return checks.ACHDebit(Merchant, Key, "ref", 10m, Route, account, com.AccountType.Checking, "Test Buyer", null, "10001", null,
+                com.CheckType.Personal, null);
+        }
+
+        [Fact]
+        public void ACHDebitAndACHCreditAreApprovedForAnApprovedAccount()
+        {
+            var debit = Debit();
+            Assert.Equal(1, debit.Success);
+            Assert.Equal("APPROVED", debit.Status);
+            var credit = checks.ACHCredit(Merchant, Key, "ref", 10m, Route, account, com.AccountType.Checking, "Test Buyer", null, "10001", null,
+                com.CheckType.Personal, null);
+            Assert.Equal(1, credit.Success);
+            Assert.NotEqual(debit.TransID, credit.TransID);
+        }
+
+        [Fact]
+        public void ACHVerifyApprovesAnApprovedAccount()
+        {
+            var verification = checks.ACHVerify(Merchant, Key, null, "ref", 10m, "1001", Route, account, null, null, null, "Test Buyer",
+                com.AccountType.Checking, com.CheckType.Personal);
+            Assert.Equal("APPROVED", verification.Status);
+        }
+
+        [Fact]
+        public void ACHRecurringGivesARecurringId()
+        {
+            var recurring = checks.ACHRecurring(Merchant, Key, "ref", 10m, Route, account, com.AccountType.Checking, "2030-01-01", 12,
+                com.BillingCycles.Monthly, "Test Buyer", null, null, null, "10001", null, com.CheckType.Personal);
+            Assert.Equal("APPROVED", recurring.Status);
+            Assert.True(recurring.RecurringID > 0);
+        }
+
+        [Fact]
+        public void ACHVoidTransactionVoidsTheDebit()
+        {
+            var voided = checks.ACHVoidTransaction(Merchant, Key, Debit().TransID.ToString());
+            Assert.Equal(1, voided.Success);
+            Assert.Equal("VOIDED", voided.Status);
+        }
+
+        [Fact]
+        public void ACHTransactionStatusReportsTheDebit()
+        {
+            string id = Debit().TransID.ToString();
+            var status = checks.ACHTransactionStatus(Merchant, Key, id);
+            Assert.Equal("APPROVED", status.Status);
+            Assert.Equal(id, status.TransID.ToString());
+        }
+    }
+
+    [Collection("Payment services")]
+    public class FirstDataGlobalLiveTests
+    {
+        static string Xml(XmlSerializer serializer, FDGGWSApiOrderRequest order)
+        {
+            var xml = new StringWriter();
+            serializer.Serialize(xml, order);
+            return xml.ToString();
+        }
+
+        [Fact]
+        public void OrderRequestBuiltInCodeSerializesToXmlAndReadsBackEqual()
+        {
+            var order = new FDGGWSApiOrderRequest
+            {
+                Item = new Transaction
+                {
+                    Items = new object[]
+                    {
+                        new CreditCardTxType { Type = "sale" },
+                        new CreditCardData
+                        {
+                            Items = new object[] { "4111111111111111", "12", "30" },
+                            ItemsElementName = new[] { ItemsChoiceType.CardNumber, ItemsChoiceType.ExpMonth, ItemsChoiceType.ExpYear }
+                        }
+                    },
+                    Payment = new Payment { ChargeTotal = 10.00m },
+                    TransactionDetails = new TransactionDetails { OrderId = "order-1" }
+                }
+            };
+            var serializer = new XmlSerializer(typeof(FDGGWSApiOrderRequest), "http://secure.linkpt.net/fdggwsapi/schemas_us/fdggwsapi");
+            string xml = Xml(serializer, order);
+            Assert.Contains("<CardNumber>4111111111111111</CardNumber>", xml);
+
+            var back = (FDGGWSApiOrderRequest)serializer.Deserialize(new StringReader(xml));
+            Assert.Equal("order-1", back.Item.TransactionDetails.OrderId);
+            Assert.Equal(xml, Xml(serializer, back));
+        }
+    }
+}
