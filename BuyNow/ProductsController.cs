@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Data;
 
 namespace Valvilio.DNN.Modules.BuyNow
 {
@@ -23,6 +25,40 @@ namespace Valvilio.DNN.Modules.BuyNow
         public ProductsInfo GetProductBySku(string sku)
         {
             return Data.Fill<ProductsInfo>("SELECT * FROM Products WHERE ModelNumber = @p0", sku);
+        }
+
+        const string CategoryMenu = "SELECT c.CategoryID, c.CategoryName, (SELECT count(*) FROM Categories s WHERE s.ParentID = c.CategoryID) AS childnodecount " +
+            "FROM Categories c WHERE c.TabModuleID = @p0 AND c.ParentID = @p1 ";
+
+        /// <summary>The root categories of the catalogue of that BuyNow module that the user may see: those
+        /// limited to no role, and those limited to a role the user holds (userId 0: a visitor).</summary>
+        public DataSet ListCategoryMenuByRole(int tabModuleId, int userId)
+        {
+            return Data.DataSet(CategoryMenu + "AND (NOT EXISTS (SELECT 1 FROM CategoryRoles r WHERE r.CategoryID = c.CategoryID) OR EXISTS (" +
+                "SELECT 1 FROM CategoryRoles r JOIN UserRoles u ON u.RoleID = r.RoleID WHERE r.CategoryID = c.CategoryID AND u.UserID = @p2 " +
+                "AND (u.ExpiryDate IS NULL OR u.ExpiryDate > now()))) ORDER BY c.CategoryName", tabModuleId, 0, userId);
+        }
+
+        public DataSet ListCategoryMenuChild(int tabModuleId, int parentId)
+        {
+            return Data.DataSet(CategoryMenu + "ORDER BY c.CategoryName", tabModuleId, parentId);
+        }
+
+        public CategoryInfo GetCategory(int categoryId)
+        {
+            return Data.Fill<CategoryInfo>("SELECT * FROM Categories WHERE CategoryID = @p0", categoryId);
+        }
+
+        /// <summary>The manufacturers that have products in the portal.</summary>
+        public DataSet ListManufacturerMenu(int portalId)
+        {
+            return Data.DataSet("SELECT m.ManufacturerID, m.ManufacturerName FROM Manufacturers m WHERE m.PortalID = @p0 AND EXISTS " +
+                "(SELECT 1 FROM Products p WHERE p.PortalID = m.PortalID AND p.Manufacturer = m.ManufacturerName) ORDER BY m.ManufacturerName", portalId);
+        }
+
+        public ArrayList ListProductsByManufacturerName(string manufacturerName)
+        {
+            return new ArrayList(Data.List<ProductsInfo>("SELECT * FROM Products WHERE Manufacturer = @p0 ORDER BY ProductID", manufacturerName));
         }
     }
 }

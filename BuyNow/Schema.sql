@@ -52,6 +52,7 @@ CREATE TABLE IF NOT EXISTS Products (
     ProductID serial PRIMARY KEY,
     PortalID int NOT NULL DEFAULT 0,
     ModelNumber varchar(100),
+    Manufacturer varchar(100),
     AddDnnRole varchar(500),
     RoleExpireDays varchar(500)
 );
@@ -61,4 +62,24 @@ CREATE TABLE IF NOT EXISTS StoreOrderDetails (
     PortalID int NOT NULL DEFAULT 0,
     ProductName varchar(500),
     ProductSKU varchar(100)
+);
+-- Categories of a catalogue (the BuyNow module placement TabModuleID); ParentID 0 for a root.
+CREATE TABLE IF NOT EXISTS Categories (
+    CategoryID serial PRIMARY KEY,
+    PortalID int NOT NULL DEFAULT 0,
+    TabModuleID int NOT NULL,
+    ParentID int NOT NULL DEFAULT 0,
+    CategoryName varchar(200) NOT NULL,
+    CatSEOURL varchar(200)
+);
+-- A category with rows here shows only to users holding one of these roles.
+CREATE TABLE IF NOT EXISTS CategoryRoles (
+    CategoryID int NOT NULL REFERENCES Categories,
+    RoleID int NOT NULL,
+    PRIMARY KEY (CategoryID, RoleID)
+);
+CREATE TABLE IF NOT EXISTS Manufacturers (
+    ManufacturerID serial PRIMARY KEY,
+    PortalID int NOT NULL DEFAULT 0,
+    ManufacturerName varchar(100) NOT NULL
 );

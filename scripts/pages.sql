@@ -1,11 +1,16 @@
--- One page per registered module, named after it, holding one instance of it (made once).
+-- One page per registered module, named after it, holding one instance of it, and the shop page
+-- "Shop" holding the Valvilio.BuyNow module whose settings the other modules read (made once).
 WITH missing AS (
     SELECT DISTINCT ModuleName FROM ModuleControls mc
-    WHERE ControlKey = '' AND NOT EXISTS (SELECT 1 FROM Modules m WHERE m.ModuleName = mc.ModuleName)
+    WHERE NOT EXISTS (SELECT 1 FROM Modules m WHERE m.ModuleName = mc.ModuleName)
+    UNION SELECT 'Valvilio.BuyNow' WHERE NOT EXISTS (SELECT 1 FROM Modules WHERE ModuleName = 'Valvilio.BuyNow')
 ), tabs AS (
-    INSERT INTO Tabs (TabName) SELECT replace(ModuleName, 'Valvilio.', '') FROM missing RETURNING TabID, TabName
+    INSERT INTO Tabs (TabName)
+    SELECT CASE ModuleName WHEN 'Valvilio.BuyNow' THEN 'Shop' ELSE replace(ModuleName, 'Valvilio.', '') END FROM missing
+    RETURNING TabID, TabName
 ), modules AS (
     INSERT INTO Modules (ModuleName) SELECT ModuleName FROM missing RETURNING ModuleID, ModuleName
 )
 INSERT INTO TabModules (TabID, ModuleID)
-SELECT t.TabID, m.ModuleID FROM tabs t JOIN modules m ON t.TabName = replace(m.ModuleName, 'Valvilio.', '');
+SELECT t.TabID, m.ModuleID FROM tabs t JOIN modules m
+    ON t.TabName = CASE m.ModuleName WHEN 'Valvilio.BuyNow' THEN 'Shop' ELSE replace(m.ModuleName, 'Valvilio.', '') END;

@@ -9,6 +9,9 @@ scripts/db.sh valvilio_test --fresh || exit 1
 site=/tmp/valvilio-test-site
 rm -rf "$site" && cp -r Website "$site"
 sed -i 's/Database=valvilio;/Database=valvilio_test;/' "$site/web.config"
+# The same site for the tests' in-process requests (InProcess), with the test assemblies in its bin/.
+export VALVILIO_INPROCESS=/tmp/valvilio-test-inprocess
+rm -rf "$VALVILIO_INPROCESS" && cp -r "$site" "$VALVILIO_INPROCESS" && cp tests/Valvilio.Tests/bin/Debug/net48/*.dll "$VALVILIO_INPROCESS/bin/"
 trap 'scripts/site.sh stop 8089; scripts/gateway.sh stop 8099' EXIT
 scripts/site.sh start "$site" 8089
 scripts/gateway.sh start 8099 || exit 1

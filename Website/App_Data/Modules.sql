@@ -2,5 +2,10 @@
 -- ('' = the view) and the control under Website/.
 INSERT INTO ModuleControls (ModuleName, ControlKey, ControlSrc) VALUES
     ('Valvilio.AffiliateTracking', '', 'DesktopModules/Valvilio.AffiliateTracking/TrackAffiliateId.ascx'),
-    ('Valvilio.AffiliateTracking', 'Settings', 'DesktopModules/Valvilio.AffiliateTracking/AffiliateTrackingSettings.ascx')
+    ('Valvilio.AffiliateTracking', 'Settings', 'DesktopModules/Valvilio.AffiliateTracking/AffiliateTrackingSettings.ascx'),
+    ('Valvilio.CategoryMenu', '', 'DesktopModules/Valvilio.CategoryMenu/CategoryMenu.ascx'),
+    ('Valvilio.CategoryMenu', 'Settings', 'DesktopModules/Valvilio.CategoryMenu/catmenusettings.ascx'),
+    ('Valvilio.ManufacturerMenu', '', 'DesktopModules/Valvilio.ManufacturerMenu/ManufacturerMenu.ascx'),
+    ('Valvilio.ManufacturerMenu', 'Settings', 'DesktopModules/Valvilio.ManufacturerMenu/ManMenuSettings.ascx'),
+    ('Valvilio.QuickOrderEntry', 'Settings', 'DesktopModules/Valvilio.QuickOrderEntry/quickordersettings.ascx')
 ON CONFLICT (ModuleName, ControlKey) DO UPDATE SET ControlSrc = EXCLUDED.ControlSrc;

@@ -2,5 +2,9 @@
 // that name that the modules use; those that only are imported hold no type of use.
 namespace DotNetNuke.Entities.Controllers { public class HostController { } }
 namespace DotNetNuke.Services.Localization { public static class Localization { } }
-namespace DotNetNuke.Entities.Tabs { public class TabController { } }
 namespace DotNetNuke.Entities.Profile { internal class ImportedOnly { } }
+namespace DotNetNuke.Entities.Modules.Actions { internal class ImportedOnly { } }
+namespace DotNetNuke.UI.Skins.Controls { internal class ImportedOnly { } }
+namespace DotNetNuke.Services.FileSystem { internal class ImportedOnly { } }
+namespace DotNetNuke.UI.UserControls { public class LabelControl : System.Web.UI.UserControl { } }
+namespace DotNetNuke.Security { public class PortalSecurity { } }

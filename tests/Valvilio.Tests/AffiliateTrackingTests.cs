@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Linq;
 using DotNetNuke.Entities.Modules;
-using Valvilio.DNN.Modules.AffiliateTracking;
 using Xunit;
 
 namespace Valvilio.Tests
@@ -29,26 +28,22 @@ namespace Valvilio.Tests
             Assert.Equal("", browser.Value("txtAffiliateIdName"));
         }
 
-        static object Capture(ModuleInfo module, string query, string session)
-        {
-            return InProcess.Host.Request(typeof(TrackAffiliateId), module.TabID, module.ModuleID, query, session, "AffiliateId");
-        }
-
         [Fact]
         public void CaptureKeepsTheLatestAffiliateCodeUnderTheSessionKeyAffiliateId()
         {
             var module = Site.AddModule("Valvilio.AffiliateTracking");
             new ModuleController().UpdateTabModuleSetting(module.TabModuleID, "AffiliateIdName", "ref");
-            Assert.Equal("abc", Capture(module, "ref=abc", "one"));
-            Assert.Equal("xyz", Capture(module, "ref=xyz&AffiliateId=other", "one"));
-            Assert.Equal("xyz", Capture(module, "", "one"));
+            var browser = new Browser(inProcess: true);
+            browser.Open(module.TabID, "&ref=abc");
+            Assert.Equal("abc", browser.Session("AffiliateId"));
+            browser.Open(module.TabID, "&ref=xyz&AffiliateId=other");
+            Assert.Equal("xyz", browser.Session("AffiliateId"));
+            browser.Open(module.TabID);
+            Assert.Equal("xyz", browser.Session("AffiliateId"));
 
-            Assert.Equal("def", Capture(Site.AddModule("Valvilio.AffiliateTracking"), "AffiliateId=def&ref=abc", "two"));
-        }
-
-        static int NewRole(string name)
-        {
-            return Convert.ToInt32(Site.Scalar("INSERT INTO Roles (RoleName) VALUES (@p0) RETURNING RoleID", name));
+            browser = new Browser(inProcess: true);
+            browser.Open(Site.AddModule("Valvilio.AffiliateTracking").TabID, "&AffiliateId=def&ref=abc");
+            Assert.Equal("def", browser.Session("AffiliateId"));
         }
 
         /// <summary>ClickBank's notice of a sale of the product with that SKU to the customer of that e-mail.</summary>
@@ -64,7 +59,7 @@ namespace Valvilio.Tests
         [Fact]
         public void ClickBankSaleRecordsCustomerPaymentOrderAndLineOnceAndMakesTheUser()
         {
-            int role = NewRole("ClickBank buyers");
+            int role = Site.Role("ClickBank buyers");
             Site.Scalar("INSERT INTO Products (ModelNumber, AddDnnRole, RoleExpireDays) VALUES ('CB-1', @p0, '30,')", role + ",");
             var module = ClickBankSale("CB-1", "smith@example.com");
 
@@ -86,7 +81,7 @@ namespace Valvilio.Tests
         [Fact]
         public void ClickBankBuyerGetsEveryRoleOfTheProductsCommaList()
         {
-            int first = NewRole("Members"), second = NewRole("Gold");
+            int first = Site.Role("Members"), second = Site.Role("Gold");
             Site.Scalar("INSERT INTO Products (ModelNumber, AddDnnRole, RoleExpireDays) VALUES ('CB-2', @p0, '30,60,')", first + "," + second + ",");
             ClickBankSale("CB-2", "jones@example.com");
             Assert.Equal(new[] { first, second }, Site.Table("SELECT r.RoleID FROM Users u JOIN UserRoles r ON r.UserID = u.UserID " +

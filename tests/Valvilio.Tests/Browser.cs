@@ -8,10 +8,35 @@ using System.Text.RegularExpressions;
 
 namespace Valvilio.Tests
 {
-    /// <summary>A user's browser on the site: keeps its cookies, posts the form back as a browser does.</summary>
+    /// <summary>A user's browser on the site: keeps its cookies, posts the form back as a browser does.
+    /// In process, it talks to the site in this process instead (InProcess), where its session can be read.</summary>
     class Browser
     {
         readonly CookieContainer _cookies = new CookieContainer();
+        readonly string _session;
+        string _user;
+
+        public Browser(bool inProcess = false)
+        {
+            if (inProcess)
+                _session = Guid.NewGuid().ToString();
+        }
+
+        /// <summary>Signs in through the host's sign-in page (in process: as that user).</summary>
+        public void SignIn(string username, string password = "password")
+        {
+            _user = username;
+            if (_session == null)
+            {
+                Open("Default.aspx?tabid=0&ctl=Login");
+                Submit("cmdLogin", "txtUsername", username, "txtPassword", password);
+            }
+        }
+
+        public object Session(string key)
+        {
+            return InProcess.Host.Session(_session, key);
+        }
         public string Html { get; private set; }
         public Uri Address { get; private set; }
 
@@ -39,6 +64,13 @@ namespace Valvilio.Tests
 
         string Send(Uri address, string form)
         {
+            if (_session != null)
+            {
+                string redirect;
+                Address = address;
+                Html = InProcess.Host.Request(address.Query.TrimStart('?'), form, _session, _user, out redirect);
+                return redirect == null ? Html : Send(new Uri(address, redirect), null);
+            }
             var request = (HttpWebRequest)WebRequest.Create(address);
             request.CookieContainer = _cookies;
             if (form != null)
@@ -63,6 +95,9 @@ namespace Valvilio.Tests
             return Html;
         }
 
+        /// <summary>A tag's attributes, whose quoted values may hold "&gt;".</summary>
+        const string Attributes = "(?:[^>\"]|\"[^\"]*\")*";
+
         static string Attribute(string tag, string name)
         {
             var match = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"", RegexOptions.IgnoreCase);
@@ -73,7 +108,7 @@ namespace Valvilio.Tests
         public Dictionary<string, string> Fields()
         {
             var fields = new Dictionary<string, string>();
-            foreach (Match input in Regex.Matches(Html, "<input\\b[^>]*>", RegexOptions.IgnoreCase))
+            foreach (Match input in Regex.Matches(Html, "<input\\b" + Attributes + ">", RegexOptions.IgnoreCase))
             {
                 string name = Attribute(input.Value, "name"), type = (Attribute(input.Value, "type") ?? "text").ToLowerInvariant();
                 if (name == null || type == "submit" || type == "image" || type == "button" || type == "file"
@@ -83,7 +118,7 @@ namespace Valvilio.Tests
             }
             foreach (Match select in Regex.Matches(Html, "<select\\b[^>]*>.*?</select>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
             {
-                var options = Regex.Matches(select.Value, "<option\\b[^>]*>", RegexOptions.IgnoreCase).Cast<Match>().Select(m => m.Value).ToList();
+                var options = Regex.Matches(select.Value, "<option\\b" + Attributes + ">", RegexOptions.IgnoreCase).Cast<Match>().Select(m => m.Value).ToList();
                 string chosen = options.FirstOrDefault(o => Attribute(o, "selected") != null) ?? options.FirstOrDefault();
                 if (chosen != null)
                     fields[Attribute(select.Value, "name")] = Attribute(chosen, "value");
@@ -107,6 +142,20 @@ namespace Valvilio.Tests
             return Fields()[Name(id)];
         }
 
+        /// <summary>Follows the postback link whose text (or image's alternate text) is the given one.</summary>
+        public string Click(string text)
+        {
+            foreach (Match link in Regex.Matches(Html, "<a [^>]*href=\"javascript:__doPostBack\\(&#39;([^&]*)&#39;,&#39;([^&]*)&#39;\\)\"[^>]*>(.*?)</a>"))
+                if (Regex.Replace(link.Groups[3].Value, "<[^>]*>", "") == text || link.Groups[3].Value.Contains("alt=\"" + text + "\""))
+                {
+                    var fields = Fields();
+                    fields["__EVENTTARGET"] = link.Groups[1].Value;
+                    fields["__EVENTARGUMENT"] = link.Groups[2].Value;
+                    return PostBack(fields);
+                }
+            throw new InvalidOperationException("no link " + text + " on " + Address + "\n" + Html);
+        }
+
         /// <summary>Posts the form back, with the given fields changed (control id, value, ...), through the named button.</summary>
         public string Submit(string button, params string[] idsAndValues)
         {
@@ -115,8 +164,12 @@ namespace Valvilio.Tests
                 fields[Name(idsAndValues[i])] = idsAndValues[i + 1];
             string buttonName = Name(button);
             fields[buttonName] = Attribute(Regex.Match(Html, "<input\\b[^>]*name=\"" + Regex.Escape(buttonName) + "\"[^>]*>").Value, "value") ?? "";
-            string action = Attribute(Regex.Match(Html, "<form\\b[^>]*>").Value, "action");
-            return Send(new Uri(Address, action), Encode(fields));
+            return PostBack(fields);
+        }
+
+        string PostBack(Dictionary<string, string> fields)
+        {
+            return Send(new Uri(Address, Attribute(Regex.Match(Html, "<form\\b[^>]*>").Value, "action")), Encode(fields));
         }
     }
 }

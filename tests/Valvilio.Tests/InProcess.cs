@@ -1,17 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Security.Principal;
+using System.Text;
 using System.Web;
 using System.Web.Hosting;
 using System.Web.SessionState;
 using System.Web.UI;
-using DotNetNuke.Entities.Modules;
 
 namespace Valvilio.Tests
 {
     /// <summary>
-    /// Runs a module control as the host loads it (its module configuration read from the database), in
-    /// an ASP.NET application domain of this process, for what a request leaves only in the session.
+    /// The site in an ASP.NET application domain of this process (scripts/test.sh prepares its folder,
+    /// VALVILIO_INPROCESS: the test site with these assemblies in bin/). A request runs through the host's
+    /// page (Default.aspx) with a session and a signed-in user that the test holds, for what a request
+    /// leaves only in the session.
     /// </summary>
     public class InProcess : MarshalByRefObject
     {
@@ -22,37 +25,65 @@ namespace Valvilio.Tests
         {
             get
             {
-                if (_host == null)
-                {
-                    // The application: this folder's assemblies under bin/, this test run's configuration as web.config.
-                    string site = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "inprocess");
-                    Directory.CreateDirectory(Path.Combine(site, "bin"));
-                    foreach (string dll in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
-                        File.Copy(dll, Path.Combine(site, "bin", Path.GetFileName(dll)), true);
-                    File.Copy(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile, Path.Combine(site, "web.config"), true);
-                    _host = (InProcess)ApplicationHost.CreateApplicationHost(typeof(InProcess), "/", site);
-                }
-                return _host;
+                return _host ?? (_host = (InProcess)ApplicationHost.CreateApplicationHost(typeof(InProcess), "/",
+                    Environment.GetEnvironmentVariable("VALVILIO_INPROCESS") ?? "/tmp/valvilio-test-inprocess"));
             }
         }
 
-        /// <summary>One GET request with the query through a control of the given type on module M of tab T,
-        /// in the named session; returns the session value under sessionKey afterwards.</summary>
-        public object Request(Type controlType, int tabId, int moduleId, string query, string session, string sessionKey)
+        class WorkerRequest : SimpleWorkerRequest
+        {
+            readonly byte[] _body;
+
+            public WorkerRequest(string query, string form, TextWriter output) : base("Default.aspx", query, output)
+            {
+                _body = form == null ? null : Encoding.UTF8.GetBytes(form);
+            }
+
+            public override string GetHttpVerbName() { return _body == null ? "GET" : "POST"; }
+            public override byte[] GetPreloadedEntityBody() { return _body; }
+            public override bool IsEntireEntityBodyIsPreloaded() { return true; }
+
+            public override string GetKnownRequestHeader(int index)
+            {
+                if (_body != null && index == HeaderContentType)
+                    return "application/x-www-form-urlencoded";
+                if (_body != null && index == HeaderContentLength)
+                    return _body.Length.ToString();
+                return base.GetKnownRequestHeader(index);
+            }
+        }
+
+        /// <summary>One request to Default.aspx with that query (and form, for a post), in the named session,
+        /// as the user of that name (null: a visitor). Returns the page, or the address it redirects to.</summary>
+        public string Request(string query, string form, string session, string user, out string redirect)
         {
             SessionStateItemCollection items;
             if (!_sessions.TryGetValue(session, out items))
                 _sessions[session] = items = new SessionStateItemCollection();
-            var context = new HttpContext(new SimpleWorkerRequest("Default.aspx", query, TextWriter.Null));
+            var output = new StringWriter();
+            var context = new HttpContext(new WorkerRequest(query, form, output));
             SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer(session, items,
                 new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            if (user != null)
+                context.User = new GenericPrincipal(new GenericIdentity(user, "Forms"), new string[0]);
             HttpContext.Current = context;
-            var control = (PortalModuleBase)Activator.CreateInstance(controlType);
-            control.ModuleConfiguration = new ModuleController().GetTabModules(tabId)[moduleId];
-            var page = new Page();
-            page.Controls.Add(control);
-            ((IHttpHandler)page).ProcessRequest(context);
-            return items[sessionKey];
+            try
+            {
+                ((IHttpHandler)PageParser.GetCompiledPageInstance("~/Default.aspx", HttpRuntime.AppDomainAppPath + "Default.aspx", context)).ProcessRequest(context);
+            }
+            catch (Exception e)
+            {
+                // Not every exception of System.Web crosses application domains.
+                throw new InvalidOperationException(e.ToString());
+            }
+            context.Response.Flush();
+            redirect = context.Response.RedirectLocation;
+            return output.ToString();
+        }
+
+        public object Session(string session, string key)
+        {
+            return _sessions[session][key];
         }
 
         public override object InitializeLifetimeService()

@@ -2,7 +2,10 @@ using System;
 using System.Configuration;
 using System.Data;
 using System.Linq;
+using DotNetNuke.Common.Utilities;
 using DotNetNuke.Entities.Modules;
+using DotNetNuke.Entities.Users;
+using DotNetNuke.Security.Roles;
 using Npgsql;
 
 namespace Valvilio.Tests
@@ -31,13 +34,43 @@ namespace Valvilio.Tests
             return rows.Count == 0 ? null : rows[0][0];
         }
 
-        /// <summary>A new page holding one instance of the module, as the host reads it back.</summary>
-        public static ModuleInfo AddModule(string moduleName)
+        /// <summary>An instance of the module on the page (by default a new page), as the host reads it back.</summary>
+        public static ModuleInfo AddModule(string moduleName, int tabId = 0)
         {
-            int tabId = Convert.ToInt32(Scalar("INSERT INTO Tabs (TabName) VALUES (@p0) RETURNING TabID", moduleName));
-            Scalar("WITH m AS (INSERT INTO Modules (ModuleName) VALUES (@p0) RETURNING ModuleID) " +
-                "INSERT INTO TabModules (TabID, ModuleID) SELECT @p1, ModuleID FROM m RETURNING TabModuleID", moduleName, tabId);
-            return new ModuleController().GetTabModules(tabId).Values.Single();
+            if (tabId == 0)
+                tabId = Convert.ToInt32(Scalar("INSERT INTO Tabs (TabName) VALUES (@p0) RETURNING TabID", moduleName));
+            int moduleId = Convert.ToInt32(Scalar("WITH m AS (INSERT INTO Modules (ModuleName) VALUES (@p0) RETURNING ModuleID) " +
+                "INSERT INTO TabModules (TabID, ModuleID) SELECT @p1, ModuleID FROM m RETURNING ModuleID", moduleName, tabId));
+            return new ModuleController().GetTabModules(tabId)[moduleId];
+        }
+
+        /// <summary>A new site user (password "password") holding the given roles.</summary>
+        public static UserInfo AddUser(string username, params string[] roles)
+        {
+            var user = new UserInfo { Username = username, Email = username + "@example.com" };
+            user.Membership.Password = "password";
+            user.Membership.Approved = true;
+            UserController.CreateUser(ref user);
+            foreach (string role in roles)
+                new RoleController().AddUserRole(0, user.UserID, Role(role), Null.NullDate);
+            return user;
+        }
+
+        /// <summary>The id of the role of that name, made when missing.</summary>
+        public static int Role(string name)
+        {
+            return Id("WITH found AS (SELECT RoleID FROM Roles WHERE RoleName = @p0), added AS (INSERT INTO Roles (RoleName) " +
+                "SELECT @p0 WHERE NOT EXISTS (SELECT 1 FROM found) RETURNING RoleID) SELECT RoleID FROM found UNION ALL SELECT RoleID FROM added", name);
+        }
+
+        public static void Setting(ModuleInfo module, string name, object value)
+        {
+            new ModuleController().UpdateTabModuleSetting(module.TabModuleID, name, value.ToString());
+        }
+
+        public static int Id(string sql, params object[] args)
+        {
+            return Convert.ToInt32(Scalar(sql, args));
         }
     }
 }

@@ -1,11 +1,30 @@
 // Stand-in for the DotNetNuke host: page addresses. A page is Default.aspx?tabid=T; a module's other
 // control is Default.aspx?tabid=T&ctl=KEY&mid=M.
+using System;
+using System.Collections;
+using System.Data;
 using System.Web;
+using DotNetNuke.Data;
+using DotNetNuke.Entities.Tabs;
 
 namespace DotNetNuke.Common
 {
     public static class Globals
     {
+        /// <summary>The portal's pages; with includeNoneSpecified, first an entry "&lt;None Specified&gt;" whose
+        /// TabID is that text, which is what the modules take for "no page chosen".</summary>
+        public static ArrayList GetPortalTabs(int portalId, bool includeNoneSpecified, bool includeHidden, bool includeDeleted, bool includeURL,
+            bool checkViewPermission)
+        {
+            var tabs = new ArrayList();
+            if (includeNoneSpecified)
+                tabs.Add(new { TabID = "<None Specified>", TabName = "<None Specified>" });
+            foreach (DataRow row in Db.Table("SELECT TabID, TabName FROM Tabs WHERE PortalID = @p0 AND (IsVisible OR @p1) AND (NOT IsDeleted OR @p2) " +
+                "ORDER BY TabID", portalId, includeHidden, includeDeleted).Rows)
+                tabs.Add(new TabInfo { TabID = Convert.ToInt32(row["TabID"]), TabName = row["TabName"].ToString() });
+            return tabs;
+        }
+
         public static string NavigateURL(int tabId)
         {
             return NavigateURL(tabId, "");

@@ -34,6 +34,15 @@ namespace DotNetNuke.Entities.Modules
             return modules;
         }
 
+        /// <summary>Every placement of the modules of that name in the portal.</summary>
+        public ArrayList GetModulesByDefinition(int portalId, string friendlyName)
+        {
+            var modules = new ArrayList();
+            foreach (DataRow row in Db.Table(SelectModules + "WHERE m.PortalID = @p0 AND m.ModuleName = @p1 ORDER BY tm.TabModuleID", portalId, friendlyName).Rows)
+                modules.Add(ToModule(row));
+            return modules;
+        }
+
         /// <summary>The module's settings, overridden by the settings of its placement on the page.</summary>
         internal static Hashtable GetSettings(ModuleInfo module)
         {

@@ -2,6 +2,7 @@
 using System.Collections;
 using System.Web.UI;
 using DotNetNuke.Entities.Portals;
+using DotNetNuke.Entities.Users;
 
 namespace DotNetNuke.Entities.Modules
 {
@@ -9,6 +10,7 @@ namespace DotNetNuke.Entities.Modules
     {
         ModuleInfo _moduleConfiguration;
         Hashtable _settings;
+        UserInfo _userInfo;
 
         /// <summary>Set by the host when it loads the control.</summary>
         public ModuleInfo ModuleConfiguration
@@ -18,7 +20,21 @@ namespace DotNetNuke.Entities.Modules
         }
 
         public int PortalId { get { return ModuleConfiguration.PortalID; } }
+        public int TabId { get { return ModuleConfiguration.TabID; } }
         public int TabModuleId { get { return ModuleConfiguration.TabModuleID; } }
+
+        /// <summary>The signed-in user; for a visitor, a user whose UserID is -1.</summary>
+        public UserInfo UserInfo
+        {
+            get
+            {
+                if (_userInfo == null)
+                    _userInfo = (Request.IsAuthenticated ? UserController.GetUserByName(PortalId, Context.User.Identity.Name) : null) ?? new UserInfo { UserID = -1 };
+                return _userInfo;
+            }
+        }
+
+        public int UserId { get { return UserInfo.UserID; } }
         public PortalSettings PortalSettings { get { return new PortalSettings { PortalId = PortalId }; } }
 
         public Hashtable Settings
