@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 
 namespace Valvilio.DNN.Modules.BuyNow
 {
@@ -59,6 +61,57 @@ namespace Valvilio.DNN.Modules.BuyNow
         public ArrayList ListProductsByManufacturerName(string manufacturerName)
         {
             return new ArrayList(Data.List<ProductsInfo>("SELECT * FROM Products WHERE Manufacturer = @p0 ORDER BY ProductID", manufacturerName));
+        }
+
+        public ProductsInfo GetProducts(int productId)
+        {
+            return Data.Fill<ProductsInfo>("SELECT * FROM Products WHERE ProductID = @p0", productId);
+        }
+
+        /// <summary>The portal's products flagged featured.</summary>
+        public ArrayList ListFeaturedProducts(int portalId)
+        {
+            return new ArrayList(Data.List<ProductsInfo>("SELECT * FROM Products WHERE PortalID = @p0 AND Featured ORDER BY ModelName", portalId));
+        }
+
+        /// <summary>The portal's products that have sold, the most sold first.</summary>
+        public ArrayList ListFeaturedTopProducts(int portalId)
+        {
+            return new ArrayList(Data.List<ProductsInfo>("SELECT p.* FROM Products p JOIN (SELECT ProductID, sum(Quantity) AS Sold FROM StoreOrderDetails " +
+                "GROUP BY ProductID) d ON d.ProductID = p.ProductID WHERE p.PortalID = @p0 AND d.Sold > 0 ORDER BY d.Sold DESC, p.ModelName", portalId));
+        }
+
+        /// <summary>The portal's products flagged new releases, the newest first.</summary>
+        public ArrayList ListFeaturedNewReleases(int portalId)
+        {
+            return new ArrayList(Data.List<ProductsInfo>("SELECT * FROM Products WHERE PortalID = @p0 AND NewRelease ORDER BY CreatedDate DESC, ProductID DESC", portalId));
+        }
+
+        /// <summary>The products related to the product (table RelatedProducts).</summary>
+        public ArrayList ListRelatedProductsPD(int productId)
+        {
+            return new ArrayList(Data.List<ProductsInfo>("SELECT p.* FROM RelatedProducts r JOIN Products p ON p.ProductID = r.RelatedProductID " +
+                "WHERE r.ProductID = @p0 ORDER BY p.ModelName", productId));
+        }
+
+        public List<ProductBundleDetails> GetProductBundleDetails(int bundleId)
+        {
+            return Data.List<ProductBundleDetails>("SELECT ProductID, UnitCost, Weight FROM BundleDetails WHERE BundleID = @p0 ORDER BY ProductID", bundleId);
+        }
+
+        /// <summary>The product's options: one table per option group, each row an option of it.</summary>
+        public DataSet GetProductVariants(int productId)
+        {
+            var variants = new DataSet();
+            var rows = Data.DataSet("SELECT g.*, v.VariantID, v.VariantName FROM VariantGroups g JOIN Variants v ON v.VariantGroupID = g.VariantGroupID " +
+                "WHERE g.ProductID = @p0 ORDER BY g.SortOrder, g.VariantGroupID, v.SortOrder, v.VariantID", productId).Tables[0];
+            foreach (var group in rows.AsEnumerable().GroupBy(r => r["VariantGroupID"]))
+            {
+                var table = group.CopyToDataTable();
+                table.TableName = "VariantGroup" + group.Key;
+                variants.Tables.Add(table);
+            }
+            return variants;
         }
     }
 }

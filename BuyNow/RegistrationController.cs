@@ -27,5 +27,11 @@ namespace Valvilio.DNN.Modules.BuyNow
                 "State, Zip, Country, Status, TransID, NameOnCard) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, @p13) " +
                 "RETURNING PayHistID", customerId, payType, amount, acctNo, expRoute, authCode, address, city, state, zip, country, status, transId, nameOnCard));
         }
+
+        /// <summary>The customer whose site login is dnnLogin (the latest), or null.</summary>
+        public CustomerInfo GetCustomer(string dnnLogin)
+        {
+            return Data.Fill<CustomerInfo>("SELECT * FROM Customers WHERE DNNLogin = @p0 ORDER BY CustomerID DESC LIMIT 1", dnnLogin);
+        }
     }
 }

@@ -51,15 +51,43 @@ CREATE TABLE IF NOT EXISTS StoreOrders (
 CREATE TABLE IF NOT EXISTS Products (
     ProductID serial PRIMARY KEY,
     PortalID int NOT NULL DEFAULT 0,
-    ModelNumber varchar(100),
-    Manufacturer varchar(100),
-    AddDnnRole varchar(500),
-    RoleExpireDays varchar(500)
+    CategoryID int NOT NULL DEFAULT 0,
+    ModelName varchar(200) NOT NULL DEFAULT '',
+    ModelNumber varchar(100) NOT NULL DEFAULT '',
+    Manufacturer varchar(100) NOT NULL DEFAULT '',
+    SEOURL varchar(200) NOT NULL DEFAULT '',
+    ThumbnailImage varchar(200) NOT NULL DEFAULT '',
+    UnitCost numeric(18, 2) NOT NULL DEFAULT 0,
+    SalePrice numeric(18, 2) NOT NULL DEFAULT 0,
+    MemberPrice numeric(18, 2) NOT NULL DEFAULT 0,
+    TaxRate float8 NOT NULL DEFAULT 0,
+    TaxExempt boolean NOT NULL DEFAULT false,
+    PriceClass varchar(50) NOT NULL DEFAULT '',
+    QuantityOnHand int NOT NULL DEFAULT 0,
+    MinOrderQty int NOT NULL DEFAULT 0,
+    MaxOrderQty int NOT NULL DEFAULT 0,
+    Weight numeric(18, 2) NOT NULL DEFAULT 0,
+    BundleID int NOT NULL DEFAULT 0,
+    UsePriPriceWght boolean NOT NULL DEFAULT false,
+    Recurring boolean NOT NULL DEFAULT false,
+    ExcludeVariantRecur boolean NOT NULL DEFAULT false,
+    AddDnnRole varchar(500) NOT NULL DEFAULT '',
+    RoleExpireDays varchar(500) NOT NULL DEFAULT '',
+    RemoveDnnRole varchar(500) NOT NULL DEFAULT '',
+    RequireLogin boolean NOT NULL DEFAULT false,
+    ShipCodes varchar(200) NOT NULL DEFAULT '',
+    ShipText varchar(200) NOT NULL DEFAULT '',
+    ShipCost numeric(18, 2) NOT NULL DEFAULT 0,
+    Featured boolean NOT NULL DEFAULT false,
+    NewRelease boolean NOT NULL DEFAULT false,
+    CreatedDate timestamp NOT NULL DEFAULT now()
 );
 CREATE TABLE IF NOT EXISTS StoreOrderDetails (
     OrderDetailID serial PRIMARY KEY,
     OrderID int NOT NULL REFERENCES StoreOrders,
     PortalID int NOT NULL DEFAULT 0,
+    ProductID int,
+    Quantity numeric(18, 2) NOT NULL DEFAULT 1,
     ProductName varchar(500),
     ProductSKU varchar(100)
 );
@@ -82,4 +110,41 @@ CREATE TABLE IF NOT EXISTS Manufacturers (
     ManufacturerID serial PRIMARY KEY,
     PortalID int NOT NULL DEFAULT 0,
     ManufacturerName varchar(100) NOT NULL
+);
+CREATE TABLE IF NOT EXISTS RelatedProducts (
+    ProductID int NOT NULL REFERENCES Products,
+    RelatedProductID int NOT NULL REFERENCES Products,
+    PRIMARY KEY (ProductID, RelatedProductID)
+);
+-- The products of a bundle (Products.BundleID), with their price and weight in it.
+CREATE TABLE IF NOT EXISTS BundleDetails (
+    BundleID int NOT NULL,
+    ProductID int NOT NULL REFERENCES Products,
+    UnitCost numeric(18, 2) NOT NULL DEFAULT 0,
+    Weight numeric(18, 2) NOT NULL DEFAULT 0,
+    PRIMARY KEY (BundleID, ProductID)
+);
+-- A product's option groups (e.g. Size) and their options (e.g. L).
+CREATE TABLE IF NOT EXISTS VariantGroups (
+    VariantGroupID serial PRIMARY KEY,
+    ProductID int NOT NULL REFERENCES Products,
+    VariantGroup varchar(100) NOT NULL,
+    SortOrder int NOT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS Variants (
+    VariantID serial PRIMARY KEY,
+    VariantGroupID int NOT NULL REFERENCES VariantGroups,
+    VariantName varchar(100) NOT NULL,
+    SortOrder int NOT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS ProductReviews (
+    ReviewID serial PRIMARY KEY,
+    ProductID int NOT NULL REFERENCES Products,
+    Rate int NOT NULL
+);
+-- Carts kept between visits, by the shopper's cart cookie: the cart table as XML.
+CREATE TABLE IF NOT EXISTS Carts (
+    CartID varchar(50) PRIMARY KEY,
+    Items text NOT NULL,
+    Expires timestamp NOT NULL
 );

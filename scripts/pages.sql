@@ -14,3 +14,15 @@ WITH missing AS (
 INSERT INTO TabModules (TabID, ModuleID)
 SELECT t.TabID, m.ModuleID FROM tabs t JOIN modules m
     ON t.TabName = CASE m.ModuleName WHEN 'Valvilio.BuyNow' THEN 'Shop' ELSE replace(m.ModuleName, 'Valvilio.', '') END;
+
+-- The shop's settings (store currency, no tax), and the shop page for the featured products, which
+-- can't show without one.
+INSERT INTO TabModuleSettings (TabModuleID, SettingName, SettingValue)
+SELECT tm.TabModuleID, s.Name, s.Value FROM TabModules tm JOIN Modules m USING (ModuleID)
+    CROSS JOIN (VALUES ('StoreCurrency', 'en-US'), ('ValvilioTax', '')) s (Name, Value)
+WHERE m.ModuleName = 'Valvilio.BuyNow'
+ON CONFLICT DO NOTHING;
+INSERT INTO TabModuleSettings (TabModuleID, SettingName, SettingValue)
+SELECT tm.TabModuleID, 'FPBuyNowPage', (SELECT t.TabID FROM Tabs t WHERE t.TabName = 'Shop' ORDER BY t.TabID LIMIT 1)::text
+FROM TabModules tm JOIN Modules m USING (ModuleID) WHERE m.ModuleName = 'Valvilio.FeaturedProducts'
+ON CONFLICT DO NOTHING;

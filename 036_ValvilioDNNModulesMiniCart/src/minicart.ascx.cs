@@ -151,46 +151,40 @@ namespace Valvilio.DNN.Modules.MiniCart
                                 // adjustment.
                                 lineCost = Convert.ToDecimal(row["Quantity"]) * Convert.ToDecimal(row["UnitCost"]);
 
+                                // The line's VAT rate: the product's when VAT is by product (0 when it
+                                // has none), else the store's.
+                                productVATRate = (decimal)Session["EUVATRate"];
+                                if (Session["ValvilioTax"].ToString() == "EUVATBYPRODUCT")
+                                    {
+                                    productVATRate = 0;
+                                    if (row["TaxRate"] != DBNull.Value && Convert.ToDecimal(row["TaxRate"]) > 0)
+                                        {
+                                        productVATRate = Convert.ToDecimal(row["TaxRate"]);
+                                        }
+                                    }
+
                                 //check if the prices were entered as showing VAT
                                 if (((bool)Session["EUVATInputPricesVATInc"]))
                                     {
-                                    //net price = gross / (1+rate/100)
-                                    if (Session["ValvilioTax"].ToString() == "EUVATBYPRODUCT")
-                                        {
-                                        if (row["TaxRate"] != DBNull.Value && Convert.ToDecimal(row["TaxRate"]) > 0)
-                                            {
-                                            productVATRate = Convert.ToDecimal(row["TaxRate"]);
-                                            }
-                                                        
-                                        // Turns a VAT-inclusive line price into a net price: net =
-                                        // gross / (1 + rate/100). For example, 119.00 at a 19%
-                                        // rate gives 100.00. A rate of 0 leaves the line
-                                        // unchanged.
-                                        lineCost = lineCost / (((100 + productVATRate) / 100));
-                                        }
-                                    else
-                                        {
-                                        decimal theVatRate = (decimal)Session["EUVATRate"];
-
-                                        lineCost = lineCost / (((100 + theVatRate) / 100));
-                                        }
+                                    // Turns a VAT-inclusive line price into a net price: net =
+                                    // gross / (1 + rate/100). For example, 119.00 at a 19%
+                                    // rate gives 100.00. A rate of 0 leaves the line
+                                    // unchanged.
+                                    lineCost = lineCost / (((100 + productVATRate) / 100));
                                     }
                                         
-                                #region ";By Product Tax Rate"
+                                #region ";Tax Rate"
 
-                                if (Session["ValvilioTax"].ToString() == "EUVATBYPRODUCT")
+                                // Groups net line totals by VAT rate, keeping one entry per
+                                // distinct rate. Later lines with the same rate are added to
+                                // the existing entry.
+                                if (VATRatesList.Find(item => item.Rate == productVATRate) == null)
                                     {
-                                    // Groups net line totals by VAT rate, keeping one entry per
-                                    // distinct rate. Later lines with the same rate are added to
-                                    // the existing entry.
-                                    if (VATRatesList.Find(item => item.Rate == productVATRate) == null)
-                                        {
-                                        VATRatesList.Add(new VATRates(productVATRate, lineCost));
-                                        }
-                                    else
-                                        {
-                                        VATRatesList.Find(item => item.Rate == productVATRate).Total += lineCost;
-                                        }
+                                    VATRatesList.Add(new VATRates(productVATRate, lineCost));
+                                    }
+                                else
+                                    {
+                                    VATRatesList.Find(item => item.Rate == productVATRate).Total += lineCost;
                                     }
                                 #endregion
                                 }

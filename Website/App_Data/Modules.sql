@@ -7,5 +7,9 @@ INSERT INTO ModuleControls (ModuleName, ControlKey, ControlSrc) VALUES
     ('Valvilio.CategoryMenu', 'Settings', 'DesktopModules/Valvilio.CategoryMenu/catmenusettings.ascx'),
     ('Valvilio.ManufacturerMenu', '', 'DesktopModules/Valvilio.ManufacturerMenu/ManufacturerMenu.ascx'),
     ('Valvilio.ManufacturerMenu', 'Settings', 'DesktopModules/Valvilio.ManufacturerMenu/ManMenuSettings.ascx'),
-    ('Valvilio.QuickOrderEntry', 'Settings', 'DesktopModules/Valvilio.QuickOrderEntry/quickordersettings.ascx')
+    ('Valvilio.QuickOrderEntry', 'Settings', 'DesktopModules/Valvilio.QuickOrderEntry/quickordersettings.ascx'),
+    ('Valvilio.FeaturedProducts', '', 'DesktopModules/Valvilio.FeaturedProducts/FeaturedProducts.ascx'),
+    ('Valvilio.FeaturedProducts', 'Settings', 'DesktopModules/Valvilio.FeaturedProducts/featuredsettings.ascx'),
+    ('Valvilio.MiniCart', '', 'DesktopModules/Valvilio.MiniCart/minicart.ascx'),
+    ('Valvilio.MiniCart', 'Settings', 'DesktopModules/Valvilio.MiniCart/minicartsettings.ascx')
 ON CONFLICT (ModuleName, ControlKey) DO UPDATE SET ControlSrc = EXCLUDED.ControlSrc;

@@ -142,13 +142,23 @@ namespace Valvilio.Tests
             return Fields()[Name(id)];
         }
 
-        /// <summary>Follows the postback link whose text (or image's alternate text) is the given one.</summary>
-        public string Click(string text)
+        /// <summary>The form's values with the given fields changed (control id, value, ...).</summary>
+        Dictionary<string, string> Fields(string[] idsAndValues)
+        {
+            var fields = Fields();
+            for (int i = 0; i < idsAndValues.Length; i += 2)
+                fields[Name(idsAndValues[i])] = idsAndValues[i + 1];
+            return fields;
+        }
+
+        /// <summary>Follows the postback link whose text (or image's alternate text, or control name) is the given
+        /// one, with the given fields changed.</summary>
+        public string Click(string text, params string[] idsAndValues)
         {
             foreach (Match link in Regex.Matches(Html, "<a [^>]*href=\"javascript:__doPostBack\\(&#39;([^&]*)&#39;,&#39;([^&]*)&#39;\\)\"[^>]*>(.*?)</a>"))
-                if (Regex.Replace(link.Groups[3].Value, "<[^>]*>", "") == text || link.Groups[3].Value.Contains("alt=\"" + text + "\""))
+                if (Regex.Replace(link.Groups[3].Value, "<[^>]*>", "") == text || link.Groups[3].Value.Contains("alt=\"" + text + "\"") || link.Groups[1].Value == text)
                 {
-                    var fields = Fields();
+                    var fields = Fields(idsAndValues);
                     fields["__EVENTTARGET"] = link.Groups[1].Value;
                     fields["__EVENTARGUMENT"] = link.Groups[2].Value;
                     return PostBack(fields);
@@ -159,9 +169,7 @@ namespace Valvilio.Tests
         /// <summary>Posts the form back, with the given fields changed (control id, value, ...), through the named button.</summary>
         public string Submit(string button, params string[] idsAndValues)
         {
-            var fields = Fields();
-            for (int i = 0; i < idsAndValues.Length; i += 2)
-                fields[Name(idsAndValues[i])] = idsAndValues[i + 1];
+            var fields = Fields(idsAndValues);
             string buttonName = Name(button);
             fields[buttonName] = Attribute(Regex.Match(Html, "<input\\b[^>]*name=\"" + Regex.Escape(buttonName) + "\"[^>]*>").Value, "value") ?? "";
             return PostBack(fields);

@@ -64,8 +64,7 @@ namespace Valvilio.Tests
             var context = new HttpContext(new WorkerRequest(query, form, output));
             SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer(session, items,
                 new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-            if (user != null)
-                context.User = new GenericPrincipal(new GenericIdentity(user, "Forms"), new string[0]);
+            context.User = new GenericPrincipal(user == null ? new GenericIdentity("") : new GenericIdentity(user, "Forms"), new string[0]);
             HttpContext.Current = context;
             try
             {

@@ -63,6 +63,27 @@ namespace Valvilio.Tests
                 "SELECT @p0 WHERE NOT EXISTS (SELECT 1 FROM found) RETURNING RoleID) SELECT RoleID FROM found UNION ALL SELECT RoleID FROM added", name);
         }
 
+        /// <summary>A page holding the shop's BuyNow module, with the store currency en-US, no tax and the given
+        /// settings (name, value, ...).</summary>
+        public static ModuleInfo AddShop(params object[] namesAndValues)
+        {
+            var shop = AddModule("Valvilio.BuyNow");
+            Setting(shop, "StoreCurrency", "en-US");
+            Setting(shop, "ValvilioTax", "");
+            for (int i = 0; i < namesAndValues.Length; i += 2)
+                Setting(shop, (string)namesAndValues[i], namesAndValues[i + 1]);
+            return shop;
+        }
+
+        /// <summary>A new product of the portal; more columns are set by "Column = @p1, ..." and their values.</summary>
+        public static int AddProduct(string name, decimal unitCost, string columns = null, params object[] values)
+        {
+            int id = Id("INSERT INTO Products (ModelName, ModelNumber, UnitCost) VALUES (@p0, @p1, @p2) RETURNING ProductID", name, name + "-SKU", unitCost);
+            if (columns != null)
+                Table("UPDATE Products SET " + columns + " WHERE ProductID = @p0", new object[] { id }.Concat(values).ToArray());
+            return id;
+        }
+
         public static void Setting(ModuleInfo module, string name, object value)
         {
             new ModuleController().UpdateTabModuleSetting(module.TabModuleID, name, value.ToString());

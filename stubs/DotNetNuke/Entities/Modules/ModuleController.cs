@@ -34,6 +34,12 @@ namespace DotNetNuke.Entities.Modules
             return modules;
         }
 
+        public ModuleInfo GetModule(int moduleId)
+        {
+            var rows = Db.Table(SelectModules + "WHERE m.ModuleID = @p0 ORDER BY tm.TabModuleID", moduleId).Rows;
+            return rows.Count == 0 ? null : ToModule(rows[0]);
+        }
+
         /// <summary>Every placement of the modules of that name in the portal.</summary>
         public ArrayList GetModulesByDefinition(int portalId, string friendlyName)
         {

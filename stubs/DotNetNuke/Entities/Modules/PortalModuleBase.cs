@@ -1,6 +1,8 @@
 // Stand-in for the DotNetNuke host: the base class of every module control.
 using System.Collections;
+using System.IO;
 using System.Web.UI;
+using DotNetNuke.Common;
 using DotNetNuke.Entities.Portals;
 using DotNetNuke.Entities.Users;
 
@@ -20,6 +22,7 @@ namespace DotNetNuke.Entities.Modules
         }
 
         public int PortalId { get { return ModuleConfiguration.PortalID; } }
+        public int ModuleId { get { return ModuleConfiguration.ModuleID; } }
         public int TabId { get { return ModuleConfiguration.TabID; } }
         public int TabModuleId { get { return ModuleConfiguration.TabModuleID; } }
 
@@ -35,7 +38,19 @@ namespace DotNetNuke.Entities.Modules
         }
 
         public int UserId { get { return UserInfo.UserID; } }
-        public PortalSettings PortalSettings { get { return new PortalSettings { PortalId = PortalId }; } }
+        public PortalSettings PortalSettings { get { return new PortalSettings { PortalId = PortalId, HomeDirectory = ResolveUrl("~/Portals/" + PortalId + "/") }; } }
+
+        /// <summary>The control's resources: App_LocalResources/&lt;control file&gt; beside the control.</summary>
+        public string LocalResourceFile
+        {
+            get { return TemplateSourceDirectory + "/App_LocalResources/" + Path.GetFileName(AppRelativeVirtualPath); }
+        }
+
+        /// <summary>The address of this module's control registered under the key.</summary>
+        public string EditUrl(string controlKey)
+        {
+            return Globals.NavigateURL(TabId, controlKey, "mid=" + ModuleId);
+        }
 
         public Hashtable Settings
         {

@@ -4,5 +4,7 @@ namespace DotNetNuke.Entities.Portals
     public class PortalSettings
     {
         public int PortalId { get; set; }
+        /// <summary>The address of the portal's files, ending in "/".</summary>
+        public string HomeDirectory { get; set; }
     }
 }

@@ -1,0 +1,41 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Web;
+
+namespace Valvilio.DNN.Modules.BuyNow
+{
+    /// <summary>The shopper's cart: a table in Session["_ProductList"], kept in the table Carts between visits.</summary>
+    public class MyCart
+    {
+        /// <summary>An empty cart in Session["_ProductList"].</summary>
+        public void MakeCart()
+        {
+            var cart = new DataTable("ProductList");
+            foreach (string column in new[] { "ProductID:int", "Quantity:decimal", "UnitCost:decimal", "Manufacturer", "ModelName", "ProductName",
+                "ProductSKU", "MemberPrice:decimal", "QuantityOnHand:int", "Weight:decimal", "IsRequired:bool", "BundleID:int", "MasterBundleID:int",
+                "Recurring:bool", "AddDnnRole", "RoleExpireDays", "RemoveDnnRole", "RequireLogin:bool", "UsePriPriceWght:bool", "TaxExempt:bool",
+                "ShipCodes", "ShipText", "ShipCost:decimal", "PriceClass", "VariantCost:decimal", "ExcludeVariantRecur:bool", "ImageName", "TaxRate:decimal" })
+            {
+                string[] nameAndType = column.Split(':');
+                cart.Columns.Add(nameAndType[0], nameAndType.Length == 1 ? typeof(string)
+                    : nameAndType[1] == "int" ? typeof(int) : nameAndType[1] == "bool" ? typeof(bool) : typeof(decimal));
+            }
+            HttpContext.Current.Session["_ProductList"] = cart;
+        }
+
+        /// <summary>Keeps the cart, under the shopper's cart cookie, for Session["CookieTimeOut"] minutes (60 when unset).</summary>
+        public void SaveToCartTable(DataTable productList)
+        {
+            var context = HttpContext.Current;
+            var cookie = context.Request.Cookies["ValvilioCart"] ?? new HttpCookie("ValvilioCart", Guid.NewGuid().ToString("N"));
+            int minutes = Convert.ToInt32(context.Session["CookieTimeOut"] ?? 60);
+            cookie.Expires = DateTime.Now.AddMinutes(minutes);
+            context.Response.Cookies.Set(cookie);
+            var items = new StringWriter();
+            productList.WriteXml(items, XmlWriteMode.WriteSchema);
+            Data.Execute("INSERT INTO Carts (CartID, Items, Expires) VALUES (@p0, @p1, @p2) ON CONFLICT (CartID) DO UPDATE SET Items = EXCLUDED.Items, " +
+                "Expires = EXCLUDED.Expires", cookie.Value, items.ToString(), cookie.Expires);
+        }
+    }
+}
