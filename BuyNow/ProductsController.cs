@@ -113,5 +113,42 @@ namespace Valvilio.DNN.Modules.BuyNow
             }
             return variants;
         }
+
+        const string CatalogueProducts = "SELECT p.* FROM Products p JOIN Categories c ON c.CategoryID = p.CategoryID LEFT JOIN SearchModuleKeys sk " +
+            "ON sk.ProductID = p.ProductID WHERE p.PortalID = @p0 AND c.TabModuleID = @p1 ";
+
+        /// <summary>The products of the catalogue (the BuyNow module placement) whose name, SKU or manufacturer holds
+        /// the text: option 0 those the user may see, 1 those of categories open to all, 2 those of categories
+        /// limited to roles the user holds (userId 0: a visitor).</summary>
+        public ArrayList ListSearchModuleProductsSL(int option, string text, int userId, int tabModuleId, int portalId)
+        {
+            const string limited = "EXISTS (SELECT 1 FROM CategoryRoles r WHERE r.CategoryID = p.CategoryID)";
+            const string held = "EXISTS (SELECT 1 FROM CategoryRoles r JOIN UserRoles u ON u.RoleID = r.RoleID WHERE r.CategoryID = p.CategoryID " +
+                "AND u.UserID = @p3 AND (u.ExpiryDate IS NULL OR u.ExpiryDate > now()))";
+            string visible = option == 1 ? "NOT " + limited : option == 2 ? held : "(NOT " + limited + " OR " + held + ")";
+            return new ArrayList(Data.List<ProductsInfo>(CatalogueProducts + "AND " + visible + " AND (p.ModelName ILIKE @p2 OR p.ModelNumber ILIKE @p2 " +
+                "OR p.Manufacturer ILIKE @p2) ORDER BY p.ModelName", portalId, tabModuleId, "%" + text + "%", userId));
+        }
+
+        /// <summary>The products of the catalogue in the category (0: any) whose search keys (sk) and name, SKU or
+        /// manufacturer match the given LIKE patterns ("0": any), in the order the given ORDER BY clause sets.</summary>
+        public ArrayList ListSearchModuleProducts(int categoryId, string searchKey1, string searchKey2, string text, int tabModuleId, int portalId, string orderBy)
+        {
+            string sql = CatalogueProducts + "AND (@p2 = 0 OR p.CategoryID = @p2)";
+            if (searchKey1 != "0")
+                sql += " AND sk.SearchModuleDD1 ILIKE " + searchKey1;
+            if (searchKey2 != "0")
+                sql += " AND sk.SearchModuleDD2 ILIKE " + searchKey2;
+            if (text != "0")
+                sql += " AND (p.ModelName ILIKE " + text + " OR p.ModelNumber ILIKE " + text + " OR p.Manufacturer ILIKE " + text + ")";
+            return new ArrayList(Data.List<ProductsInfo>(sql + orderBy, portalId, tabModuleId, categoryId));
+        }
+
+        /// <summary>The categories of the catalogue, each under its parent's name.</summary>
+        public DataSet ListCatSubCats(int tabModuleId, int portalId)
+        {
+            return Data.DataSet("SELECT c.CategoryID, coalesce(parent.CategoryName || ' - ', '') || c.CategoryName AS CategoryName FROM Categories c " +
+                "LEFT JOIN Categories parent ON parent.CategoryID = c.ParentID WHERE c.TabModuleID = @p0 AND c.PortalID = @p1 ORDER BY 2", tabModuleId, portalId);
+        }
     }
 }

@@ -148,3 +148,9 @@ CREATE TABLE IF NOT EXISTS Carts (
     Items text NOT NULL,
     Expires timestamp NOT NULL
 );
+-- The values of a product for the Search module's two admin-defined lists.
+CREATE TABLE IF NOT EXISTS SearchModuleKeys (
+    ProductID int PRIMARY KEY REFERENCES Products,
+    SearchModuleDD1 varchar(200) NOT NULL DEFAULT '',
+    SearchModuleDD2 varchar(200) NOT NULL DEFAULT ''
+);

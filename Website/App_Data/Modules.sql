@@ -11,5 +11,7 @@ INSERT INTO ModuleControls (ModuleName, ControlKey, ControlSrc) VALUES
     ('Valvilio.FeaturedProducts', '', 'DesktopModules/Valvilio.FeaturedProducts/FeaturedProducts.ascx'),
     ('Valvilio.FeaturedProducts', 'Settings', 'DesktopModules/Valvilio.FeaturedProducts/featuredsettings.ascx'),
     ('Valvilio.MiniCart', '', 'DesktopModules/Valvilio.MiniCart/minicart.ascx'),
-    ('Valvilio.MiniCart', 'Settings', 'DesktopModules/Valvilio.MiniCart/minicartsettings.ascx')
+    ('Valvilio.MiniCart', 'Settings', 'DesktopModules/Valvilio.MiniCart/minicartsettings.ascx'),
+    ('Valvilio.Search', '', 'DesktopModules/Valvilio.Search/Search.ascx'),
+    ('Valvilio.Search', 'Settings', 'DesktopModules/Valvilio.Search/SearchSettings.ascx')
 ON CONFLICT (ModuleName, ControlKey) DO UPDATE SET ControlSrc = EXCLUDED.ControlSrc;

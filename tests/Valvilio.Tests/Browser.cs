@@ -170,9 +170,18 @@ namespace Valvilio.Tests
         public string Submit(string button, params string[] idsAndValues)
         {
             var fields = Fields(idsAndValues);
-            string buttonName = Name(button);
-            fields[buttonName] = Attribute(Regex.Match(Html, "<input\\b[^>]*name=\"" + Regex.Escape(buttonName) + "\"[^>]*>").Value, "value") ?? "";
+            string buttonName = Name(button), tag = Regex.Match(Html, "<input\\b[^>]*name=\"" + Regex.Escape(buttonName) + "\"[^>]*>").Value;
+            if (Attribute(tag, "type") == "image")
+                fields[buttonName + ".x"] = fields[buttonName + ".y"] = "1";
+            else
+                fields[buttonName] = Attribute(tag, "value") ?? "";
             return PostBack(fields);
+        }
+
+        /// <summary>Posts the form back with the given fields changed, as a list that posts back on change does.</summary>
+        public string Change(params string[] idsAndValues)
+        {
+            return PostBack(Fields(idsAndValues));
         }
 
         string PostBack(Dictionary<string, string> fields)
