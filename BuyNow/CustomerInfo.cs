@@ -28,5 +28,9 @@ namespace Valvilio.DNN.Modules.BuyNow
         public string UDTB1 { get; set; }
         public string UDTB2 { get; set; }
         public DateTime UDDate { get; set; }
+        /// <summary>The name of the role whose members may order for this customer in the address book.</summary>
+        public string BuyerRole { get; set; }
+        /// <summary>The site user of DNNLogin; not stored.</summary>
+        public int DNNUserID { get; set; }
     }
 }

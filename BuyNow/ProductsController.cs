@@ -150,5 +150,17 @@ namespace Valvilio.DNN.Modules.BuyNow
             return Data.DataSet("SELECT c.CategoryID, coalesce(parent.CategoryName || ' - ', '') || c.CategoryName AS CategoryName FROM Categories c " +
                 "LEFT JOIN Categories parent ON parent.CategoryID = c.ParentID WHERE c.TabModuleID = @p0 AND c.PortalID = @p1 ORDER BY 2", tabModuleId, portalId);
         }
+
+        /// <summary>The countries: Country (name), Code (ISO 3166 two letters).</summary>
+        public DataSet GetCountry()
+        {
+            return Data.DataSet("SELECT Country, Code FROM Country ORDER BY Country");
+        }
+
+        /// <summary>The states of the country: State (name), StateCode; none for most countries.</summary>
+        public DataSet GetStates(string countryCode)
+        {
+            return Data.DataSet("SELECT State, StateCode FROM States WHERE CountryCode = @p0 ORDER BY State", countryCode);
+        }
     }
 }

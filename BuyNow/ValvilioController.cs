@@ -34,5 +34,34 @@ namespace Valvilio.DNN.Modules.BuyNow
             return Directory.GetFiles(HostingEnvironment.MapPath("~/DesktopModules/Valvilio.BuyNow"), "theme*.css")
                 .Select(f => Path.GetFileNameWithoutExtension(f).Substring("theme".Length)).OrderBy(t => t).ToList();
         }
+
+        const string BuyerColumns = "FirstName = @p1, LastName = @p2, DNNLogin = @p3, CompanyName = @p4, Email = @p5, Phone = @p6, Fax = @p7";
+
+        public List<BuyerInfo> ListBuyers(int portalId)
+        {
+            return Data.List<BuyerInfo>("SELECT * FROM Buyers WHERE PortalID = @p0 ORDER BY LastName, FirstName", portalId);
+        }
+
+        public BuyerInfo GetBuyerByID(int buyerId)
+        {
+            return Data.Fill<BuyerInfo>("SELECT * FROM Buyers WHERE BuyerID = @p0", buyerId);
+        }
+
+        public void AddBuyer(BuyerInfo buyer)
+        {
+            Data.Execute("INSERT INTO Buyers (PortalID, FirstName, LastName, DNNLogin, CompanyName, Email, Phone, Fax) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7)",
+                buyer.PortalID, buyer.FirstName, buyer.LastName, buyer.DNNLogin, buyer.CompanyName, buyer.Email, buyer.Phone, buyer.Fax);
+        }
+
+        public void UpdateBuyer(BuyerInfo buyer)
+        {
+            Data.Execute("UPDATE Buyers SET " + BuyerColumns + " WHERE BuyerID = @p0",
+                buyer.BuyerID, buyer.FirstName, buyer.LastName, buyer.DNNLogin, buyer.CompanyName, buyer.Email, buyer.Phone, buyer.Fax);
+        }
+
+        public void DeleteBuyer(int buyerId)
+        {
+            Data.Execute("DELETE FROM Buyers WHERE BuyerID = @p0", buyerId);
+        }
     }
 }

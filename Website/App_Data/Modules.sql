@@ -13,5 +13,9 @@ INSERT INTO ModuleControls (ModuleName, ControlKey, ControlSrc) VALUES
     ('Valvilio.MiniCart', '', 'DesktopModules/Valvilio.MiniCart/minicart.ascx'),
     ('Valvilio.MiniCart', 'Settings', 'DesktopModules/Valvilio.MiniCart/minicartsettings.ascx'),
     ('Valvilio.Search', '', 'DesktopModules/Valvilio.Search/Search.ascx'),
-    ('Valvilio.Search', 'Settings', 'DesktopModules/Valvilio.Search/SearchSettings.ascx')
+    ('Valvilio.Search', 'Settings', 'DesktopModules/Valvilio.Search/SearchSettings.ascx'),
+    ('Valvilio.AddressBook', '', 'DesktopModules/Valvilio.AddressBook/AddressBook.ascx'),
+    ('Valvilio.AddressBook', 'ManageABCustomers', 'DesktopModules/Valvilio.AddressBook/ManageABCustomers.ascx'),
+    ('Valvilio.AddressBook', 'ManageBuyers', 'DesktopModules/Valvilio.AddressBook/ManageBuyers.ascx'),
+    ('Valvilio.AddressBook', 'AddressBookSettings', 'DesktopModules/Valvilio.AddressBook/AddressBookSettings.ascx')
 ON CONFLICT (ModuleName, ControlKey) DO UPDATE SET ControlSrc = EXCLUDED.ControlSrc;

@@ -33,9 +33,10 @@ namespace Valvilio.Tests
             }
         }
 
-        public object Session(string key)
+        /// <summary>The session's value under the key, or that value's member named by the expression.</summary>
+        public object Session(string key, string expression = null)
         {
-            return InProcess.Host.Session(_session, key);
+            return InProcess.Host.Session(_session, key, expression);
         }
         public string Html { get; private set; }
         public Uri Address { get; private set; }
@@ -151,11 +152,24 @@ namespace Valvilio.Tests
             return fields;
         }
 
+        const string PostBackLink = "<a [^>]*href=\"javascript:__doPostBack\\(&#39;([^&]*)&#39;,&#39;([^&]*)&#39;\\)\"[^>]*>(.*?)</a>";
+
         /// <summary>Follows the postback link whose text (or image's alternate text, or control name) is the given
         /// one, with the given fields changed.</summary>
         public string Click(string text, params string[] idsAndValues)
         {
-            foreach (Match link in Regex.Matches(Html, "<a [^>]*href=\"javascript:__doPostBack\\(&#39;([^&]*)&#39;,&#39;([^&]*)&#39;\\)\"[^>]*>(.*?)</a>"))
+            return Follow(Html, text, idsAndValues);
+        }
+
+        /// <summary>Follows the postback link of that text in the table row that holds the given text.</summary>
+        public string ClickInRow(string rowText, string text)
+        {
+            return Follow(Regex.Matches(Html, "<tr\\b.*?</tr>", RegexOptions.Singleline).Cast<Match>().First(r => r.Value.Contains(rowText)).Value, text, new string[0]);
+        }
+
+        string Follow(string html, string text, string[] idsAndValues)
+        {
+            foreach (Match link in Regex.Matches(html, PostBackLink))
                 if (Regex.Replace(link.Groups[3].Value, "<[^>]*>", "") == text || link.Groups[3].Value.Contains("alt=\"" + text + "\"") || link.Groups[1].Value == text)
                 {
                     var fields = Fields(idsAndValues);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Security.Principal;
 using System.Text;
 using System.Web;
@@ -18,16 +19,13 @@ namespace Valvilio.Tests
     /// </summary>
     public class InProcess : MarshalByRefObject
     {
-        static InProcess _host;
+        static readonly Lazy<InProcess> _host = new Lazy<InProcess>(() => (InProcess)ApplicationHost.CreateApplicationHost(typeof(InProcess), "/",
+            Environment.GetEnvironmentVariable("VALVILIO_INPROCESS") ?? "/tmp/valvilio-test-inprocess"));
         readonly Dictionary<string, SessionStateItemCollection> _sessions = new Dictionary<string, SessionStateItemCollection>();
 
         public static InProcess Host
         {
-            get
-            {
-                return _host ?? (_host = (InProcess)ApplicationHost.CreateApplicationHost(typeof(InProcess), "/",
-                    Environment.GetEnvironmentVariable("VALVILIO_INPROCESS") ?? "/tmp/valvilio-test-inprocess"));
-            }
+            get { return _host.Value; }
         }
 
         class WorkerRequest : SimpleWorkerRequest
@@ -54,7 +52,9 @@ namespace Valvilio.Tests
         }
 
         /// <summary>One request to Default.aspx with that query (and form, for a post), in the named session,
-        /// as the user of that name (null: a visitor). Returns the page, or the address it redirects to.</summary>
+        /// as the user of that name (null: a visitor). Returns the page, or the address it redirects to. The tests
+        /// of several classes run at once, and their requests here one after the other.</summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public string Request(string query, string form, string session, string user, out string redirect)
         {
             SessionStateItemCollection items;
@@ -80,9 +80,11 @@ namespace Valvilio.Tests
             return output.ToString();
         }
 
-        public object Session(string session, string key)
+        /// <summary>The session's value under the key, or that value's member named by the expression.</summary>
+        public object Session(string session, string key, string expression)
         {
-            return _sessions[session][key];
+            object value = _sessions[session][key];
+            return expression == null || value == null ? value : DataBinder.Eval(value, expression);
         }
 
         public override object InitializeLifetimeService()

@@ -4,6 +4,7 @@ using System.IO;
 using System.Web.UI;
 using DotNetNuke.Common;
 using DotNetNuke.Entities.Portals;
+using DotNetNuke.Entities.Tabs;
 using DotNetNuke.Entities.Users;
 
 namespace DotNetNuke.Entities.Modules
@@ -38,7 +39,10 @@ namespace DotNetNuke.Entities.Modules
         }
 
         public int UserId { get { return UserInfo.UserID; } }
-        public PortalSettings PortalSettings { get { return new PortalSettings { PortalId = PortalId, HomeDirectory = ResolveUrl("~/Portals/" + PortalId + "/") }; } }
+        public PortalSettings PortalSettings
+        {
+            get { return new PortalSettings { PortalId = PortalId, HomeDirectory = ResolveUrl("~/Portals/" + PortalId + "/"), ActiveTab = new TabInfo { TabID = TabId } }; }
+        }
 
         /// <summary>The control's resources: App_LocalResources/&lt;control file&gt; beside the control.</summary>
         public string LocalResourceFile

@@ -69,7 +69,7 @@ namespace DotNetNuke.Entities.Users
         internal static string Hash(string password)
         {
             using (var sha = SHA256.Create())
-                return BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(password ?? ""))).Replace("-", "");
+                return BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(password ?? ""))).Replace("-", "").ToLowerInvariant();
         }
 
         public static UserCreateStatus CreateUser(ref UserInfo user)

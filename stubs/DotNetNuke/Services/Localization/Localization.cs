@@ -3,6 +3,7 @@
 using System.Collections.Concurrent;
 using System.Linq;
 using System.Web.Hosting;
+using System.Web.UI.WebControls;
 using System.Xml.Linq;
 
 namespace DotNetNuke.Services.Localization
@@ -10,6 +11,14 @@ namespace DotNetNuke.Services.Localization
     public static class Localization
     {
         static readonly ConcurrentDictionary<string, XDocument> Files = new ConcurrentDictionary<string, XDocument>();
+
+        /// <summary>Each column's header text is a key: its text is that of key.Header.</summary>
+        public static void LocalizeGridView(ref GridView gridView, string resourceFile)
+        {
+            foreach (DataControlField column in gridView.Columns)
+                if (!string.IsNullOrEmpty(column.HeaderText))
+                    column.HeaderText = GetString(column.HeaderText + ".Header", resourceFile) ?? column.HeaderText;
+        }
 
         /// <summary>The text of the key in the resource file (a virtual path without ".resx"), or null.</summary>
         public static string GetString(string key, string resourceFile)
