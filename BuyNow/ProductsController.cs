@@ -162,5 +162,55 @@ namespace Valvilio.DNN.Modules.BuyNow
         {
             return Data.DataSet("SELECT State, StateCode FROM States WHERE CountryCode = @p0 ORDER BY State", countryCode);
         }
+
+        /// <summary>The order columns a customer's order list may be sorted and searched by.</summary>
+        static readonly string[] OrderColumns = { "OrderID", "CustomerID", "OrderDate", "Status", "ShipFirstName", "ShipLastName", "ShipAddress1",
+            "ShipCity", "ShipState", "ShipZipCode", "ShipCountry" };
+
+        /// <summary>One page (from 1) of the customer's orders, sorted by a column and "ASC"/"DESC", those whose
+        /// filter column holds the text (filterField "ALL": all); each with MoreRecords and TotalRecords.</summary>
+        public ArrayList ListMyAccountOrdersByFilter(int pageNum, int pageSize, string sortField, string sortOrder, string filterField, string filterText,
+            int customerId, int portalId)
+        {
+            string sort = OrderColumns.FirstOrDefault(c => c.Equals(sortField, StringComparison.OrdinalIgnoreCase)) ?? "OrderID";
+            string filter = OrderColumns.FirstOrDefault(c => c.Equals(filterField, StringComparison.OrdinalIgnoreCase));
+            return new ArrayList(Data.List<StoreOrdersInfo>("SELECT *, count(*) OVER () AS TotalRecords, greatest(0, count(*) OVER () - @p2 * @p3) AS MoreRecords " +
+                "FROM StoreOrders WHERE CustomerID = @p0 AND PortalID = @p1" + (filter == null ? "" : " AND " + filter + "::text ILIKE @p4") +
+                " ORDER BY " + sort + (sortOrder == "DESC" ? " DESC" : " ASC") + ", OrderID LIMIT @p3 OFFSET (@p2 - 1) * @p3",
+                customerId, portalId, pageNum, pageSize, "%" + filterText + "%"));
+        }
+
+        public ArrayList ListStoreOrderDetailsbyID(int orderId)
+        {
+            return new ArrayList(Data.List<StoreOrderDetailsInfo>("SELECT * FROM StoreOrderDetails WHERE OrderID = @p0 ORDER BY OrderDetailID", orderId));
+        }
+
+        public DataSet SA_ListStoreOrderDetail(int orderId)
+        {
+            return Data.DataSet("SELECT * FROM StoreOrderDetails WHERE OrderID = @p0 ORDER BY OrderDetailID", orderId);
+        }
+
+        public StoreOrdersInfo GetStoreOrders(int orderId)
+        {
+            return Data.Fill<StoreOrdersInfo>("SELECT * FROM StoreOrders WHERE OrderID = @p0", orderId);
+        }
+
+        public void UpdateStoreOrders(StoreOrdersInfo order)
+        {
+            Data.Execute("UPDATE StoreOrders SET Status = @p1, PayHistID = @p2 WHERE OrderID = @p0", order.OrderID, order.Status, order.PayHistID);
+        }
+
+        /// <summary>The order's payments.</summary>
+        public ArrayList GetAuthCode(int orderId)
+        {
+            return new ArrayList(Data.List<PaymentHistoryInfo>("SELECT * FROM PaymentHistory WHERE OrderID = @p0 ORDER BY PayHistID", orderId));
+        }
+
+        /// <summary>The order with the billing name and address of its payment (billingname, billingaddress, ...).</summary>
+        public DataSet ListStoreOrdersbyId(int orderId)
+        {
+            return Data.DataSet("SELECT o.*, p.NameOnCard AS billingname, p.Address AS billingaddress, p.City AS billingcity, p.Zip AS billingzip, " +
+                "p.Country AS billingcountry, p.State AS billingstate FROM StoreOrders o LEFT JOIN PaymentHistory p ON p.PayHistID = o.PayHistID WHERE o.OrderID = @p0", orderId);
+        }
     }
 }

@@ -38,6 +38,9 @@ namespace Valvilio.DNN.Modules.BuyNow
         public string RoleExpireDays { get; set; }
         public string RemoveDnnRole { get; set; }
         public bool RequireLogin { get; set; }
+        /// <summary>Where a buyer downloads the product; with AutoGUID the order line's GUID is appended.</summary>
+        public string DownloadUrl { get; set; }
+        public bool AutoGUID { get; set; }
         public string ShipCodes { get; set; }
         public string ShipText { get; set; }
         public decimal ShipCost { get; set; }

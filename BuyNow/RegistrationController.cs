@@ -82,5 +82,16 @@ namespace Valvilio.DNN.Modules.BuyNow
         {
             Data.Execute("DELETE FROM Customers WHERE CustomerID = @p0", customerId);
         }
+
+        /// <summary>The EU VAT of the order, or null.</summary>
+        public InvoiceToInfo GetInvoiceToForOrder(int orderId)
+        {
+            return Data.Fill<InvoiceToInfo>("SELECT * FROM InvoiceTo WHERE OrderID = @p0", orderId);
+        }
+
+        public PaymentHistoryInfo GetPaymentHistory(int payHistId)
+        {
+            return Data.Fill<PaymentHistoryInfo>("SELECT * FROM PaymentHistory WHERE PayHistID = @p0", payHistId);
+        }
     }
 }

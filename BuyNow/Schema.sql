@@ -26,6 +26,7 @@ CREATE TABLE IF NOT EXISTS Customers (
 CREATE TABLE IF NOT EXISTS PaymentHistory (
     PayHistID serial PRIMARY KEY,
     CustomerID int REFERENCES Customers,
+    OrderID int,
     PayType varchar(50),
     Amount numeric(18, 2) NOT NULL DEFAULT 0,
     AcctNo varchar(200),
@@ -42,12 +43,24 @@ CREATE TABLE IF NOT EXISTS PaymentHistory (
 );
 CREATE TABLE IF NOT EXISTS StoreOrders (
     OrderID serial PRIMARY KEY,
+    PortalID int NOT NULL DEFAULT 0,
+    CustomerID int,
+    PayHistID int NOT NULL DEFAULT 0,
     OrderDate timestamp NOT NULL DEFAULT now(),
     Status varchar(50),
     AffiliateId varchar(100),
     ShipFirstName varchar(100),
+    ShipLastName varchar(100),
+    ShipAddress1 varchar(200),
+    ShipCity varchar(100),
     ShipState varchar(100),
-    ShipCountry varchar(100)
+    ShipZipCode varchar(20),
+    ShipCountry varchar(100),
+    Discount numeric(18, 2) NOT NULL DEFAULT 0,
+    TaxTotal numeric(18, 2) NOT NULL DEFAULT 0,
+    ShippingTotal numeric(18, 2) NOT NULL DEFAULT 0,
+    HandlingCharge numeric(18, 2) NOT NULL DEFAULT 0,
+    Surcharge numeric(18, 2) NOT NULL DEFAULT 0
 );
 CREATE TABLE IF NOT EXISTS Products (
     ProductID serial PRIMARY KEY,
@@ -76,6 +89,8 @@ CREATE TABLE IF NOT EXISTS Products (
     RoleExpireDays varchar(500) NOT NULL DEFAULT '',
     RemoveDnnRole varchar(500) NOT NULL DEFAULT '',
     RequireLogin boolean NOT NULL DEFAULT false,
+    DownloadUrl varchar(500) NOT NULL DEFAULT '',
+    AutoGUID boolean NOT NULL DEFAULT false,
     ShipCodes varchar(200) NOT NULL DEFAULT '',
     ShipText varchar(200) NOT NULL DEFAULT '',
     ShipCost numeric(18, 2) NOT NULL DEFAULT 0,
@@ -88,9 +103,13 @@ CREATE TABLE IF NOT EXISTS StoreOrderDetails (
     OrderID int NOT NULL REFERENCES StoreOrders,
     PortalID int NOT NULL DEFAULT 0,
     ProductID int,
-    Quantity numeric(18, 2) NOT NULL DEFAULT 1,
     ProductName varchar(500),
-    ProductSKU varchar(100)
+    ProductSKU varchar(100),
+    Quantity numeric(18, 2) NOT NULL DEFAULT 1,
+    UnitCost numeric(18, 2) NOT NULL DEFAULT 0,
+    TaxRate float8 NOT NULL DEFAULT 0,
+    WebServiceData text,
+    OrderDetailGUID uuid NOT NULL DEFAULT gen_random_uuid()
 );
 -- Categories of a catalogue (the BuyNow module placement TabModuleID); ParentID 0 for a root.
 CREATE TABLE IF NOT EXISTS Categories (
@@ -165,6 +184,17 @@ CREATE TABLE IF NOT EXISTS Buyers (
     Email varchar(200),
     Phone varchar(50),
     Fax varchar(50)
+);
+-- The EU VAT of an order: the store's rate, or up to three product rates with their amounts.
+CREATE TABLE IF NOT EXISTS InvoiceTo (
+    OrderID int PRIMARY KEY REFERENCES StoreOrders,
+    EUVATRate numeric(5, 2) NOT NULL DEFAULT 0,
+    EUVATRate0 numeric(5, 2) NOT NULL DEFAULT 0,
+    EUVATAmount0 numeric(18, 2) NOT NULL DEFAULT 0,
+    EUVATRate1 numeric(5, 2) NOT NULL DEFAULT 0,
+    EUVATAmount1 numeric(18, 2) NOT NULL DEFAULT 0,
+    EUVATRate2 numeric(5, 2) NOT NULL DEFAULT 0,
+    EUVATAmount2 numeric(18, 2) NOT NULL DEFAULT 0
 );
 -- Countries (ISO 3166-1) and the states of the United States and Canada (ISO 3166-2).
 CREATE TABLE IF NOT EXISTS Country (

@@ -15,11 +15,11 @@ INSERT INTO TabModules (TabID, ModuleID)
 SELECT t.TabID, m.ModuleID FROM tabs t JOIN modules m
     ON t.TabName = CASE m.ModuleName WHEN 'Valvilio.BuyNow' THEN 'Shop' ELSE replace(m.ModuleName, 'Valvilio.', '') END;
 
--- The shop's settings (store currency, no tax), and the shop page for the featured products, which
--- can't show without one.
+-- The shop's settings (store currency, no tax, cards kept for the shop to charge, the sender of its
+-- mails), and the shop page for the featured products, which can't show without one.
 INSERT INTO TabModuleSettings (TabModuleID, SettingName, SettingValue)
 SELECT tm.TabModuleID, s.Name, s.Value FROM TabModules tm JOIN Modules m USING (ModuleID)
-    CROSS JOIN (VALUES ('StoreCurrency', 'en-US'), ('ValvilioTax', '')) s (Name, Value)
+    CROSS JOIN (VALUES ('StoreCurrency', 'en-US'), ('ValvilioTax', ''), ('Gateway', 'MANUAL'), ('SendFromEmail', 'shop@localhost')) s (Name, Value)
 WHERE m.ModuleName = 'Valvilio.BuyNow'
 ON CONFLICT DO NOTHING;
 INSERT INTO TabModuleSettings (TabModuleID, SettingName, SettingValue)

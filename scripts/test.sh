@@ -8,7 +8,9 @@ dotnet build tests/Valvilio.Tests/Valvilio.Tests.csproj -nologo -v q || exit 1
 scripts/db.sh valvilio_test --fresh || exit 1
 site=/tmp/valvilio-test-site
 rm -rf "$site" && cp -r Website "$site"
-sed -i 's/Database=valvilio;/Database=valvilio_test;/' "$site/web.config"
+export VALVILIO_MAIL=/tmp/valvilio-test-mail
+rm -rf "$VALVILIO_MAIL" && mkdir -p "$VALVILIO_MAIL"
+sed -i "s/Database=valvilio;/Database=valvilio_test;/; s/127.0.0.1:8090/127.0.0.1:8099/; s|/tmp/valvilio-mail|$VALVILIO_MAIL|" "$site/web.config"
 # The same site for the tests' in-process requests (InProcess), with the test assemblies in its bin/.
 export VALVILIO_INPROCESS=/tmp/valvilio-test-inprocess
 rm -rf "$VALVILIO_INPROCESS" && cp -r "$site" "$VALVILIO_INPROCESS" && cp tests/Valvilio.Tests/bin/Debug/net48/*.dll "$VALVILIO_INPROCESS/bin/"

@@ -176,7 +176,6 @@ namespace Valvilio.DNN.Modules.MyAccount
                     lblOrderDetail.Visible = false;
                     tblSubTotal.Visible = false;
 
-                    lblPayMessage.Visible = false;
                     lbSignIn.Visible = false;
                 }
                 else
@@ -645,7 +644,7 @@ namespace Valvilio.DNN.Modules.MyAccount
             }
             protected void ibSubmitPayment_Click(object sender, EventArgs e)
             {
-                string returnURL = EditUrl("MyAccountManageOrders");
+                string returnURL = EditUrl("OrderID", hdOrderID.Value, "MyAccountManageOrders", "CustomerID=" + hdCustomerID.Value, "PayHistID=" + hdPayHistID.Value);
                 int customerID = Convert.ToInt32(hdCustomerID.Value);
                 int orderID = Convert.ToInt32(hdOrderID.Value);
                 int payhistID = Convert.ToInt32(hdPayHistID.Value);
@@ -880,7 +879,7 @@ namespace Valvilio.DNN.Modules.MyAccount
 
             private PaymentStatusInfo ProcessTransaction(int orderID)
             {
-                string url = "https://secure.authorize.net/gateway/transact.dll";
+                string url = ConfigurationSettings.AppSettings["AuthorizeNet.Url"] ?? "https://secure.authorize.net/gateway/transact.dll";
                 bool TestModes = Convert.ToBoolean(Settings["TestMode"]);
                 if (TestModes.ToString() == "True")
                 {
@@ -1025,9 +1024,9 @@ namespace Valvilio.DNN.Modules.MyAccount
                 switch (bankHostedRedirect)
                 {
                     case "PayPal":
-                        int i = Convert.ToInt32(hdCustomerID.Value);
-                        int orderID = Convert.ToInt32(hdOrderID.Value);
-                        int payhistID = Convert.ToInt32(hdPayHistID.Value);
+                        int i = Convert.ToInt32(Request.QueryString["CustomerID"]);
+                        int orderID = Convert.ToInt32(Request.QueryString["OrderID"]);
+                        int payhistID = Convert.ToInt32(Request.QueryString["PayHistID"]);
                         bool status = this.paymentGateway.HandlePayPalReturn(i, orderID, payhistID, paymentMessage);
                         if (status)
                         {

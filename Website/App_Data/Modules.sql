@@ -17,5 +17,9 @@ INSERT INTO ModuleControls (ModuleName, ControlKey, ControlSrc) VALUES
     ('Valvilio.AddressBook', '', 'DesktopModules/Valvilio.AddressBook/AddressBook.ascx'),
     ('Valvilio.AddressBook', 'ManageABCustomers', 'DesktopModules/Valvilio.AddressBook/ManageABCustomers.ascx'),
     ('Valvilio.AddressBook', 'ManageBuyers', 'DesktopModules/Valvilio.AddressBook/ManageBuyers.ascx'),
-    ('Valvilio.AddressBook', 'AddressBookSettings', 'DesktopModules/Valvilio.AddressBook/AddressBookSettings.ascx')
+    ('Valvilio.AddressBook', 'AddressBookSettings', 'DesktopModules/Valvilio.AddressBook/AddressBookSettings.ascx'),
+    ('Valvilio.MyAccount', '', 'DesktopModules/Valvilio.MyAccount/MyAccountManageOrders.ascx'),
+    ('Valvilio.MyAccount', 'MyAccountManageOrders', 'DesktopModules/Valvilio.MyAccount/MyAccountManageOrders.ascx'),
+    ('Valvilio.MyAccount', 'MyAccountInvoice', 'DesktopModules/Valvilio.MyAccount/myaccountinvoice.ascx'),
+    ('Valvilio.MyAccount', 'Settings', 'DesktopModules/Valvilio.MyAccount/MyAccountSettings.ascx')
 ON CONFLICT (ModuleName, ControlKey) DO UPDATE SET ControlSrc = EXCLUDED.ControlSrc;

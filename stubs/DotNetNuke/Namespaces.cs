@@ -5,7 +5,6 @@ namespace DotNetNuke.Entities.Profile { internal class ImportedOnly { } }
 namespace DotNetNuke.Entities.Modules.Actions { internal class ImportedOnly { } }
 namespace DotNetNuke.UI.Skins.Controls { internal class ImportedOnly { } }
 namespace DotNetNuke.Services.FileSystem { internal class ImportedOnly { } }
-namespace DotNetNuke.UI.UserControls { public class LabelControl : System.Web.UI.UserControl { } }
 namespace DotNetNuke.Security { public class PortalSecurity { } }
 namespace DotNetNuke.Common.Lists { internal class ImportedOnly { } }
 namespace DotNetNuke.Security.Permissions { internal class ImportedOnly { } }

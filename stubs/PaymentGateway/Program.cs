@@ -1,6 +1,8 @@
 // Stand-in for the payment services that can't be had here: one HTTP server on 127.0.0.1:PORT
 // (mono PaymentGateway.exe PORT) answering the SOAP calls of the 001_com proxies (E-xact, UGSPay,
-// CreditCard, CheckVerify), dispatched on SOAPAction and answered in each service's wire format.
+// CreditCard, CheckVerify), dispatched on SOAPAction and answered in each service's wire format,
+// and the form posts of Authorize.Net (/authorizenet) and PayPal Website Payments Standard (/paypal:
+// the payment page, which sends the payer back to the shop, and the payment data transfer check).
 // It is a billing stand-in: every charge, authorisation or ACH debit is declined with a message,
 // unless a test has approved that card or account number by POST /control/approve (body: the
 // number). Each approved payment gets a transaction id and an authorisation code and is kept in
@@ -18,7 +20,7 @@ namespace Valvilio.Stubs.PaymentGateway
     class Payment
     {
         public int Id;
-        public string Number, Order, State, AuthCode;
+        public string Number, Order, State, AuthCode, Amount;
     }
 
     /// <summary>One SOAP call: its operation and the leaf fields of its body, by local name.</summary>
@@ -88,12 +90,70 @@ namespace Valvilio.Stubs.PaymentGateway
                 Reply(context, 200, "approved");
                 return;
             }
+            if (context.Request.Url.AbsolutePath == "/authorizenet" || context.Request.Url.AbsolutePath == "/paypal")
+            {
+                var form = Form(context.Request.HttpMethod == "GET" ? context.Request.Url.Query.TrimStart('?') : body);
+                var call = new Call(null, new XDocument(new XElement("form", form.Select(f => new XElement(f.Key, f.Value)))));
+                call.Op = call["x_type"] ?? call["cmd"];
+                if (context.Request.Url.AbsolutePath == "/authorizenet")
+                    Reply(context, 200, AuthorizeNet(call));
+                else
+                    PayPal(context, call);
+                return;
+            }
             string action = (context.Request.Headers["SOAPAction"] ?? "").Trim('"');
             int cut = Math.Max(action.LastIndexOf('/'), action.LastIndexOf('#')) + 1;
             Func<Call, XElement> service;
             if (!Services.TryGetValue(action.Substring(0, cut), out service))
                 throw new NotSupportedException("Unknown SOAPAction " + action);
             Reply(context, 200, Envelope(service(new Call(action.Substring(cut), XDocument.Parse(body)))));
+        }
+
+        static Dictionary<string, string> Form(string text)
+        {
+            return text.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries).Select(p => p.Split(new[] { '=' }, 2))
+                .ToDictionary(p => WebUtility.UrlDecode(p[0]), p => p.Length > 1 ? WebUtility.UrlDecode(p[1]) : "");
+        }
+
+        /// <summary>Authorize.Net's answer, its fields encapsulated and delimited as the post asked: code (1 approved,
+        /// 2 declined, 3 error), subcode, reason, text, authorisation code, AVS, transaction id.</summary>
+        static string AuthorizeNet(Call c)
+        {
+            Payment p;
+            switch (c.Op)
+            {
+                case "AUTH_ONLY": p = Charge(c, c["x_card_num"], "authorized", c["x_invoice_num"]); break;
+                case "AUTH_CAPTURE": p = Charge(c, c["x_card_num"], "captured", c["x_invoice_num"]); break;
+                case "CAPTURE_ONLY":
+                    p = Payments.Values.FirstOrDefault(x => x.AuthCode == c["x_auth_code"] && x.Number == c["x_card_num"]);
+                    if (p == null)
+                        c.Message = "Refused: unknown authorization " + c["x_auth_code"];
+                    else
+                        p.State = "captured";
+                    break;
+                default: throw new NotSupportedException(c.Op + " is not answered by the stand-in");
+            }
+            string e = c["x_encap_char"] ?? "", d = c["x_delim_char"] ?? ",";
+            return e + string.Join(e + d + e, new[] { p != null ? "1" : "2", "1", p != null ? "1" : "2", p != null ? "This transaction has been approved." : c.Message,
+                p?.AuthCode ?? "", "Y", p?.Id.ToString() ?? "0" }) + e;
+        }
+
+        /// <summary>The payment page sends the payer back to the shop (return) with the transaction, paid only when a test
+        /// approved the shop's account (business); the payment data transfer check (_notify-synch) answers SUCCESS or FAIL.</summary>
+        static void PayPal(HttpListenerContext context, Call c)
+        {
+            if (c.Op == "_notify-synch")
+            {
+                var paid = Find(c, c["tx"]);
+                Reply(context, 200, paid != null ? "SUCCESS\nmc_gross=" + paid.Amount + "\ninvoice=" + paid.Order + "\n" : "FAIL\n" + c.Message);
+                return;
+            }
+            var p = Charge(c, c["business"], "Completed", c["invoice"]);
+            if (p != null)
+                p.Amount = c["amount"];
+            context.Response.Redirect(c["return"] + (c["return"].Contains("?") ? "&" : "?") + "tx=" + (p?.Id ?? 0) + "&st=" + (p != null ? "Completed" : "Failed")
+                + "&amt=" + c["amount"]);
+            context.Response.Close();
         }
 
         static void Reply(HttpListenerContext context, int status, string text)

@@ -63,17 +63,24 @@ namespace Valvilio.Tests
             return string.Join("&", fields.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
         }
 
-        string Send(Uri address, string form)
+        /// <summary>The addresses the last request went through, redirects included.</summary>
+        public readonly List<Uri> Visited = new List<Uri>();
+
+        string Send(Uri address, string form, bool redirected = false)
         {
+            if (!redirected)
+                Visited.Clear();
+            Visited.Add(address);
             if (_session != null)
             {
                 string redirect;
                 Address = address;
                 Html = InProcess.Host.Request(address.Query.TrimStart('?'), form, _session, _user, out redirect);
-                return redirect == null ? Html : Send(new Uri(address, redirect), null);
+                return redirect == null ? Html : Send(new Uri(address, redirect), null, true);
             }
             var request = (HttpWebRequest)WebRequest.Create(address);
             request.CookieContainer = _cookies;
+            request.AllowAutoRedirect = false;
             if (form != null)
             {
                 request.Method = "POST";
@@ -90,6 +97,8 @@ namespace Valvilio.Tests
             {
                 Address = response.ResponseUri;
                 Html = reader.ReadToEnd();
+                if ((int)response.StatusCode / 100 == 3)
+                    return Send(new Uri(address, response.Headers["Location"]), null, true);
                 if (response.StatusCode != HttpStatusCode.OK)
                     throw new InvalidOperationException(response.StatusCode + " from " + address + "\n" + Html);
             }
@@ -161,10 +170,11 @@ namespace Valvilio.Tests
             return Follow(Html, text, idsAndValues);
         }
 
-        /// <summary>Follows the postback link of that text in the table row that holds the given text.</summary>
-        public string ClickInRow(string rowText, string text)
+        /// <summary>Follows the postback link of that text in the table row that holds the given text, with the given
+        /// fields changed.</summary>
+        public string ClickInRow(string rowText, string text, params string[] idsAndValues)
         {
-            return Follow(Regex.Matches(Html, "<tr\\b.*?</tr>", RegexOptions.Singleline).Cast<Match>().First(r => r.Value.Contains(rowText)).Value, text, new string[0]);
+            return Follow(Regex.Matches(Html, "<tr\\b.*?</tr>", RegexOptions.Singleline).Cast<Match>().First(r => r.Value.Contains(rowText)).Value, text, idsAndValues);
         }
 
         string Follow(string html, string text, string[] idsAndValues)

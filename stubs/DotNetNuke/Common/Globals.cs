@@ -30,13 +30,20 @@ namespace DotNetNuke.Common
             return NavigateURL(tabId, "");
         }
 
+        /// <summary>The page's address; each further parameter "key=value", or a key and its value as two
+        /// parameters (as DNN's page addresses pair them).</summary>
         public static string NavigateURL(int tabId, string controlKey, params string[] additionalParameters)
         {
             string url = VirtualPathUtility.ToAbsolute("~/Default.aspx") + "?tabid=" + tabId;
             if (!string.IsNullOrEmpty(controlKey))
                 url += "&ctl=" + HttpUtility.UrlEncode(controlKey);
-            foreach (string parameter in additionalParameters)
+            for (int i = 0; i < additionalParameters.Length; i++)
+            {
+                string parameter = additionalParameters[i];
+                if (!parameter.Contains("=") && i + 1 < additionalParameters.Length && !additionalParameters[i + 1].Contains("="))
+                    parameter += "=" + HttpUtility.UrlEncode(additionalParameters[++i]);
                 url += "&" + parameter;
+            }
             return url;
         }
     }

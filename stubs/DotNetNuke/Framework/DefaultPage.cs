@@ -136,3 +136,14 @@ namespace DotNetNuke.Framework
         }
     }
 }
+
+namespace DotNetNuke.Framework
+{
+    public static class jQuery
+    {
+        /// <summary>Asks for jQuery on the page; the modules' markup here doesn't use it, so nothing is added.</summary>
+        public static void RequestRegistration()
+        {
+        }
+    }
+}

@@ -6,5 +6,12 @@ namespace DotNetNuke.Common.Utilities
     public static class Null
     {
         public static DateTime NullDate { get { return DateTime.MinValue; } }
+        public static int NullInteger { get { return -1; } }
+
+        /// <summary>Whether the value is the one that stands for "none" of its type.</summary>
+        public static bool IsNull(object value)
+        {
+            return value == null || (value is int && (int)value == NullInteger) || (value is DateTime && (DateTime)value == NullDate);
+        }
     }
 }

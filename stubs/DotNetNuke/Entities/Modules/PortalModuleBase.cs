@@ -1,6 +1,7 @@
 // Stand-in for the DotNetNuke host: the base class of every module control.
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Web.UI;
 using DotNetNuke.Common;
 using DotNetNuke.Entities.Portals;
@@ -54,6 +55,13 @@ namespace DotNetNuke.Entities.Modules
         public string EditUrl(string controlKey)
         {
             return Globals.NavigateURL(TabId, controlKey, "mid=" + ModuleId);
+        }
+
+        /// <summary>The address of this module's control registered under the key, with keyName=keyValue and the
+        /// further parameters.</summary>
+        public string EditUrl(string keyName, string keyValue, string controlKey, params string[] additionalParameters)
+        {
+            return Globals.NavigateURL(TabId, controlKey, new[] { "mid=" + ModuleId, keyName + "=" + keyValue }.Concat(additionalParameters).ToArray());
         }
 
         public Hashtable Settings

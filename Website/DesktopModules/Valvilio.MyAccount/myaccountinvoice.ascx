@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="Valvilio.DNN.Modules.MyAccount.MyAccountInvoice" %>
