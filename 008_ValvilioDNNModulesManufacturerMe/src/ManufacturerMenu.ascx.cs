@@ -92,9 +92,10 @@ namespace Valvilio.DNN.Modules.ManufacturerMenu
    	        // Deleted instances can still be returned, so the loop below filters them out.
    	        ArrayList arrModules = objCtrl.GetModulesByDefinition(PortalId,"Valvilio.BuyNow");
             
+            int buyNowPage = iGotoTab;
             foreach( ModuleInfo objInfo in arrModules )
             {
-                if( !objInfo.IsDeleted && ( objInfo.TabID == iGotoTab ) )
+                if( !objInfo.IsDeleted && ( objInfo.TabID == buyNowPage ) )
                 {
                     // From here iGotoTab holds a TabModuleID, not a page id. If several live
                     // BuyNow modules sit on the target page, the last one in the list wins; if

@@ -119,9 +119,10 @@ namespace Valvilio.DNN.Modules.CategoryMenu
             }
             ModuleController objModCtrl = new ModuleController();
             System.Collections.ArrayList objModules = objModCtrl.GetModulesByDefinition(this.PortalId, "Valvilio.BuyNow");
+            int buyNowPage = myTab;
             foreach (ModuleInfo objMod in objModules)
             {
-                if (objMod.IsDeleted == false && objMod.TabID == myTab)
+                if (objMod.IsDeleted == false && objMod.TabID == buyNowPage)
                 {
                     // The configured page id is swapped for the TabModuleID of a live BuyNow
                     // module on that page; if there are several, the last one in the list wins.

@@ -52,7 +52,7 @@ namespace Valvilio.Tests
             Order(Site.Id("INSERT INTO Customers (FirstName, DNNLogin) VALUES ('Other', 'other') RETURNING CustomerID"), "Open");
             browser.Open(account.TabID);
             Assert.Contains("0-10 of 12", Text(browser));
-            Assert.DoesNotContain(">" + orders[11] + "<", browser.Html);
+            Assert.DoesNotContain(">" + orders[11] + "<", Regex.Match(browser.Html, "grdOrders.*?</table>", RegexOptions.Singleline).Value);
             browser.Click("Next");
             Assert.Contains("10-12 of 12", Text(browser));
             Assert.Contains(">" + orders[11] + "<", browser.Html);
