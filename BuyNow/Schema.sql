@@ -60,7 +60,9 @@ CREATE TABLE IF NOT EXISTS StoreOrders (
     TaxTotal numeric(18, 2) NOT NULL DEFAULT 0,
     ShippingTotal numeric(18, 2) NOT NULL DEFAULT 0,
     HandlingCharge numeric(18, 2) NOT NULL DEFAULT 0,
-    Surcharge numeric(18, 2) NOT NULL DEFAULT 0
+    Surcharge numeric(18, 2) NOT NULL DEFAULT 0,
+    -- The sales rep: the value of the profile field that the Shop's setting SaveDNNProfileField names.
+    DNNProfileField varchar(200)
 );
 CREATE TABLE IF NOT EXISTS Products (
     ProductID serial PRIMARY KEY,
@@ -72,6 +74,7 @@ CREATE TABLE IF NOT EXISTS Products (
     SEOURL varchar(200) NOT NULL DEFAULT '',
     ThumbnailImage varchar(200) NOT NULL DEFAULT '',
     UnitCost numeric(18, 2) NOT NULL DEFAULT 0,
+    WholesaleCost numeric(18, 2) NOT NULL DEFAULT 0,
     SalePrice numeric(18, 2) NOT NULL DEFAULT 0,
     MemberPrice numeric(18, 2) NOT NULL DEFAULT 0,
     TaxRate float8 NOT NULL DEFAULT 0,
@@ -184,6 +187,32 @@ CREATE TABLE IF NOT EXISTS Buyers (
     Email varchar(200),
     Phone varchar(50),
     Fax varchar(50)
+);
+CREATE TABLE IF NOT EXISTS SalesRep (
+    SalesRepID serial PRIMARY KEY,
+    PortalID int NOT NULL DEFAULT 0,
+    OrgName varchar(200),
+    FirstName varchar(100),
+    LastName varchar(100),
+    Address1 varchar(200),
+    Address2 varchar(200),
+    City varchar(100),
+    State varchar(100),
+    Country varchar(100),
+    Zip varchar(20),
+    Email varchar(200),
+    Phone varchar(50),
+    Fax varchar(50),
+    Notes text,
+    IDNumber varchar(100)
+);
+CREATE TABLE IF NOT EXISTS RepCommission (
+    RepCommissionID serial PRIMARY KEY,
+    SalesRepID int NOT NULL,
+    PortalID int NOT NULL DEFAULT 0,
+    QtyFrom int NOT NULL,
+    QtyTo int NOT NULL,
+    CommissionPercent numeric(5, 2) NOT NULL
 );
 -- The EU VAT of an order: the store's rate, or up to three product rates with their amounts.
 CREATE TABLE IF NOT EXISTS InvoiceTo (

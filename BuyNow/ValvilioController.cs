@@ -1,8 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
 using System.Web.Hosting;
+using Valvilio.BuyNow.Objects;
 
 namespace Valvilio.DNN.Modules.BuyNow
 {
@@ -62,6 +64,112 @@ namespace Valvilio.DNN.Modules.BuyNow
         public void DeleteBuyer(int buyerId)
         {
             Data.Execute("DELETE FROM Buyers WHERE BuyerID = @p0", buyerId);
+        }
+
+        // The order lines (with customer and product) of the portal's orders of a month (given as "3" or "03") that carry a sales rep.
+        const string RepMonthLines = "FROM StoreOrders o JOIN StoreOrderDetails d ON d.OrderID = o.OrderID LEFT JOIN Customers c ON c.CustomerID = o.CustomerID " +
+            "LEFT JOIN Products p ON p.ProductID = d.ProductID WHERE o.PortalID = @p0 " +
+            "AND extract(month FROM o.OrderDate) = @p1 AND extract(year FROM o.OrderDate) = @p2 AND coalesce(o.DNNProfileField, '') <> ''";
+
+        /// <summary>Per sales rep (DNNProfileField) the quantity sold in the month (MonthlyQtyTotal).</summary>
+        public DataSet SalesRepMonthlyQtyTotal(int portalId, string month, string year)
+        {
+            return Data.DataSet("SELECT o.DNNProfileField, sum(d.Quantity) AS MonthlyQtyTotal " + RepMonthLines + " GROUP BY o.DNNProfileField",
+                portalId, int.Parse(month), int.Parse(year));
+        }
+
+        /// <summary>The quantity the rep sold in the month (MonthlyQtyTotal); no row when none.</summary>
+        public DataSet SalesRepMonthlyQtyTotalByRep(int portalId, string month, string year, string repProfileValue)
+        {
+            return Data.DataSet("SELECT sum(d.Quantity) AS MonthlyQtyTotal " + RepMonthLines + " AND o.DNNProfileField = @p3 GROUP BY o.DNNProfileField",
+                portalId, int.Parse(month), int.Parse(year), repProfileValue);
+        }
+
+        /// <summary>The rep's order lines of the month: DNNProfileField, OrderID, OrderDate, CustomerName, ProductName,
+        /// Total and WholesaleTotal (the quantity at the product's wholesale cost).</summary>
+        public DataSet SalesRepCommissionReport(int portalId, string month, string year, string repProfileValue)
+        {
+            return Data.DataSet("SELECT o.DNNProfileField, o.OrderID, o.OrderDate, concat_ws(' ', c.FirstName, c.LastName) AS CustomerName, " +
+                "d.ProductName, d.Quantity * d.UnitCost AS Total, d.Quantity * p.WholesaleCost AS WholesaleTotal " + RepMonthLines + " AND o.DNNProfileField = @p3 ORDER BY o.OrderID, d.OrderDetailID", portalId, int.Parse(month), int.Parse(year), repProfileValue);
+        }
+
+        /// <summary>The CommissionPercent of the rep's (by OrgName) tier that holds the monthly quantity.</summary>
+        public DataSet GetRepCommissionPercent(string repProfileValue, decimal monthlyQty, int portalId)
+        {
+            return Data.DataSet("SELECT c.CommissionPercent FROM RepCommission c JOIN SalesRep r ON r.SalesRepID = c.SalesRepID " +
+                "WHERE r.OrgName = @p0 AND @p1 BETWEEN c.QtyFrom AND c.QtyTo AND r.PortalID = @p2", repProfileValue, monthlyQty, portalId);
+        }
+
+        /// <summary>Per product the quantity and TotalSales of the portal's orders dated from dateFrom to dateTo (days).</summary>
+        public DataSet TotalSalesByProduct(int portalId, DateTime dateFrom, DateTime dateTo)
+        {
+            return Data.DataSet("SELECT d.ProductSKU, d.ProductName, sum(d.Quantity) AS Quantity, sum(d.Quantity * d.UnitCost) AS TotalSales " +
+                "FROM StoreOrders o JOIN StoreOrderDetails d ON d.OrderID = o.OrderID WHERE o.PortalID = @p0 AND o.OrderDate::date BETWEEN @p1::date AND @p2::date " +
+                "GROUP BY d.ProductSKU, d.ProductName ORDER BY d.ProductName", portalId, dateFrom, dateTo);
+        }
+
+        const string SalesRepColumns = "PortalID = @p1, OrgName = @p2, FirstName = @p3, LastName = @p4, Address1 = @p5, Address2 = @p6, City = @p7, " +
+            "State = @p8, Country = @p9, Zip = @p10, Email = @p11, Phone = @p12, Fax = @p13, Notes = @p14, IDNumber = @p15";
+
+        static object[] SalesRepValues(SalesRepInfo rep)
+        {
+            return new object[] { rep.SalesRepID, rep.PortalID, rep.OrgName, rep.FirstName, rep.LastName, rep.Address1, rep.Address2, rep.City,
+                rep.State, rep.Country, rep.Zip, rep.Email, rep.Phone, rep.Fax, rep.Notes, rep.IDNumber };
+        }
+
+        public List<SalesRepInfo> ListSalesRep(int portalId)
+        {
+            return Data.List<SalesRepInfo>("SELECT * FROM SalesRep WHERE PortalID = @p0 ORDER BY OrgName", portalId);
+        }
+
+        public SalesRepInfo GetSalesRepByID(int salesRepId)
+        {
+            return Data.Fill<SalesRepInfo>("SELECT * FROM SalesRep WHERE SalesRepID = @p0", salesRepId);
+        }
+
+        public void AddSalesRep(SalesRepInfo rep)
+        {
+            Data.Execute("INSERT INTO SalesRep (PortalID, OrgName, FirstName, LastName, Address1, Address2, City, State, Country, Zip, Email, Phone, Fax, " +
+                "Notes, IDNumber) VALUES (@p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, @p13, @p14, @p15)", SalesRepValues(rep));
+        }
+
+        public void UpdateSalesRep(SalesRepInfo rep)
+        {
+            Data.Execute("UPDATE SalesRep SET " + SalesRepColumns + " WHERE SalesRepID = @p0", SalesRepValues(rep));
+        }
+
+        public void DeleteSalesRep(int salesRepId)
+        {
+            Data.Execute("DELETE FROM SalesRep WHERE SalesRepID = @p0", salesRepId);
+        }
+
+        /// <summary>The tiers of the portal's reps, with the rep's OrgName.</summary>
+        public DataView ListRepCommission(int portalId)
+        {
+            return Data.DataSet("SELECT c.*, r.OrgName FROM RepCommission c LEFT JOIN SalesRep r ON r.SalesRepID = c.SalesRepID " +
+                "WHERE c.PortalID = @p0 ORDER BY r.OrgName, c.QtyFrom", portalId).Tables[0].DefaultView;
+        }
+
+        public RepCommissionInfo GetRepCommissionByID(int repCommissionId)
+        {
+            return Data.Fill<RepCommissionInfo>("SELECT * FROM RepCommission WHERE RepCommissionID = @p0", repCommissionId);
+        }
+
+        public void AddRepCommission(RepCommissionInfo commission)
+        {
+            Data.Execute("INSERT INTO RepCommission (SalesRepID, PortalID, QtyFrom, QtyTo, CommissionPercent) VALUES (@p0, @p1, @p2, @p3, @p4)",
+                commission.SalesRepID, commission.PortalID, commission.QtyFrom, commission.QtyTo, commission.CommissionPercent);
+        }
+
+        public void UpdateRepCommission(RepCommissionInfo commission)
+        {
+            Data.Execute("UPDATE RepCommission SET SalesRepID = @p1, QtyFrom = @p2, QtyTo = @p3, CommissionPercent = @p4 WHERE RepCommissionID = @p0",
+                commission.RepCommissionID, commission.SalesRepID, commission.QtyFrom, commission.QtyTo, commission.CommissionPercent);
+        }
+
+        public void DeleteRepCommission(int repCommissionId)
+        {
+            Data.Execute("DELETE FROM RepCommission WHERE RepCommissionID = @p0", repCommissionId);
         }
     }
 }

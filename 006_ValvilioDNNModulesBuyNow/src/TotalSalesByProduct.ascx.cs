@@ -197,6 +197,7 @@ namespace Valvilio.DNN.Modules.BuyNow
                 System.Data.DataSet ds = sr.TotalSalesByProduct(PortalId, dtDateFrom, dtDateTo);
                 Session["dsContacts"] = ds;
 
+                DataGrid1.CurrentPageIndex = 0;
                 // Binds the DataSet directly, so the grid shows the rows without any saved sort.
                 DataGrid1.DataSource = ds;
                 DataGrid1.DataBind();

@@ -84,9 +84,8 @@ namespace Valvilio.DNN.Modules.SalesRep
         private void BindData(string saveDNNProfileField)
         {
             
-            // The month always comes from today's date, not from ddlMonth; only the year is taken
-            // from the user's choice.
-            string strMonthOfYear = System.DateTime.Today.Month.ToString();
+            // The month and the year are taken from the user's choice.
+            string strMonthOfYear = ddlMonth.SelectedValue;
             string strYearOfMonth = ddlYear.SelectedItem.Text;
             DataTable RepCommission = new DataTable();
             RepCommission.Columns.Add("DNNProfileField", typeof(string));
@@ -164,6 +163,7 @@ namespace Valvilio.DNN.Modules.SalesRep
             string repProfileField = GetRepProfileField();
             if (repProfileField != null)
             {
+                DataGrid1.CurrentPageIndex = 0;
                 BindData(repProfileField);
             }
         }

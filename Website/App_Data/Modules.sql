@@ -21,5 +21,10 @@ INSERT INTO ModuleControls (ModuleName, ControlKey, ControlSrc) VALUES
     ('Valvilio.MyAccount', '', 'DesktopModules/Valvilio.MyAccount/MyAccountManageOrders.ascx'),
     ('Valvilio.MyAccount', 'MyAccountManageOrders', 'DesktopModules/Valvilio.MyAccount/MyAccountManageOrders.ascx'),
     ('Valvilio.MyAccount', 'MyAccountInvoice', 'DesktopModules/Valvilio.MyAccount/myaccountinvoice.ascx'),
-    ('Valvilio.MyAccount', 'Settings', 'DesktopModules/Valvilio.MyAccount/MyAccountSettings.ascx')
+    ('Valvilio.MyAccount', 'Settings', 'DesktopModules/Valvilio.MyAccount/MyAccountSettings.ascx'),
+    ('Valvilio.SalesRep', '', 'DesktopModules/Valvilio.SalesRep/SalesRep.ascx'),
+    ('Valvilio.SalesRep', 'SalesRepCommissionRpt', 'DesktopModules/Valvilio.SalesRep/sr-salesrepcommissionrpt.ascx'),
+    ('Valvilio.SalesRep', 'Settings', 'DesktopModules/Valvilio.SalesRep/salesrepsettings.ascx'),
+    ('Valvilio.BuyNow', 'TotalSalesByProduct', 'DesktopModules/Valvilio.BuyNow/TotalSalesByProduct.ascx'),
+    ('Valvilio.BuyNow', 'ManageSalesRep', 'DesktopModules/Valvilio.BuyNow/ManageSalesRep.ascx')
 ON CONFLICT (ModuleName, ControlKey) DO UPDATE SET ControlSrc = EXCLUDED.ControlSrc;

@@ -7,6 +7,7 @@ namespace DotNetNuke.Common.Utilities
     {
         public static DateTime NullDate { get { return DateTime.MinValue; } }
         public static int NullInteger { get { return -1; } }
+        public static string NullString { get { return ""; } }
 
         /// <summary>Whether the value is the one that stands for "none" of its type.</summary>
         public static bool IsNull(object value)

@@ -29,7 +29,7 @@ namespace DotNetNuke.Entities.Users
         public UserMembership Membership { get; private set; }
     }
 
-    /// <summary>The user's profile properties, by name.</summary>
+    /// <summary>The user's profile properties, by name; one the user hasn't set reads as "".</summary>
     public class UserProfile
     {
         internal readonly Dictionary<string, string> Properties = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
@@ -52,7 +52,7 @@ namespace DotNetNuke.Entities.Users
         public string GetPropertyValue(string propertyName)
         {
             string value;
-            return Properties.TryGetValue(propertyName, out value) ? value : null;
+            return Properties.TryGetValue(propertyName, out value) ? value ?? "" : "";
         }
     }
 
