@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Web;
 
 namespace Valvilio.DNN.Modules.BuyNow
@@ -22,6 +23,37 @@ namespace Valvilio.DNN.Modules.BuyNow
                     : nameAndType[1] == "int" ? typeof(int) : nameAndType[1] == "bool" ? typeof(bool) : typeof(decimal));
             }
             HttpContext.Current.Session["_ProductList"] = cart;
+        }
+
+        /// <summary>Adds the quantity of the product, under the name, to the line of that product and name in
+        /// Session["_ProductList"] (a new line with the product's details when there is none), and keeps the cart.</summary>
+        public void AddToCart(int productId, decimal quantity, decimal unitCost, decimal weight, bool isBundle, int bundleId, string sku, string productName)
+        {
+            var cart = (DataTable)HttpContext.Current.Session["_ProductList"];
+            DataRow line = cart.Select().FirstOrDefault(r => (int)r["ProductID"] == productId && (string)r["ProductName"] == productName);
+            if (line == null)
+            {
+                ProductsInfo product = new ProductsController().GetProducts(productId);
+                line = cart.Rows.Add();
+                foreach (DataColumn column in cart.Columns)
+                {
+                    var property = typeof(ProductsInfo).GetProperty(column.ColumnName);
+                    if (property != null)
+                        line[column] = property.GetValue(product) ?? DBNull.Value;
+                }
+                line["ProductID"] = productId;
+                line["Quantity"] = 0m;
+                line["UnitCost"] = unitCost;
+                line["Weight"] = weight;
+                line["BundleID"] = isBundle ? bundleId : 0;
+                line["ProductSKU"] = string.IsNullOrEmpty(sku) ? product.ModelNumber : sku;
+                line["ProductName"] = productName;
+                line["IsRequired"] = false;
+                line["VariantCost"] = 0m;
+                line["ImageName"] = product.ThumbnailImage;
+            }
+            line["Quantity"] = (decimal)line["Quantity"] + quantity;
+            SaveToCartTable(cart);
         }
 
         /// <summary>Keeps the cart, under the shopper's cart cookie, for Session["CookieTimeOut"] minutes (60 when unset).</summary>

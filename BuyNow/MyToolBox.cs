@@ -1,4 +1,5 @@
 using System;
+using DotNetNuke.Common;
 using DotNetNuke.Entities.Modules;
 
 namespace Valvilio.DNN.Modules.BuyNow
@@ -19,6 +20,12 @@ namespace Valvilio.DNN.Modules.BuyNow
         {
             bool value;
             return bool.TryParse(GetValvilioSettingString(buyNowTabId, settingName), out value) && value;
+        }
+
+        /// <summary>Sends the visitor to the control of that key of the named module on the page.</summary>
+        public void NavigateToPage(PortalModuleBase currentModule, int tabId, string moduleName, string controlKey)
+        {
+            currentModule.Response.Redirect(Globals.NavigateURL(tabId, controlKey, "mid=" + GetModuleIdByName(tabId, moduleName)));
         }
 
         /// <summary>The ModuleID of the first module of that name on the page.</summary>

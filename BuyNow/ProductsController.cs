@@ -68,6 +68,12 @@ namespace Valvilio.DNN.Modules.BuyNow
             return Data.Fill<ProductsInfo>("SELECT * FROM Products WHERE ProductID = @p0", productId);
         }
 
+        /// <summary>The portal's products: ProductID, ModelName.</summary>
+        public DataSet ListProducts(int portalId)
+        {
+            return Data.DataSet("SELECT ProductID, ModelName FROM Products WHERE PortalID = @p0 ORDER BY ModelName", portalId);
+        }
+
         /// <summary>The portal's products flagged featured.</summary>
         public ArrayList ListFeaturedProducts(int portalId)
         {

@@ -62,7 +62,9 @@ CREATE TABLE IF NOT EXISTS StoreOrders (
     HandlingCharge numeric(18, 2) NOT NULL DEFAULT 0,
     Surcharge numeric(18, 2) NOT NULL DEFAULT 0,
     -- The sales rep: the value of the profile field that the Shop's setting SaveDNNProfileField names.
-    DNNProfileField varchar(200)
+    DNNProfileField varchar(200),
+    -- The vendor, registry or event the order was bought for.
+    VendorID int
 );
 CREATE TABLE IF NOT EXISTS Products (
     ProductID serial PRIMARY KEY,
@@ -213,6 +215,62 @@ CREATE TABLE IF NOT EXISTS RepCommission (
     QtyFrom int NOT NULL,
     QtyTo int NOT NULL,
     CommissionPercent numeric(5, 2) NOT NULL
+);
+-- Vendors, gift registries and events; StartDate and EndDate 1900-01-01 stand for none.
+CREATE TABLE IF NOT EXISTS Vendors (
+    VendorID serial PRIMARY KEY,
+    PortalID int NOT NULL DEFAULT 0,
+    VendorName varchar(200),
+    StartDate timestamp NOT NULL DEFAULT '1900-01-01',
+    EndDate timestamp NOT NULL DEFAULT '1900-01-01',
+    FirstName1 varchar(100),
+    LastName1 varchar(100),
+    FirstName2 varchar(100),
+    LastName2 varchar(100),
+    Address1 varchar(200),
+    Address2 varchar(200),
+    City varchar(100),
+    State varchar(100),
+    Country varchar(100),
+    Zip varchar(20),
+    Email varchar(200),
+    Phone1 varchar(50),
+    Fax varchar(50),
+    DNNLogin varchar(200),
+    UDTB1 varchar(200),
+    UDTB2 varchar(200),
+    UDTB3 varchar(200),
+    UDTB4 varchar(200),
+    UDTB5 varchar(200),
+    Comments text,
+    Active boolean NOT NULL DEFAULT true,
+    Logo varchar(200)
+);
+CREATE TABLE IF NOT EXISTS VendorProducts (
+    VendorProductID serial PRIMARY KEY,
+    VendorID int NOT NULL REFERENCES Vendors ON DELETE CASCADE,
+    ProductID int NOT NULL,
+    ProductName varchar(500),
+    PortalID int NOT NULL DEFAULT 0,
+    QtyLimit int NOT NULL DEFAULT 0,
+    QtyPurchased int NOT NULL DEFAULT 0,
+    QtyRefunded int NOT NULL DEFAULT 0,
+    QtyReturned int NOT NULL DEFAULT 0,
+    ReturnDate timestamp NOT NULL DEFAULT '1900-01-01',
+    ReturnShipper varchar(200) NOT NULL DEFAULT '',
+    ReturnNotes text NOT NULL DEFAULT '',
+    AdjustedNotes text NOT NULL DEFAULT '',
+    Comments text NOT NULL DEFAULT ''
+);
+CREATE TABLE IF NOT EXISTS VendorBookings (
+    VendorBookingID serial PRIMARY KEY,
+    VendorID int NOT NULL,
+    VendorProductID int NOT NULL REFERENCES VendorProducts ON DELETE CASCADE,
+    StartDate timestamp NOT NULL,
+    EndDate timestamp NOT NULL,
+    BookQtyReserved int NOT NULL DEFAULT 0,
+    BookQtyPurchased int NOT NULL DEFAULT 0,
+    AllDay boolean NOT NULL DEFAULT false
 );
 -- The EU VAT of an order: the store's rate, or up to three product rates with their amounts.
 CREATE TABLE IF NOT EXISTS InvoiceTo (

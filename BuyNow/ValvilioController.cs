@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
@@ -170,6 +171,149 @@ namespace Valvilio.DNN.Modules.BuyNow
         public void DeleteRepCommission(int repCommissionId)
         {
             Data.Execute("DELETE FROM RepCommission WHERE RepCommissionID = @p0", repCommissionId);
+        }
+
+        static readonly string[] VendorColumns = { "VendorName", "StartDate", "EndDate", "FirstName1", "LastName1", "FirstName2", "LastName2", "Address1",
+            "Address2", "City", "State", "Country", "Zip", "Email", "Phone1", "Fax", "DNNLogin", "UDTB1", "UDTB2", "UDTB3", "UDTB4", "UDTB5", "Comments",
+            "Active", "Logo" };
+
+        static object[] VendorValues(VendorInfo v)
+        {
+            return new object[] { v.VendorID, v.PortalID, v.VendorName, v.StartDate, v.EndDate, v.FirstName1, v.LastName1, v.FirstName2, v.LastName2,
+                v.Address1, v.Address2, v.City, v.State, v.Country, v.Zip, v.Email, v.Phone1, v.Fax, v.DNNLogin, v.UDTB1, v.UDTB2, v.UDTB3, v.UDTB4, v.UDTB5,
+                v.Comments, v.Active, v.Logo };
+        }
+
+        /// <summary>A page of the portal's vendors, sorted by a vendor column, those whose filter column holds the
+        /// text (filterField "ALL" or no column: all); each with MoreRecords and TotalRecords.</summary>
+        public ArrayList ListVendorsByFilter(int pageNum, int pageSize, string sortField, string sortOrder, string filterField, string filterText,
+            int tabModuleId, int portalId)
+        {
+            string sort = VendorColumns.FirstOrDefault(c => c.Equals(sortField, StringComparison.OrdinalIgnoreCase)) ?? "VendorName";
+            string filter = VendorColumns.FirstOrDefault(c => c.Equals(filterField, StringComparison.OrdinalIgnoreCase));
+            return new ArrayList(Data.List<VendorInfo>("SELECT *, count(*) OVER () AS TotalRecords, greatest(0, count(*) OVER () - @p1 * @p2) AS MoreRecords " +
+                "FROM Vendors WHERE PortalID = @p0" + (filter == null ? "" : " AND " + filter + "::text ILIKE @p3") +
+                " ORDER BY " + sort + (sortOrder == "DESC" ? " DESC" : " ASC") + ", VendorID LIMIT @p2 OFFSET (@p1 - 1) * @p2",
+                portalId, pageNum, pageSize, "%" + filterText + "%"));
+        }
+
+        public VendorInfo GetVendorByID(int vendorId)
+        {
+            return Data.Fill<VendorInfo>("SELECT * FROM Vendors WHERE VendorID = @p0", vendorId);
+        }
+
+        /// <summary>The vendor whose login is the user's; null when none.</summary>
+        public VendorInfo GetVendorByDNNLogin(string userName)
+        {
+            return Data.Fill<VendorInfo>("SELECT * FROM Vendors WHERE lower(DNNLogin) = lower(@p0) ORDER BY VendorID LIMIT 1", userName);
+        }
+
+        public void AddVendor(VendorInfo vendor)
+        {
+            Data.Execute("INSERT INTO Vendors (PortalID, " + string.Join(", ", VendorColumns) + ") VALUES (" +
+                string.Join(", ", Enumerable.Range(1, VendorColumns.Length + 1).Select(i => "@p" + i)) + ")", VendorValues(vendor));
+        }
+
+        /// <summary>Updates the vendor; a missing Logo keeps the one it has.</summary>
+        public void UpdateVendor(VendorInfo vendor)
+        {
+            Data.Execute("UPDATE Vendors SET " + string.Join(", ", VendorColumns.Select((c, i) => c + " = " + (c == "Logo" ? "coalesce(@p" + (i + 2) + ", Logo)"
+                : "@p" + (i + 2)))) + " WHERE VendorID = @p0", VendorValues(vendor));
+        }
+
+        public void DeleteVendor(int vendorId)
+        {
+            Data.Execute("DELETE FROM Vendors WHERE VendorID = @p0", vendorId);
+        }
+
+        /// <summary>The portal's vendors: VendorID, VendorName.</summary>
+        public DataSet ListVendor(int portalId)
+        {
+            return Data.DataSet("SELECT VendorID, VendorName FROM Vendors WHERE PortalID = @p0 ORDER BY VendorName", portalId);
+        }
+
+        const string SelectVendorProducts = "SELECT vp.*, v.VendorName FROM VendorProducts vp JOIN Vendors v ON v.VendorID = vp.VendorID ";
+
+        public ArrayList ListVendorProducts(int portalId)
+        {
+            return new ArrayList(Data.List<VendorProductInfo>(SelectVendorProducts + "WHERE vp.PortalID = @p0 ORDER BY v.VendorName, vp.ProductName", portalId));
+        }
+
+        public ArrayList ListVendorProductsByVID(int vendorId, int portalId)
+        {
+            return new ArrayList(Data.List<VendorProductInfo>(SelectVendorProducts + "WHERE vp.VendorID = @p0 AND vp.PortalID = @p1 ORDER BY vp.ProductName",
+                vendorId, portalId));
+        }
+
+        public VendorProductInfo GetVendorProductByID(int vendorProductId)
+        {
+            return Data.Fill<VendorProductInfo>(SelectVendorProducts + "WHERE vp.VendorProductID = @p0", vendorProductId);
+        }
+
+        /// <summary>The product in the vendor's store; null when it isn't there.</summary>
+        public VendorProductInfo GetVendorProductByVIDPID(int vendorId, int productId, int portalId)
+        {
+            return Data.Fill<VendorProductInfo>(SelectVendorProducts + "WHERE vp.VendorID = @p0 AND vp.ProductID = @p1 AND vp.PortalID = @p2",
+                vendorId, productId, portalId);
+        }
+
+        public void AddVendorProduct(VendorProductInfo vp)
+        {
+            Data.Execute("INSERT INTO VendorProducts (VendorID, ProductID, ProductName, PortalID, QtyLimit, QtyPurchased, QtyRefunded, QtyReturned, ReturnDate, " +
+                "ReturnShipper, ReturnNotes, AdjustedNotes, Comments) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12)",
+                vp.VendorID, vp.ProductID, vp.ProductName, vp.PortalID, vp.QtyLimit, vp.QtyPurchased, vp.QtyRefunded, vp.QtyReturned, vp.ReturnDate,
+                vp.ReturnShipper, vp.ReturnNotes, vp.AdjustedNotes, vp.Comments);
+        }
+
+        /// <summary>Puts the product into the vendor's store with the quantity as its limit; the new VendorProductID.</summary>
+        public int AddVendorProduct(int vendorId, int productId, string productName, int qty, int portalId)
+        {
+            return Convert.ToInt32(Data.Scalar("INSERT INTO VendorProducts (VendorID, ProductID, ProductName, QtyLimit, PortalID) VALUES (@p0, @p1, @p2, @p3, @p4) " +
+                "RETURNING VendorProductID", vendorId, productId, productName, qty, portalId));
+        }
+
+        /// <summary>Updates the quantities, return details and notes (and the vendor) of the vendor product.</summary>
+        public void UpdateVendorProduct(VendorProductInfo vp)
+        {
+            Data.Execute("UPDATE VendorProducts SET VendorID = @p1, QtyLimit = @p2, QtyPurchased = @p3, QtyRefunded = @p4, QtyReturned = @p5, ReturnDate = @p6, " +
+                "ReturnShipper = @p7, ReturnNotes = @p8, AdjustedNotes = @p9, Comments = @p10 WHERE VendorProductID = @p0", vp.VendorProductID, vp.VendorID,
+                vp.QtyLimit, vp.QtyPurchased, vp.QtyRefunded, vp.QtyReturned, vp.ReturnDate, vp.ReturnShipper, vp.ReturnNotes, vp.AdjustedNotes, vp.Comments);
+        }
+
+        public void DeleteVendorProduct(int vendorProductId)
+        {
+            Data.Execute("DELETE FROM VendorProducts WHERE VendorProductID = @p0", vendorProductId);
+        }
+
+        /// <summary>QtyCount: the quantity of the product ordered for the vendor.</summary>
+        public VendorProductInfo GetOrderCountByVID(int vendorId, int productId)
+        {
+            return Data.Fill<VendorProductInfo>("SELECT coalesce(sum(d.Quantity), 0) AS QtyCount FROM StoreOrders o JOIN StoreOrderDetails d " +
+                "ON d.OrderID = o.OrderID WHERE o.VendorID = @p0 AND d.ProductID = @p1", vendorId, productId);
+        }
+
+        public VendorBookingInfo GetVendorBooking(int vendorBookingId)
+        {
+            return Data.Fill<VendorBookingInfo>("SELECT * FROM VendorBookings WHERE VendorBookingID = @p0", vendorBookingId);
+        }
+
+        /// <summary>The bookings of the product in the portal's vendor stores.</summary>
+        public DataSet GetVendorBookingByPID(int productId, int portalId)
+        {
+            return Data.DataSet("SELECT b.* FROM VendorBookings b JOIN VendorProducts vp ON vp.VendorProductID = b.VendorProductID " +
+                "WHERE vp.ProductID = @p0 AND vp.PortalID = @p1 ORDER BY b.StartDate", productId, portalId);
+        }
+
+        public void UpdateVendorBooking(VendorBookingInfo booking)
+        {
+            Data.Execute("UPDATE VendorBookings SET StartDate = @p1, EndDate = @p2, BookQtyReserved = @p3, BookQtyPurchased = @p4, AllDay = @p5 " +
+                "WHERE VendorBookingID = @p0", booking.VendorBookingID, booking.StartDate, booking.EndDate, booking.BookQtyReserved, booking.BookQtyPurchased,
+                booking.AllDay);
+        }
+
+        public void DeleteVendorBooking(int vendorBookingId)
+        {
+            Data.Execute("DELETE FROM VendorBookings WHERE VendorBookingID = @p0", vendorBookingId);
         }
     }
 }

@@ -206,6 +206,7 @@ public partial class ManageVendors : DotNetNuke.Entities.Modules.PortalModuleBas
         }
         else
         {
+            from = 1;
             lblResult.Text = from.ToString() + "-" + TotalRecords.ToString() + " of " + TotalRecords.ToString();
             lbFirst.Enabled = false;
             lbPrev.Enabled = false;

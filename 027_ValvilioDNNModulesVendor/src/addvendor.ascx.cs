@@ -64,10 +64,10 @@ namespace Valvilio.DNN.Modules.Vendor
                 BindState();
             }
 
-            string cal1 = Calendar.InvokePopupCal(txtStartDate);
+            string cal1 = DotNetNuke.Common.Utilities.Calendar.InvokePopupCal(txtStartDate);
             calendar.Attributes.Add("OnClick", cal1);
 
-            cal1 = Calendar.InvokePopupCal(txtEndDate);
+            cal1 = DotNetNuke.Common.Utilities.Calendar.InvokePopupCal(txtEndDate);
             calendar1.Attributes.Add("OnClick", cal1);
      
         }

@@ -85,7 +85,7 @@ namespace Valvilio.DNN.Modules.Vendor {
 
           vi = sc.GetVendorByID(Convert.ToInt32(ViewState["VendorID"]));
           lblVendorName.Text = vi.VendorName + ": " + vi.FirstName1 + " " + vi.LastName1 + " ";
-          grdVendorProduct.HeaderRow.Cells[1].Text = "Registrant Name";
+          grdVendorProduct.Columns[1].HeaderText = "Registrant Name";
 
         }
 

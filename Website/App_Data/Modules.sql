@@ -26,5 +26,11 @@ INSERT INTO ModuleControls (ModuleName, ControlKey, ControlSrc) VALUES
     ('Valvilio.SalesRep', 'SalesRepCommissionRpt', 'DesktopModules/Valvilio.SalesRep/sr-salesrepcommissionrpt.ascx'),
     ('Valvilio.SalesRep', 'Settings', 'DesktopModules/Valvilio.SalesRep/salesrepsettings.ascx'),
     ('Valvilio.BuyNow', 'TotalSalesByProduct', 'DesktopModules/Valvilio.BuyNow/TotalSalesByProduct.ascx'),
-    ('Valvilio.BuyNow', 'ManageSalesRep', 'DesktopModules/Valvilio.BuyNow/ManageSalesRep.ascx')
+    ('Valvilio.BuyNow', 'ManageSalesRep', 'DesktopModules/Valvilio.BuyNow/ManageSalesRep.ascx'),
+    ('Valvilio.Vendor', '', 'DesktopModules/Valvilio.Vendor/VendorMenu.ascx'),
+    ('Valvilio.Vendor', 'Settings', 'DesktopModules/Valvilio.Vendor/VendorSettings.ascx'),
+    ('Valvilio.Vendor', 'ManageVendors', 'DesktopModules/Valvilio.Vendor/ManageVendors.ascx'),
+    ('Valvilio.Vendor', 'AddVendor', 'DesktopModules/Valvilio.Vendor/addvendor.ascx'),
+    ('Valvilio.Vendor', 'VendorProducts', 'DesktopModules/Valvilio.Vendor/VendorProducts.ascx'),
+    ('Valvilio.Vendor', 'ManageBookings', 'DesktopModules/Valvilio.Vendor/ManageBookings.ascx')
 ON CONFLICT (ModuleName, ControlKey) DO UPDATE SET ControlSrc = EXCLUDED.ControlSrc;

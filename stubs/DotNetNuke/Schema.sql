@@ -76,3 +76,12 @@ CREATE TABLE IF NOT EXISTS EventLog (
     PropertyValue text,
     LogCreateDate timestamp NOT NULL DEFAULT now()
 );
+-- The host settings, with the mail server (mails go to the pickup folder of web.config) and the
+-- file types allowed for uploads.
+CREATE TABLE IF NOT EXISTS HostSettings (
+    SettingName varchar(50) PRIMARY KEY,
+    SettingValue text
+);
+INSERT INTO HostSettings (SettingName, SettingValue) VALUES ('SMTPServer', 'localhost'), ('SMTPAuthentication', '0'), ('SMTPUsername', ''),
+    ('SMTPPassword', ''), ('FileExtensions', 'jpg,jpeg,jpe,gif,bmp,png,pdf,txt,doc,docx,xls,xlsx,zip')
+ON CONFLICT DO NOTHING;

@@ -66,7 +66,7 @@ namespace Valvilio.Tests
         /// <summary>The addresses the last request went through, redirects included.</summary>
         public readonly List<Uri> Visited = new List<Uri>();
 
-        string Send(Uri address, string form, bool redirected = false)
+        string Send(Uri address, string form, bool redirected = false, string contentType = "application/x-www-form-urlencoded")
         {
             if (!redirected)
                 Visited.Clear();
@@ -84,7 +84,7 @@ namespace Valvilio.Tests
             if (form != null)
             {
                 request.Method = "POST";
-                request.ContentType = "application/x-www-form-urlencoded";
+                request.ContentType = contentType;
                 byte[] body = Encoding.UTF8.GetBytes(form);
                 using (var stream = request.GetRequestStream())
                     stream.Write(body, 0, body.Length);
@@ -200,6 +200,18 @@ namespace Valvilio.Tests
             else
                 fields[buttonName] = Attribute(tag, "value") ?? "";
             return PostBack(fields);
+        }
+
+        /// <summary>Posts the form back through the named button as multipart/form-data, with the text as the content of
+        /// a file of that name in the file field, and the given fields changed.</summary>
+        public string Upload(string button, string fileField, string fileName, string content, params string[] idsAndValues)
+        {
+            var fields = Fields(idsAndValues);
+            fields[Name(button)] = "";
+            string boundary = Guid.NewGuid().ToString("N"), part = "--" + boundary + "\r\nContent-Disposition: form-data; name=\"";
+            string body = string.Concat(fields.Select(f => part + f.Key + "\"\r\n\r\n" + f.Value + "\r\n")) + part + Name(fileField) +
+                "\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n" + content + "\r\n--" + boundary + "--\r\n";
+            return Send(new Uri(Address, Attribute(Regex.Match(Html, "<form\\b[^>]*>").Value, "action")), body, false, "multipart/form-data; boundary=" + boundary);
         }
 
         /// <summary>Posts the form back with the given fields changed, as a list that posts back on change does.</summary>

@@ -166,7 +166,7 @@ namespace Valvilio.Tests
         static ModuleInfo PortalShop(out int portal)
         {
             var shop = Site.AddShop();
-            portal = Site.Id("UPDATE Modules SET PortalID = (SELECT max(PortalID) + 1 FROM Modules) WHERE ModuleID = @p0 RETURNING PortalID", shop.ModuleID);
+            portal = Site.NewPortal(shop);
             return shop;
         }
 

@@ -84,6 +84,12 @@ namespace Valvilio.Tests
             return id;
         }
 
+        /// <summary>Moves the module into a portal of its own; its id.</summary>
+        public static int NewPortal(ModuleInfo module)
+        {
+            return Id("UPDATE Modules SET PortalID = ModuleID + 100000 WHERE ModuleID = @p0 RETURNING PortalID", module.ModuleID);
+        }
+
         public static void Setting(ModuleInfo module, string name, object value)
         {
             new ModuleController().UpdateTabModuleSetting(module.TabModuleID, name, value.ToString());

@@ -131,6 +131,8 @@ namespace DotNetNuke.Framework
 
         void Update_Click(object sender, EventArgs e)
         {
+            if (!IsValid)
+                return;
             _settingsControl.UpdateSettings();
             Response.Redirect(Globals.NavigateURL(_tabId), false);
         }

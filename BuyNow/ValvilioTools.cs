@@ -1,0 +1,22 @@
+using System;
+
+namespace Valvilio.DNN.Modules.BuyNow
+{
+    /// <summary>Conversions of form, setting and data values that may be missing.</summary>
+    public static class ValvilioTools
+    {
+        /// <summary>The value as a whole number; 0 when it is missing or isn't one.</summary>
+        public static int ConvertToInteger(object value)
+        {
+            int result;
+            return value == null || value == DBNull.Value || !int.TryParse(value.ToString(), out result) ? 0 : result;
+        }
+
+        /// <summary>The value as a date; DateTime.MinValue when it is missing or isn't one.</summary>
+        public static DateTime ConvertToDateTime(object value)
+        {
+            DateTime result;
+            return value is DateTime ? (DateTime)value : value == null || !DateTime.TryParse(value.ToString(), out result) ? DateTime.MinValue : result;
+        }
+    }
+}
