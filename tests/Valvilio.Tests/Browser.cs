@@ -16,6 +16,12 @@ namespace Valvilio.Tests
         readonly string _session;
         string _user;
 
+        /// <summary>The test classes run in parallel; with the default two connections to the site they would queue.</summary>
+        static Browser()
+        {
+            ServicePointManager.DefaultConnectionLimit = 64;
+        }
+
         public Browser(bool inProcess = false)
         {
             if (inProcess)
@@ -188,6 +194,15 @@ namespace Valvilio.Tests
                     return PostBack(fields);
                 }
             throw new InvalidOperationException("no link " + text + " on " + Address + "\n" + Html);
+        }
+
+        /// <summary>Posts the form back as a postback link to the control of that id with that argument does.</summary>
+        public string Raise(string id, string argument)
+        {
+            var fields = Fields();
+            fields["__EVENTTARGET"] = Regex.Match(Html, "__doPostBack\\((?:&#39;|')([^&']*\\$" + Regex.Escape(id) + ")(?:&#39;|')").Groups[1].Value;
+            fields["__EVENTARGUMENT"] = argument;
+            return PostBack(fields);
         }
 
         /// <summary>Posts the form back, with the given fields changed (control id, value, ...), through the named button.</summary>
