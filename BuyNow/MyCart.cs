@@ -25,6 +25,16 @@ namespace Valvilio.DNN.Modules.BuyNow
             HttpContext.Current.Session["_ProductList"] = cart;
         }
 
+        /// <summary>An empty table of the values shoppers upload for products' options, in Session["_CartAttributes"].</summary>
+        public void MakeCartAttributes()
+        {
+            var attributes = new DataTable("CartAttributes");
+            attributes.Columns.Add("ProductID", typeof(int));
+            attributes.Columns.Add("Name");
+            attributes.Columns.Add("Value");
+            HttpContext.Current.Session["_CartAttributes"] = attributes;
+        }
+
         /// <summary>Adds the quantity of the product, under the name, to the line of that product and name in
         /// Session["_ProductList"] (a new line with the product's details when there is none), and keeps the cart.</summary>
         public void AddToCart(int productId, decimal quantity, decimal unitCost, decimal weight, bool isBundle, int bundleId, string sku, string productName)

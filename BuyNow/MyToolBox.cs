@@ -1,6 +1,7 @@
 using System;
 using DotNetNuke.Common;
 using DotNetNuke.Entities.Modules;
+using DotNetNuke.Security;
 
 namespace Valvilio.DNN.Modules.BuyNow
 {
@@ -20,6 +21,13 @@ namespace Valvilio.DNN.Modules.BuyNow
         {
             bool value;
             return bool.TryParse(GetValvilioSettingString(buyNowTabId, settingName), out value) && value;
+        }
+
+        /// <summary>Whether the signed-in user may do what the permission names: administrators, and the members of the role
+        /// of that name (e.g. SCAddProducts).</summary>
+        public bool CheckPermissions(string permissionKey)
+        {
+            return RoleManager.IsAdministrator() || PortalSecurity.IsInRole(permissionKey);
         }
 
         /// <summary>Sends the visitor to the control of that key of the named module on the page.</summary>

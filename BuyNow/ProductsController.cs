@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 
 namespace Valvilio.DNN.Modules.BuyNow
 {
@@ -217,6 +218,99 @@ namespace Valvilio.DNN.Modules.BuyNow
         {
             return Data.DataSet("SELECT o.*, p.NameOnCard AS billingname, p.Address AS billingaddress, p.City AS billingcity, p.Zip AS billingzip, " +
                 "p.Country AS billingcountry, p.State AS billingstate FROM StoreOrders o LEFT JOIN PaymentHistory p ON p.PayHistID = o.PayHistID WHERE o.OrderID = @p0", orderId);
+        }
+
+        /// <summary>The user's company logos: FileUpload, a file under the portal's ValvilioRegPro/Uploads.</summary>
+        public DataSet GetCompanyLogo(string userName, int portalId)
+        {
+            return Data.DataSet("SELECT FileUpload FROM RegProUploads WHERE lower(UserName) = lower(@p0) AND PortalID = @p1 ORDER BY UploadID", userName, portalId);
+        }
+
+        /// <summary>The user's latest order line of the product; null when the user never ordered it.</summary>
+        public StoreOrderDetailsInfo GetOrderAsIs(int userId, int productId)
+        {
+            return Data.Fill<StoreOrderDetailsInfo>("SELECT d.* FROM StoreOrderDetails d JOIN StoreOrders o ON o.OrderID = d.OrderID JOIN Customers c " +
+                "ON c.CustomerID = o.CustomerID JOIN Users u ON lower(u.Username) = lower(c.DNNLogin) WHERE u.UserID = @p0 AND d.ProductID = @p1 " +
+                "ORDER BY o.OrderDate DESC, d.OrderDetailID DESC LIMIT 1", userId, productId);
+        }
+
+        /// <summary>The roles that may see the product's description tabs: TabNumber, RoleName.</summary>
+        public DataSet GetProductShowTabRoles(int productId)
+        {
+            return Data.DataSet("SELECT TabNumber, RoleName FROM ProductTabRoles WHERE ProductID = @p0", productId);
+        }
+
+        public ProductVariantInfo GetProductVariant(int variantId)
+        {
+            return Data.Fill<ProductVariantInfo>("SELECT v.*, g.VariantGroup, g.IconImageOption, g.DropDownImageOption FROM Variants v " +
+                "JOIN VariantGroups g ON g.VariantGroupID = v.VariantGroupID WHERE v.VariantID = @p0", variantId);
+        }
+
+        public Products2Info GetProducts2(int productId)
+        {
+            return Data.Fill<Products2Info>("SELECT * FROM Products2 WHERE ProductID = @p0", productId);
+        }
+
+        /// <summary>The product with its texts in the culture where they are set.</summary>
+        public ProductsInfo GetProductsByLanguage(int productId, string cultureName)
+        {
+            ProductsInfo product = GetProducts(productId);
+            foreach (DataRow row in Data.DataSet("SELECT * FROM ProductLanguages WHERE ProductID = @p0 AND Culture = @p1", productId, cultureName).Tables[0].Rows)
+                foreach (DataColumn column in row.Table.Columns)
+                    if (row[column] is string && (string)row[column] != "" && column.ColumnName != "culture")
+                        typeof(ProductsInfo).GetProperty(column.ColumnName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase).SetValue(product, row[column]);
+            return product;
+        }
+
+        public VMatrixFooterInfo GetVMatrixFooter(int productId)
+        {
+            return Data.Fill<VMatrixFooterInfo>("SELECT Footer FROM VMatrix WHERE ProductID = @p0", productId);
+        }
+
+        public VMatrixItemInfo GetVMatrixItem(int matrixItemId)
+        {
+            return Data.Fill<VMatrixItemInfo>("SELECT * FROM VMatrixItems WHERE MatrixItemID = @p0", matrixItemId);
+        }
+
+        /// <summary>The SKU of the combination of options ("Size=L, Color=Red"); null when it has none.</summary>
+        public VariantInventoryInfo GetVariantInventoryByName(int productId, string variantCombination)
+        {
+            return Data.Fill<VariantInventoryInfo>("SELECT Sku, Qty FROM VariantInventory WHERE ProductID = @p0 AND VariantName = @p1", productId, variantCombination);
+        }
+
+        public ZoomImageInfo GetZoomImages(int productId)
+        {
+            return Data.Fill<ZoomImageInfo>("SELECT * FROM ZoomImages WHERE ProductID = @p0", productId);
+        }
+
+        /// <summary>The product's custom fields: TabName, Label, CustomFieldValue.</summary>
+        public DataSet ListProductCustomFields(int productId)
+        {
+            return Data.DataSet("SELECT f.TabName, f.Label, v.CustomFieldValue FROM ProductCustomFieldValues v JOIN CustomFields f ON f.CustomFieldID = v.CustomFieldID " +
+                "WHERE v.ProductID = @p0 ORDER BY f.SortOrder, f.CustomFieldID", productId);
+        }
+
+        /// <summary>The product's variant matrix header: XOuterLabel, YOuterLabel, xAxisTitle1 to 10.</summary>
+        public DataView ListVMatrix(int productId)
+        {
+            return Data.DataSet("SELECT * FROM VMatrix WHERE ProductID = @p0", productId).Tables[0].DefaultView;
+        }
+
+        /// <summary>The rows of the product's variant matrix: yAxisTitle, and per column N (1 to 10) MatrixItemIDN, SkuN and
+        /// PriceN (empty where the row has no cell).</summary>
+        public DataView ListVMatrixDetailPD(int productId)
+        {
+            string columns = string.Concat(Enumerable.Range(1, 10).Select(n => string.Format(", max(MatrixItemID) FILTER (WHERE ColNumber = {0}) AS MatrixItemID{0}, " +
+                "coalesce(max(Sku) FILTER (WHERE ColNumber = {0}), '') AS Sku{0}, max(Price) FILTER (WHERE ColNumber = {0}) AS Price{0}", n)));
+            return Data.DataSet("SELECT RowNumber, max(yAxisTitle) AS yAxisTitle" + columns + " FROM VMatrixItems WHERE ProductID = @p0 " +
+                "GROUP BY RowNumber ORDER BY RowNumber", productId).Tables[0].DefaultView;
+        }
+
+        /// <summary>The options of the product's icon group: VariantID, VariantName, VariantIconImage.</summary>
+        public ArrayList ListVariantIcons(int productId, int variantGroupId)
+        {
+            return new ArrayList(Data.List<ProductVariantInfo>("SELECT v.* FROM Variants v JOIN VariantGroups g ON g.VariantGroupID = v.VariantGroupID " +
+                "WHERE g.ProductID = @p0 AND g.VariantGroupID = @p1 ORDER BY v.SortOrder, v.VariantID", productId, variantGroupId));
         }
     }
 }

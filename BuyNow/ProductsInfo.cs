@@ -44,5 +44,51 @@ namespace Valvilio.DNN.Modules.BuyNow
         public string ShipCodes { get; set; }
         public string ShipText { get; set; }
         public decimal ShipCost { get; set; }
+        public int CategoryID { get; set; }
+        public string Summary { get; set; }
+        /// <summary>The texts of the description tabs 1 to 5 and their titles; a tab without a title isn't shown.</summary>
+        public string Description { get; set; }
+        public string Description2 { get; set; }
+        public string Description3 { get; set; }
+        public string Description4 { get; set; }
+        public string Description5 { get; set; }
+        public string TabName1 { get; set; }
+        public string TabName2 { get; set; }
+        public string TabName3 { get; set; }
+        public string TabName4 { get; set; }
+        public string TabName5 { get; set; }
+        /// <summary>The picture and the five more of the gallery (files under the portal's ValvilioCart/Images and
+        /// ValvilioCart/Thumbnails), with their alternate texts.</summary>
+        public string ProductImage { get; set; }
+        public string ProductImage2 { get; set; }
+        public string ProductImage3 { get; set; }
+        public string ProductImage4 { get; set; }
+        public string ProductImage5 { get; set; }
+        public string ProductImage6 { get; set; }
+        public string AltTag1 { get; set; }
+        public string AltTag2 { get; set; }
+        public string AltTag3 { get; set; }
+        public string AltTag4 { get; set; }
+        public string AltTag5 { get; set; }
+        public string AltTag6 { get; set; }
+        /// <summary>The page's title and the description and keywords of its meta tags.</summary>
+        public string TitleTag { get; set; }
+        public string DescriptionTag { get; set; }
+        public string KeywordTag { get; set; }
+        /// <summary>The unit the price is for, shown beside it (e.g. "per metre").</summary>
+        public string PriceUnits { get; set; }
+        public string LeadTime { get; set; }
+        public bool HidePrice { get; set; }
+        public bool HideQuantity { get; set; }
+        /// <summary>The shopper enters the amount to pay.</summary>
+        public bool UserEnteredAmount { get; set; }
+        /// <summary>Signed-in shoppers see their company logo as the top picture.</summary>
+        public bool UseCompanyLogo { get; set; }
+        /// <summary>The product page shows the list box of the module's settings.</summary>
+        public bool ShowPDUDF { get; set; }
+        /// <summary>The product is booked for a period.</summary>
+        public bool Booking { get; set; }
+        /// <summary>Where "add to cart" sends the shopper instead, when set.</summary>
+        public string AffiliateUrl { get; set; }
     }
 }

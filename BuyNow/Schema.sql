@@ -101,7 +101,183 @@ CREATE TABLE IF NOT EXISTS Products (
     ShipCost numeric(18, 2) NOT NULL DEFAULT 0,
     Featured boolean NOT NULL DEFAULT false,
     NewRelease boolean NOT NULL DEFAULT false,
-    CreatedDate timestamp NOT NULL DEFAULT now()
+    CreatedDate timestamp NOT NULL DEFAULT now(),
+    Summary text NOT NULL DEFAULT '',
+    Description text NOT NULL DEFAULT '',
+    Description2 text NOT NULL DEFAULT '',
+    Description3 text NOT NULL DEFAULT '',
+    Description4 text NOT NULL DEFAULT '',
+    Description5 text NOT NULL DEFAULT '',
+    TabName1 varchar(100) NOT NULL DEFAULT '',
+    TabName2 varchar(100) NOT NULL DEFAULT '',
+    TabName3 varchar(100) NOT NULL DEFAULT '',
+    TabName4 varchar(100) NOT NULL DEFAULT '',
+    TabName5 varchar(100) NOT NULL DEFAULT '',
+    ProductImage varchar(200) NOT NULL DEFAULT '',
+    ProductImage2 varchar(200) NOT NULL DEFAULT '',
+    ProductImage3 varchar(200) NOT NULL DEFAULT '',
+    ProductImage4 varchar(200) NOT NULL DEFAULT '',
+    ProductImage5 varchar(200) NOT NULL DEFAULT '',
+    ProductImage6 varchar(200) NOT NULL DEFAULT '',
+    AltTag1 varchar(200) NOT NULL DEFAULT '',
+    AltTag2 varchar(200) NOT NULL DEFAULT '',
+    AltTag3 varchar(200) NOT NULL DEFAULT '',
+    AltTag4 varchar(200) NOT NULL DEFAULT '',
+    AltTag5 varchar(200) NOT NULL DEFAULT '',
+    AltTag6 varchar(200) NOT NULL DEFAULT '',
+    TitleTag varchar(200) NOT NULL DEFAULT '',
+    DescriptionTag varchar(500) NOT NULL DEFAULT '',
+    KeywordTag varchar(500) NOT NULL DEFAULT '',
+    PriceUnits varchar(50) NOT NULL DEFAULT '',
+    LeadTime varchar(100) NOT NULL DEFAULT '',
+    HidePrice boolean NOT NULL DEFAULT false,
+    HideQuantity boolean NOT NULL DEFAULT false,
+    UserEnteredAmount boolean NOT NULL DEFAULT false,
+    UseCompanyLogo boolean NOT NULL DEFAULT false,
+    ShowPDUDF boolean NOT NULL DEFAULT false,
+    Booking boolean NOT NULL DEFAULT false,
+    AffiliateUrl varchar(500) NOT NULL DEFAULT ''
+);
+-- A product's texts in another language (Culture, e.g. de-DE); those not set are the product's own.
+CREATE TABLE IF NOT EXISTS ProductLanguages (
+    ProductID int NOT NULL REFERENCES Products,
+    Culture varchar(10) NOT NULL,
+    ModelName varchar(200),
+    Summary text,
+    Description text,
+    Description2 text,
+    Description3 text,
+    Description4 text,
+    Description5 text,
+    TabName1 varchar(100),
+    TabName2 varchar(100),
+    TabName3 varchar(100),
+    TabName4 varchar(100),
+    TabName5 varchar(100),
+    PRIMARY KEY (ProductID, Culture)
+);
+-- The roles that may see a description tab (1 to 5) of a product; a tab without rows shows to all.
+CREATE TABLE IF NOT EXISTS ProductTabRoles (
+    ProductID int NOT NULL REFERENCES Products,
+    TabNumber int NOT NULL,
+    RoleName varchar(50) NOT NULL,
+    PRIMARY KEY (ProductID, TabNumber, RoleName)
+);
+CREATE TABLE IF NOT EXISTS Products2 (
+    ProductID int PRIMARY KEY REFERENCES Products,
+    ShowOrderAsIs boolean NOT NULL DEFAULT false
+);
+CREATE TABLE IF NOT EXISTS ZoomImages (
+    ProductID int PRIMARY KEY REFERENCES Products,
+    ZoomImage1 varchar(200), ZoomImage2 varchar(200), ZoomImage3 varchar(200),
+    ZoomImage4 varchar(200), ZoomImage5 varchar(200), ZoomImage6 varchar(200)
+);
+-- Custom fields (a label shown in the tab TabName) and their values per product.
+CREATE TABLE IF NOT EXISTS CustomFields (
+    CustomFieldID serial PRIMARY KEY,
+    PortalID int NOT NULL DEFAULT 0,
+    TabName varchar(100) NOT NULL,
+    Label varchar(100) NOT NULL,
+    SortOrder int NOT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS ProductCustomFieldValues (
+    ProductID int NOT NULL REFERENCES Products,
+    CustomFieldID int NOT NULL REFERENCES CustomFields,
+    CustomFieldValue text NOT NULL,
+    PRIMARY KEY (ProductID, CustomFieldID)
+);
+-- The prices of a product for the members of a role: one, or two to choose from (a second label).
+CREATE TABLE IF NOT EXISTS MemberPricing (
+    ProductID int NOT NULL REFERENCES Products,
+    PortalID int NOT NULL DEFAULT 0,
+    RoleName varchar(50) NOT NULL,
+    MemberPriceLabel1 varchar(100) NOT NULL DEFAULT '',
+    MemberPrice1 numeric(18, 2) NOT NULL,
+    MemberPriceLabel2 varchar(100) NOT NULL DEFAULT '',
+    MemberPrice2 numeric(18, 2) NOT NULL DEFAULT 0,
+    PRIMARY KEY (ProductID, RoleName)
+);
+-- The prices of a product's options for the members of a role.
+CREATE TABLE IF NOT EXISTS VariantMemberPricing (
+    ProductID int NOT NULL REFERENCES Products,
+    VariantID int NOT NULL,
+    PortalID int NOT NULL DEFAULT 0,
+    RoleName varchar(50) NOT NULL,
+    MemberPrice numeric(18, 2) NOT NULL,
+    PRIMARY KEY (VariantID, RoleName)
+);
+-- Quantity discounts in percent: of a product, of the products of a category (on the category's
+-- quantity in the cart), and of a price class (on the class's quantity in the cart).
+CREATE TABLE IF NOT EXISTS QtyDiscounts (
+    QtyDiscountID serial PRIMARY KEY,
+    ProductID int NOT NULL REFERENCES Products,
+    QtyFrom int NOT NULL,
+    QtyTo int NOT NULL,
+    Discount numeric(5, 2) NOT NULL
+);
+CREATE TABLE IF NOT EXISTS CategoryQtyDiscounts (
+    CategoryID int NOT NULL,
+    QtyFrom int NOT NULL,
+    QtyTo int NOT NULL,
+    Discount numeric(5, 2) NOT NULL
+);
+CREATE TABLE IF NOT EXISTS PriceClassDiscounts (
+    PriceClass varchar(50) NOT NULL,
+    QtyFrom int NOT NULL,
+    QtyTo int NOT NULL,
+    Discount numeric(5, 2) NOT NULL
+);
+-- A percent off a product's price for the members of a role.
+CREATE TABLE IF NOT EXISTS ProductRoleDiscount (
+    ProductID int NOT NULL REFERENCES Products,
+    RoleName varchar(50) NOT NULL,
+    Percent numeric(5, 2) NOT NULL,
+    PRIMARY KEY (ProductID, RoleName)
+);
+-- The SKU and stock of a combination of a product's options, named as in the cart ("Size=L, Color=Red").
+CREATE TABLE IF NOT EXISTS VariantInventory (
+    ProductID int NOT NULL REFERENCES Products,
+    VariantName varchar(500) NOT NULL,
+    Sku varchar(100),
+    Qty int NOT NULL DEFAULT 0,
+    PRIMARY KEY (ProductID, VariantName)
+);
+-- A product's variant matrix: its axis labels and column titles, its footer, and its cells (row, column 1 to 10).
+CREATE TABLE IF NOT EXISTS VMatrix (
+    ProductID int PRIMARY KEY REFERENCES Products,
+    XOuterLabel varchar(100) NOT NULL DEFAULT '',
+    YOuterLabel varchar(100) NOT NULL DEFAULT '',
+    xAxisTitle1 varchar(100) NOT NULL DEFAULT '',
+    xAxisTitle2 varchar(100) NOT NULL DEFAULT '',
+    xAxisTitle3 varchar(100) NOT NULL DEFAULT '',
+    xAxisTitle4 varchar(100) NOT NULL DEFAULT '',
+    xAxisTitle5 varchar(100) NOT NULL DEFAULT '',
+    xAxisTitle6 varchar(100) NOT NULL DEFAULT '',
+    xAxisTitle7 varchar(100) NOT NULL DEFAULT '',
+    xAxisTitle8 varchar(100) NOT NULL DEFAULT '',
+    xAxisTitle9 varchar(100) NOT NULL DEFAULT '',
+    xAxisTitle10 varchar(100) NOT NULL DEFAULT '',
+    Footer text NOT NULL DEFAULT ''
+);
+CREATE TABLE IF NOT EXISTS VMatrixItems (
+    MatrixItemID serial PRIMARY KEY,
+    ProductID int NOT NULL REFERENCES Products,
+    RowNumber int NOT NULL,
+    yAxisTitle varchar(100) NOT NULL DEFAULT '',
+    ColNumber int NOT NULL CHECK (ColNumber BETWEEN 1 AND 10),
+    Sku varchar(100) NOT NULL DEFAULT '',
+    Price numeric(18, 2) NOT NULL DEFAULT 0,
+    UOM varchar(50) NOT NULL DEFAULT '',
+    QtyOnHand int NOT NULL DEFAULT 0,
+    Description varchar(500) NOT NULL DEFAULT '',
+    Notes text NOT NULL DEFAULT ''
+);
+-- Company logos uploaded by users (file names under the portal's ValvilioRegPro/Uploads).
+CREATE TABLE IF NOT EXISTS RegProUploads (
+    UploadID serial PRIMARY KEY,
+    PortalID int NOT NULL DEFAULT 0,
+    UserName varchar(100) NOT NULL,
+    FileUpload varchar(200) NOT NULL
 );
 CREATE TABLE IF NOT EXISTS StoreOrderDetails (
     OrderDetailID serial PRIMARY KEY,
@@ -150,22 +326,40 @@ CREATE TABLE IF NOT EXISTS BundleDetails (
     PRIMARY KEY (BundleID, ProductID)
 );
 -- A product's option groups (e.g. Size) and their options (e.g. L).
+-- VariantDisplayType: DropdownList, RadioButtons, CheckBox, TextBox, MultiLineTextBox, FileUpload, Grid or
+-- Icon; a hidden group shows when the option of ConditionalGroupID that names it is chosen.
 CREATE TABLE IF NOT EXISTS VariantGroups (
     VariantGroupID serial PRIMARY KEY,
     ProductID int NOT NULL REFERENCES Products,
     VariantGroup varchar(100) NOT NULL,
-    SortOrder int NOT NULL DEFAULT 0
+    SortOrder int NOT NULL DEFAULT 0,
+    VariantDisplayType varchar(50) NOT NULL DEFAULT 'DropdownList',
+    VariantRequired boolean NOT NULL DEFAULT false,
+    Hide boolean NOT NULL DEFAULT false,
+    VariantHelpURL varchar(500) NOT NULL DEFAULT '',
+    RenderTextInImage boolean NOT NULL DEFAULT false,
+    IconImageOption varchar(50) NOT NULL DEFAULT '',
+    DropDownImageOption varchar(50) NOT NULL DEFAULT ''
 );
 CREATE TABLE IF NOT EXISTS Variants (
     VariantID serial PRIMARY KEY,
     VariantGroupID int NOT NULL REFERENCES VariantGroups,
     VariantName varchar(100) NOT NULL,
-    SortOrder int NOT NULL DEFAULT 0
+    SortOrder int NOT NULL DEFAULT 0,
+    PriceAdjustment numeric(18, 2) NOT NULL DEFAULT 0,
+    WeightAdjustment numeric(18, 2) NOT NULL DEFAULT 0,
+    ConditionalGroupID int NOT NULL DEFAULT 0,
+    VariantImage varchar(200) NOT NULL DEFAULT '',
+    VariantIconImage varchar(200) NOT NULL DEFAULT ''
 );
 CREATE TABLE IF NOT EXISTS ProductReviews (
     ReviewID serial PRIMARY KEY,
     ProductID int NOT NULL REFERENCES Products,
-    Rate int NOT NULL
+    Rate int NOT NULL,
+    NickName varchar(100),
+    DNNUserName varchar(100),
+    Comments text,
+    ReviewDate timestamp NOT NULL DEFAULT now()
 );
 -- Carts kept between visits, by the shopper's cart cookie: the cart table as XML.
 CREATE TABLE IF NOT EXISTS Carts (

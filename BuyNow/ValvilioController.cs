@@ -315,5 +315,74 @@ namespace Valvilio.DNN.Modules.BuyNow
         {
             Data.Execute("DELETE FROM VendorBookings WHERE VendorBookingID = @p0", vendorBookingId);
         }
+
+        public void AddProductReview(ProductReviewInfo review)
+        {
+            Data.Execute("INSERT INTO ProductReviews (ProductID, NickName, DNNUserName, Comments, Rate) VALUES (@p0, @p1, @p2, @p3, @p4)",
+                review.ProductID, review.NickName, review.DNNUserName, review.Comments, review.Rate);
+        }
+
+        /// <summary>The product's reviews, newest first: NickName, Comments, Rate, ReviewDate.</summary>
+        public DataView ListProductReview(int productId)
+        {
+            return Data.DataSet("SELECT NickName, Comments, Rate, ReviewDate FROM ProductReviews WHERE ProductID = @p0 ORDER BY ReviewDate DESC, ReviewID DESC",
+                productId).Tables[0].DefaultView;
+        }
+
+        /// <summary>The product's prices for the members of roles: RoleName, MemberPriceLabel1, MemberPrice1, MemberPriceLabel2,
+        /// MemberPrice2.</summary>
+        public DataSet GetMemberPricing(int productId, int portalId)
+        {
+            return Data.DataSet("SELECT RoleName, MemberPriceLabel1, MemberPrice1, MemberPriceLabel2, MemberPrice2 FROM MemberPricing " +
+                "WHERE ProductID = @p0 AND PortalID = @p1 ORDER BY RoleName", productId, portalId);
+        }
+
+        /// <summary>The prices of the product's option for the members of roles: RoleName, MemberPrice.</summary>
+        public DataSet GetVariantMemberPricingPD(int productId, int productVariantId, int portalId)
+        {
+            return Data.DataSet("SELECT RoleName, MemberPrice FROM VariantMemberPricing WHERE ProductID = @p0 AND VariantID = @p1 AND PortalID = @p2 " +
+                "ORDER BY RoleName", productId, productVariantId, portalId);
+        }
+
+        /// <summary>A row for each role of the user that has option prices.</summary>
+        public DataSet CheckVariantMemberPricingRolePD(int userId, int portalId)
+        {
+            return Data.DataSet("SELECT DISTINCT r.RoleName FROM UserRoles ur JOIN Roles r ON r.RoleID = ur.RoleID JOIN VariantMemberPricing m " +
+                "ON m.RoleName = r.RoleName WHERE ur.UserID = @p0 AND m.PortalID = @p1 AND (ur.ExpiryDate IS NULL OR ur.ExpiryDate > now())", userId, portalId);
+        }
+
+        /// <summary>The product's quantity discounts: QtyFrom, QtyTo, Discount (percent).</summary>
+        public ArrayList ListQtyDiscount(int productId)
+        {
+            return new ArrayList(Data.DataSet("SELECT QtyFrom, QtyTo, Discount FROM QtyDiscounts WHERE ProductID = @p0 ORDER BY QtyFrom", productId).Tables[0].DefaultView);
+        }
+
+        /// <summary>The options of the product's grid group: VariantID, VariantName, PriceAdjustment, QtyOnHand.</summary>
+        public DataView ListVariantGrid(int productId)
+        {
+            return Data.DataSet("SELECT v.VariantID, v.VariantName, v.PriceAdjustment, coalesce(i.Qty, 0) AS QtyOnHand FROM Variants v JOIN VariantGroups g " +
+                "ON g.VariantGroupID = v.VariantGroupID LEFT JOIN VariantInventory i ON i.ProductID = g.ProductID AND i.VariantName = g.VariantGroup || '=' || v.VariantName " +
+                "WHERE g.ProductID = @p0 AND g.VariantDisplayType = 'Grid' ORDER BY v.SortOrder, v.VariantID", productId).Tables[0].DefaultView;
+        }
+
+        /// <summary>The vendor's store that holds the product; null when none does.</summary>
+        public VendorProductInfo GetVendorProductByPID(int productId, int portalId)
+        {
+            return Data.Fill<VendorProductInfo>(SelectVendorProducts + "WHERE vp.ProductID = @p0 AND vp.PortalID = @p1 ORDER BY vp.VendorProductID LIMIT 1",
+                productId, portalId);
+        }
+
+        /// <summary>Takes the product out of the vendor's store.</summary>
+        public void DeleteVendorProduct1(int vendorId, int productId)
+        {
+            Data.Execute("DELETE FROM VendorProducts WHERE VendorID = @p0 AND ProductID = @p1", vendorId, productId);
+        }
+
+        public void InsertVendorBooking(VendorBookingInfo booking)
+        {
+            Data.Execute("INSERT INTO VendorBookings (VendorID, VendorProductID, StartDate, EndDate, BookQtyReserved, BookQtyPurchased, AllDay) " +
+                "VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6)", booking.VendorID, booking.VendorProductID, booking.StartDate, booking.EndDate,
+                booking.BookQtyReserved, booking.BookQtyPurchased, booking.AllDay);
+        }
     }
 }

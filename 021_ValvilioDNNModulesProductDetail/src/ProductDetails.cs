@@ -790,7 +790,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
             // every request, postbacks included, using the flags kept in hidden fields.
             if (hdShowDiscountsInTab.Value == "True" || hdShowQtyDiscounts.Value == "True")
             {
-                BindDiscountsInTab(hdShowDiscountsInTab.Value, hdShowDiscountsInTab.Value);
+                BindDiscountsInTab(hdShowDiscountsInTab.Value, hdShowQtyDiscounts.Value);
             }
 
             BindRelatedProducts();

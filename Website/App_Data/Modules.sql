@@ -32,5 +32,8 @@ INSERT INTO ModuleControls (ModuleName, ControlKey, ControlSrc) VALUES
     ('Valvilio.Vendor', 'ManageVendors', 'DesktopModules/Valvilio.Vendor/ManageVendors.ascx'),
     ('Valvilio.Vendor', 'AddVendor', 'DesktopModules/Valvilio.Vendor/addvendor.ascx'),
     ('Valvilio.Vendor', 'VendorProducts', 'DesktopModules/Valvilio.Vendor/VendorProducts.ascx'),
-    ('Valvilio.Vendor', 'ManageBookings', 'DesktopModules/Valvilio.Vendor/ManageBookings.ascx')
+    ('Valvilio.Vendor', 'ManageBookings', 'DesktopModules/Valvilio.Vendor/ManageBookings.ascx'),
+    ('Valvilio.ProductDetails', '', 'DesktopModules/Valvilio.ProductDetails/ProductDetails.ascx'),
+    ('Valvilio.ProductDetails', 'Settings', 'DesktopModules/Valvilio.ProductDetails/ProductDetailSettings.ascx'),
+    ('Valvilio.ProductDetails', 'WriteReviews', 'DesktopModules/Valvilio.ProductDetails/writereviews.ascx')
 ON CONFLICT (ModuleName, ControlKey) DO UPDATE SET ControlSrc = EXCLUDED.ControlSrc;

@@ -8,3 +8,4 @@ namespace DotNetNuke.Common.Lists { internal class ImportedOnly { } }
 namespace DotNetNuke.Security.Permissions { internal class ImportedOnly { } }
 namespace DotNetNuke.Entities.Content { internal class ImportedOnly { } }
 namespace DotNetNuke.UI.Utilities { internal class ImportedOnly { } }
+namespace DotNetNuke.Framework.JavaScriptLibraries { internal class ImportedOnly { } }

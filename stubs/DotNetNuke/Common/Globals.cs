@@ -25,6 +25,14 @@ namespace DotNetNuke.Common
             return tabs;
         }
 
+        /// <summary>The control of that key on the current page.</summary>
+        public static string NavigateURL(string controlKey)
+        {
+            int tabId;
+            int.TryParse(HttpContext.Current.Request.QueryString["tabid"], out tabId);
+            return NavigateURL(tabId, controlKey);
+        }
+
         public static string NavigateURL(int tabId)
         {
             return NavigateURL(tabId, "");

@@ -10,6 +10,7 @@ using System.Data;
 using System.Linq;
 using System.Web.Security;
 using System.Web.UI;
+using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using DotNetNuke.Common;
 using DotNetNuke.Data;
@@ -19,8 +20,20 @@ using DotNetNuke.Entities.Users;
 
 namespace DotNetNuke.Framework
 {
+    /// <summary>The page that holds the modules: its title and the description and keywords of its meta tags.</summary>
     public class CDefault : Page
     {
+        public string Description { get; set; }
+        public string KeyWords { get; set; }
+
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            if (!string.IsNullOrEmpty(Description))
+                Header.Controls.Add(new HtmlMeta { Name = "description", Content = Description });
+            if (!string.IsNullOrEmpty(KeyWords))
+                Header.Controls.Add(new HtmlMeta { Name = "keywords", Content = KeyWords });
+        }
     }
 
     public class DefaultPage : CDefault
@@ -30,6 +43,7 @@ namespace DotNetNuke.Framework
         ModuleSettingsBase _settingsControl;
         TextBox _username, _password;
         int _tabId;
+        string _returnUrl;
 
         static string ControlSrc(string moduleName, string controlKey)
         {
@@ -53,6 +67,13 @@ namespace DotNetNuke.Framework
 
             int.TryParse(Request.QueryString["tabid"], out _tabId);
             string controlKey = Request.QueryString["ctl"];
+            _returnUrl = Request.QueryString["ReturnUrl"];
+            if (controlKey != null && controlKey.Contains("?ReturnUrl="))
+            {
+                // An address of NavigateURL(key) with "?ReturnUrl=..." appended, as modules build it.
+                _returnUrl = controlKey.Substring(controlKey.IndexOf("?ReturnUrl=") + "?ReturnUrl=".Length);
+                controlKey = controlKey.Substring(0, controlKey.IndexOf('?'));
+            }
             if (controlKey == "Login" || controlKey == "Logout")
             {
                 SignInForm(controlKey);
@@ -119,7 +140,7 @@ namespace DotNetNuke.Framework
                 return;
             }
             FormsAuthentication.SetAuthCookie(_username.Text, false);
-            Response.Redirect(Request.QueryString["ReturnUrl"] ?? Globals.NavigateURL(_tabId), false);
+            Response.Redirect(_returnUrl ?? Globals.NavigateURL(_tabId), false);
         }
 
         protected override void OnLoad(EventArgs e)

@@ -16,10 +16,16 @@ namespace DotNetNuke.Entities.Modules
         Hashtable _settings;
         UserInfo _userInfo;
 
-        /// <summary>Set by the host when it loads the control.</summary>
+        /// <summary>Set by the host when it loads the control; a control that a module loads into itself has its module's.</summary>
         public ModuleInfo ModuleConfiguration
         {
-            get { return _moduleConfiguration; }
+            get
+            {
+                for (Control parent = Parent; _moduleConfiguration == null && parent != null; parent = parent.Parent)
+                    if (parent is PortalModuleBase)
+                        return ((PortalModuleBase)parent).ModuleConfiguration;
+                return _moduleConfiguration;
+            }
             set { _moduleConfiguration = value; _settings = null; }
         }
 
