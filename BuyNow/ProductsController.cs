@@ -110,7 +110,8 @@ namespace Valvilio.DNN.Modules.BuyNow
         public DataSet GetProductVariants(int productId)
         {
             var variants = new DataSet();
-            var rows = Data.DataSet("SELECT g.*, v.VariantID, v.VariantName FROM VariantGroups g JOIN Variants v ON v.VariantGroupID = g.VariantGroupID " +
+            var rows = Data.DataSet("SELECT g.*, v.VariantID, v.VariantName, v.PriceAdjustment, v.WeightAdjustment, v.ConditionalGroupID, v.VariantImage, " +
+                "v.VariantIconImage FROM VariantGroups g JOIN Variants v ON v.VariantGroupID = g.VariantGroupID " +
                 "WHERE g.ProductID = @p0 ORDER BY g.SortOrder, g.VariantGroupID, v.SortOrder, v.VariantID", productId).Tables[0];
             foreach (var group in rows.AsEnumerable().GroupBy(r => r["VariantGroupID"]))
             {
@@ -240,10 +241,11 @@ namespace Valvilio.DNN.Modules.BuyNow
             return Data.DataSet("SELECT TabNumber, RoleName FROM ProductTabRoles WHERE ProductID = @p0", productId);
         }
 
+        /// <summary>The option; for none (a list's "select" entry, 0) an option without name and adjustments.</summary>
         public ProductVariantInfo GetProductVariant(int variantId)
         {
             return Data.Fill<ProductVariantInfo>("SELECT v.*, g.VariantGroup, g.IconImageOption, g.DropDownImageOption FROM Variants v " +
-                "JOIN VariantGroups g ON g.VariantGroupID = v.VariantGroupID WHERE v.VariantID = @p0", variantId);
+                "JOIN VariantGroups g ON g.VariantGroupID = v.VariantGroupID WHERE v.VariantID = @p0", variantId) ?? new ProductVariantInfo();
         }
 
         public Products2Info GetProducts2(int productId)

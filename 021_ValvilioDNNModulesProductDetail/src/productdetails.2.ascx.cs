@@ -325,7 +325,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
                             tbl.CssClass = "VariantTextBoxMultiLine";
                             tbl.TextMode = TextBoxMode.MultiLine;
                         }
-                        tbl.ID = String.Format("tbl{0}{1}", variantgroup.Replace(" ", ""), pinfo.ProductID);
+                        tbl.ID = String.Format("tbl{0}{1}", dstable.Rows[0]["VariantName"].ToString().Replace(" ", ""), pinfo.ProductID);
                         td3tbl.Controls.Add(tbl);
                         tr.Cells.Add(td);
                         tr.Cells.Add(td3tbl);

@@ -389,7 +389,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
                         variantGroup = dt.Rows[0]["VariantGroup"].ToString();
                         ddlName = string.Format("ddl{0}{1}", variantGroup.Replace(" ", ""), pri.ProductID);
                         ddl = ControlUtil.FindChildControlById(tblVariants, ddlName) as DropDownList;
-                        if (ddl != null && ddl.SelectedItem != null)
+                        if (ddl != null && ddl.Visible && ddl.SelectedItem != null)
                         {
                             Int32.TryParse(ddl.SelectedValue, out variantid);
                             _miPVs = objProCon.GetProductVariant(variantid);
@@ -552,7 +552,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
                     case "Icon":
                         ddlName = string.Format("ddl{0}{1}", variantGroup.Replace(" ", ""), pri.ProductID);
                         ddl = ControlUtil.FindChildControlById(tblVariants, ddlName) as DropDownList;
-                        if (ddl != null && ddl.SelectedItem != null)
+                        if (ddl != null && ddl.Visible && ddl.SelectedItem != null)
                         {
                             Int32.TryParse(ddl.SelectedValue, out variantid);
                             _miPVs = objProCon.GetProductVariant(variantid);
@@ -686,7 +686,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
                                            + Localization.GetString("OrderQty_TryAgain_Msg.Text", this.LocalResourceFile);
                     return false;
                 }
-                else if (dcmTotalQty > maxOrderQty)
+                else if (maxOrderQty > 0 && dcmTotalQty > maxOrderQty)
                 {
                     trMinOrderQtyMsg.Visible = true;
                     lblMinOrderQtyMsg.Text = Localization.GetString("MaxOrderQty_Msg.Text", this.LocalResourceFile) + " "

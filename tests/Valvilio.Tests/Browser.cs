@@ -81,7 +81,7 @@ namespace Valvilio.Tests
             {
                 string redirect;
                 Address = address;
-                Html = InProcess.Host.Request(address.Query.TrimStart('?'), form, _session, _user, out redirect);
+                Html = InProcess.Host.Request(address.Query.TrimStart('?'), form, contentType, _session, _user, out redirect);
                 return redirect == null ? Html : Send(new Uri(address, redirect), null, true);
             }
             var request = (HttpWebRequest)WebRequest.Create(address);
@@ -120,7 +120,8 @@ namespace Valvilio.Tests
             return match.Success ? WebUtility.HtmlDecode(match.Groups[1].Value) : null;
         }
 
-        /// <summary>The values the form would post: inputs, checked boxes, selected options, text areas.</summary>
+        /// <summary>The values the form would post: inputs, checked boxes, selected options, text areas (without the line
+        /// break that may open their content).</summary>
         public Dictionary<string, string> Fields()
         {
             var fields = new Dictionary<string, string>();
@@ -140,7 +141,7 @@ namespace Valvilio.Tests
                     fields[Attribute(select.Value, "name")] = Attribute(chosen, "value");
             }
             foreach (Match area in Regex.Matches(Html, "<textarea\\b([^>]*)>(.*?)</textarea>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
-                fields[Attribute(area.Value, "name")] = WebUtility.HtmlDecode(area.Groups[2].Value);
+                fields[Attribute(area.Value, "name")] = WebUtility.HtmlDecode(Regex.Replace(area.Groups[2].Value, "^\r?\n", ""));
             return fields;
         }
 
@@ -196,10 +197,11 @@ namespace Valvilio.Tests
             throw new InvalidOperationException("no link " + text + " on " + Address + "\n" + Html);
         }
 
-        /// <summary>Posts the form back as a postback link to the control of that id with that argument does.</summary>
-        public string Raise(string id, string argument)
+        /// <summary>Posts the form back as a postback link to the control of that id with that argument does, with the given
+        /// fields changed.</summary>
+        public string Raise(string id, string argument, params string[] idsAndValues)
         {
-            var fields = Fields();
+            var fields = Fields(idsAndValues);
             fields["__EVENTTARGET"] = Regex.Match(Html, "__doPostBack\\((?:&#39;|')([^&']*\\$" + Regex.Escape(id) + ")(?:&#39;|')").Groups[1].Value;
             fields["__EVENTARGUMENT"] = argument;
             return PostBack(fields);
@@ -217,12 +219,16 @@ namespace Valvilio.Tests
             return PostBack(fields);
         }
 
-        /// <summary>Posts the form back through the named button as multipart/form-data, with the text as the content of
+        /// <summary>Posts the form back through the named button (or postback link) as multipart/form-data, with the text as the content of
         /// a file of that name in the file field, and the given fields changed.</summary>
         public string Upload(string button, string fileField, string fileName, string content, params string[] idsAndValues)
         {
             var fields = Fields(idsAndValues);
-            fields[Name(button)] = "";
+            var link = Regex.Match(Html, "__doPostBack\\(&#39;([^&]*\\$" + Regex.Escape(button) + ")&#39;");
+            if (link.Success)
+                fields["__EVENTTARGET"] = link.Groups[1].Value;
+            else
+                fields[Name(button)] = "";
             string boundary = Guid.NewGuid().ToString("N"), part = "--" + boundary + "\r\nContent-Disposition: form-data; name=\"";
             string body = string.Concat(fields.Select(f => part + f.Key + "\"\r\n\r\n" + f.Value + "\r\n")) + part + Name(fileField) +
                 "\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n" + content + "\r\n--" + boundary + "--\r\n";

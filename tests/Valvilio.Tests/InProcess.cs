@@ -31,10 +31,12 @@ namespace Valvilio.Tests
         class WorkerRequest : SimpleWorkerRequest
         {
             readonly byte[] _body;
+            readonly string _contentType;
 
-            public WorkerRequest(string query, string form, TextWriter output) : base("Default.aspx", query, output)
+            public WorkerRequest(string query, string form, string contentType, TextWriter output) : base("Default.aspx", query, output)
             {
                 _body = form == null ? null : Encoding.UTF8.GetBytes(form);
+                _contentType = contentType;
             }
 
             public override string GetHttpVerbName() { return _body == null ? "GET" : "POST"; }
@@ -44,24 +46,24 @@ namespace Valvilio.Tests
             public override string GetKnownRequestHeader(int index)
             {
                 if (_body != null && index == HeaderContentType)
-                    return "application/x-www-form-urlencoded";
+                    return _contentType;
                 if (_body != null && index == HeaderContentLength)
                     return _body.Length.ToString();
                 return base.GetKnownRequestHeader(index);
             }
         }
 
-        /// <summary>One request to Default.aspx with that query (and form, for a post), in the named session,
+        /// <summary>One request to Default.aspx with that query (and form of that content type, for a post), in the named session,
         /// as the user of that name (null: a visitor). Returns the page, or the address it redirects to. The tests
         /// of several classes run at once, and their requests here one after the other.</summary>
         [MethodImpl(MethodImplOptions.Synchronized)]
-        public string Request(string query, string form, string session, string user, out string redirect)
+        public string Request(string query, string form, string contentType, string session, string user, out string redirect)
         {
             SessionStateItemCollection items;
             if (!_sessions.TryGetValue(session, out items))
                 _sessions[session] = items = new SessionStateItemCollection();
             var output = new StringWriter();
-            var context = new HttpContext(new WorkerRequest(query, form, output));
+            var context = new HttpContext(new WorkerRequest(query, form, contentType, output));
             SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer(session, items,
                 new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
             context.User = new GenericPrincipal(user == null ? new GenericIdentity("") : new GenericIdentity(user, "Forms"), new string[0]);

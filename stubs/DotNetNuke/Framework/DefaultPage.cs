@@ -56,6 +56,13 @@ namespace DotNetNuke.Framework
             ContentPane.Controls.Add(control);
         }
 
+        /// <summary>The page is written without indenting: Mono indents the end tag of a text area, which puts the
+        /// indent into the text a browser posts back.</summary>
+        protected override HtmlTextWriter CreateHtmlTextWriter(System.IO.TextWriter writer)
+        {
+            return new HtmlTextWriter(writer, "");
+        }
+
         protected override void OnInit(EventArgs e)
         {
             base.OnInit(e);
