@@ -396,7 +396,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
             switch (vStoreType)
             {
                 case "EnableRegistry":
-                    vendorID = objValvilioController.GetVendorByDNNLogin(this.UserInfo.Username).VendorID;
+                    vendorID = objValvilioController.GetVendorByDNNLogin(this.UserInfo.Username)?.VendorID ?? 0;
                     vpinfo = objValvilioController.GetVendorProductByVIDPID(vendorID, productid, PortalId);
 
                     if (!DotNetNuke.Security.PortalSecurity.IsInRole("SCRegistrant"))

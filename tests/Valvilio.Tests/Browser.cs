@@ -44,6 +44,11 @@ namespace Valvilio.Tests
         {
             return InProcess.Host.Session(_session, key, expression);
         }
+        public void SetSession(string key, object value)
+        {
+            InProcess.Host.SetSession(_session, key, value);
+        }
+
         public string Html { get; private set; }
         public Uri Address { get; private set; }
 

@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Security.Principal;
 using System.Text;
+using System.Threading;
 using System.Web;
+using System.Web.Configuration;
 using System.Web.Hosting;
 using System.Web.SessionState;
 using System.Web.UI;
@@ -68,6 +71,10 @@ namespace Valvilio.Tests
                 new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
             context.User = new GenericPrincipal(user == null ? new GenericIdentity("") : new GenericIdentity(user, "Forms"), new string[0]);
             HttpContext.Current = context;
+            // The culture of the site's configuration, which ASP.NET's request pipeline would set.
+            var globalization = (GlobalizationSection)WebConfigurationManager.GetSection("system.web/globalization");
+            Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo(globalization.Culture);
+            Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo(globalization.UICulture);
             try
             {
                 ((IHttpHandler)PageParser.GetCompiledPageInstance("~/Default.aspx", HttpRuntime.AppDomainAppPath + "Default.aspx", context)).ProcessRequest(context);
@@ -80,6 +87,15 @@ namespace Valvilio.Tests
             context.Response.Flush();
             redirect = context.Response.RedirectLocation;
             return output.ToString();
+        }
+
+        /// <summary>Puts the value into the session under the key, as another part of the shop would.</summary>
+        public void SetSession(string session, string key, object value)
+        {
+            SessionStateItemCollection items;
+            if (!_sessions.TryGetValue(session, out items))
+                _sessions[session] = items = new SessionStateItemCollection();
+            items[key] = value;
         }
 
         /// <summary>The session's value under the key, or that value's member named by the expression.</summary>
