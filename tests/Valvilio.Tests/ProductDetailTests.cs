@@ -11,22 +11,6 @@ namespace Valvilio.Tests
 {
     public class ProductDetailTests
     {
-        static string Tag()
-        {
-            return Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
-        /// <summary>A product detail page selling for a new shop (with the shop's settings), with the given settings
-        /// (name, value, ...).</summary>
-        static ModuleInfo Page(object[] shopSettings, params object[] settings)
-        {
-            var page = Site.AddModule("Valvilio.ProductDetails");
-            Site.Setting(page, "PDBuyNowPage", Site.AddShop(shopSettings).TabID);
-            for (int i = 0; i < settings.Length; i += 2)
-                Site.Setting(page, (string)settings[i], settings[i + 1]);
-            return page;
-        }
-
         static string Text(Browser browser)
         {
             string content = Regex.Match(browser.Html, "<div class=\"content\">.*</form>", RegexOptions.Singleline).Value;
@@ -44,15 +28,15 @@ namespace Valvilio.Tests
         [Fact]
         public void ShowsTheProductWithItsTabsCustomFieldsRelatedProductsReviewsAndDiscounts()
         {
-            string name = "Hose " + Tag();
+            string name = "Hose " + Site.Tag();
             int hose = Site.AddProduct(name, 30, "Summary = @p1, TabName1 = 'Details', Description = '20 metres', TabName2 = 'Staff', Description2 = 'Cost 12', " +
                 "PriceUnits = 'each', QuantityOnHand = 5", "A green hose");
-            int rake = Site.AddProduct("Rake " + Tag(), 15, "QuantityOnHand = 0");
+            int rake = Site.AddProduct("Rake " + Site.Tag(), 15, "QuantityOnHand = 0");
             Site.Table("INSERT INTO ProductTabRoles VALUES (@p0, 2, 'Administrators'); INSERT INTO RelatedProducts VALUES (@p0, @p1); " +
                 "INSERT INTO ProductReviews (ProductID, Rate, NickName, Comments) VALUES (@p0, 4, 'Ann', 'Works'), (@p0, 2, 'Bob', 'Leaks'); " +
                 "INSERT INTO QtyDiscounts (ProductID, QtyFrom, QtyTo, Discount) VALUES (@p0, 5, 9, 10); WITH f AS (INSERT INTO CustomFields (TabName, Label) " +
                 "VALUES ('Specs', 'Length') RETURNING CustomFieldID) INSERT INTO ProductCustomFieldValues SELECT @p0, CustomFieldID, '20 m' FROM f", hose, rake);
-            var page = Page(new object[0], "ShowPDSKU", true, "ShowPDSummary", true, "ShowReviews", true, "ShowDiscounts", true, "ShowSoldOutPD", true);
+            var page = Site.AddProductPage(new object[0], "ShowPDSKU", true, "ShowPDSummary", true, "ShowReviews", true, "ShowDiscounts", true, "ShowSoldOutPD", true);
 
             var browser = new Browser();
             string text = Open(page, hose, browser);
@@ -78,20 +62,20 @@ namespace Valvilio.Tests
         [Fact]
         public void PricesShowTheSaleMemberRoleAndVatInclusivePricesAsTheStoreSays()
         {
-            int product = Site.AddProduct("Lamp " + Tag(), 30, "SalePrice = 25, MemberPrice = 27");
+            int product = Site.AddProduct("Lamp " + Site.Tag(), 30, "SalePrice = 25, MemberPrice = 27");
             var browser = new Browser();
-            Assert.Contains("Price: $30.00 Sale price: $25.00 Member price: $27.00 Quantity", Open(Page(new object[] { "EnableSalePrices", "True",
+            Assert.Contains("Price: $30.00 Sale price: $25.00 Member price: $27.00 Quantity", Open(Site.AddProductPage(new object[] { "EnableSalePrices", "True",
                 "ValvilioMemberPricing", "ShowMemberPrice" }), product, browser));
             Assert.Contains("class=\"ValvilioPriceStrike\"", browser.Html);
-            Assert.Contains("Price: $30.00 Quantity", Open(Page(new object[] { "EnableSalePrices", "true" }), product));
-            Assert.Contains("Price: $30.00 ($36.00 incl. VAT) Quantity", Open(Page(new object[] { "ValvilioTax", "EUVAT", "EUVATRate", "20",
+            Assert.Contains("Price: $30.00 Quantity", Open(Site.AddProductPage(new object[] { "EnableSalePrices", "true" }), product));
+            Assert.Contains("Price: $30.00 ($36.00 incl. VAT) Quantity", Open(Site.AddProductPage(new object[] { "ValvilioTax", "EUVAT", "EUVATRate", "20",
                 "EUVATPriceShowOption", "3" }), product));
-            Assert.Contains("Price: $36.00 Quantity", Open(Page(new object[] { "ValvilioTax", "EUVAT", "EUVATRate", "20", "EUVATPriceShowOption", "1" }), product));
+            Assert.Contains("Price: $36.00 Quantity", Open(Site.AddProductPage(new object[] { "ValvilioTax", "EUVAT", "EUVATRate", "20", "EUVATPriceShowOption", "1" }), product));
 
-            string role = "Gold" + Tag(), member = "member-" + Tag();
+            string role = "Gold" + Site.Tag(), member = "member-" + Site.Tag();
             Site.AddUser(member, role);
             Site.Table("INSERT INTO MemberPricing (ProductID, RoleName, MemberPriceLabel1, MemberPrice1) VALUES (@p0, @p1, 'Gold', 22)", product, role);
-            var rolePage = Page(new object[] { "ValvilioMemberPricing", "ShowMemberPriceByRole" });
+            var rolePage = Site.AddProductPage(new object[] { "ValvilioMemberPricing", "ShowMemberPriceByRole" });
             Assert.Contains("Price: $30.00 Quantity", Open(rolePage, product));
             browser = new Browser();
             browser.SignIn(member);
@@ -110,9 +94,9 @@ namespace Valvilio.Tests
         [Fact]
         public void AddToCartKeepsToTheOrderLimitsAndPutsTheProductIntoTheSessionCart()
         {
-            string name = "Lamp " + Tag();
+            string name = "Lamp " + Site.Tag();
             int product = Site.AddProduct(name, 30, "Weight = 2.5, MinOrderQty = 2, MaxOrderQty = 10, QuantityOnHand = 50");
-            var page = Page(new object[0]);
+            var page = Site.AddProductPage(new object[0]);
             var browser = new Browser(inProcess: true);
             browser.Open(page.TabID, "&ProductID=" + product);
             browser.Click("Add to cart", "txtQuantity", "1");
@@ -138,7 +122,7 @@ namespace Valvilio.Tests
         [Fact]
         public void SettingsLoadAndSaveEveryOption()
         {
-            var page = Page(new object[0]);
+            var page = Site.AddProductPage(new object[0]);
             var browser = new Browser();
             browser.Open(page.TabID, "&ctl=Settings&mid=" + page.ModuleID);
             browser.Submit("cmdUpdate", "txtTabWidth", "wide");
@@ -157,8 +141,8 @@ namespace Valvilio.Tests
         [Fact]
         public void ShareBarMailsTheProductPageToTheAddressGiven()
         {
-            string tag = Tag();
-            var page = Page(new object[0], "ShowShareBarPD", true, "MailFromEmailAddress", "shop-" + tag + "@example.com");
+            string tag = Site.Tag();
+            var page = Site.AddProductPage(new object[0], "ShowShareBarPD", true, "MailFromEmailAddress", "shop-" + tag + "@example.com");
             var browser = new Browser();
             browser.Open(page.TabID, "&ProductID=" + Site.AddProduct("Vase " + tag, 10));
             browser.Submit("btnProductEmailSend", "txtEmailTo", "friend-" + tag + "@example.com", "txtEmailMessage", "Look at <b>this</b>");
@@ -171,11 +155,11 @@ namespace Valvilio.Tests
         [Fact]
         public void VisitorsSignInToWriteAReviewThatThenShowsWithTheAverage()
         {
-            string name = "Kettle " + Tag(), user = "reviewer-" + Tag();
+            string name = "Kettle " + Site.Tag(), user = "reviewer-" + Site.Tag();
             Site.AddUser(user);
             int product = Site.AddProduct(name, 40);
             Site.Table("INSERT INTO ProductReviews (ProductID, Rate, NickName, Comments) VALUES (@p0, 1, 'Bob', 'Slow')", product);
-            var page = Page(new object[0], "ShowReviews", true);
+            var page = Site.AddProductPage(new object[0], "ShowReviews", true);
             var browser = new Browser();
             browser.Open(page.TabID, "&ProductID=" + product);
             browser.Click("Write a review");

@@ -10,11 +10,6 @@ namespace Valvilio.Tests
 {
     public class ProductOptionTests
     {
-        static string Tag()
-        {
-            return Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
         static int Group(int product, string name, string displayType, string columns = "", params object[] values)
         {
             int group = Site.Id("INSERT INTO VariantGroups (ProductID, VariantGroup, VariantDisplayType, SortOrder) VALUES (@p0, @p1, @p2, " +
@@ -33,23 +28,13 @@ namespace Valvilio.Tests
             return option;
         }
 
-        /// <summary>A product detail page selling for a new shop with the given settings.</summary>
-        static ModuleInfo Page(object[] shopSettings, params object[] settings)
-        {
-            var page = Site.AddModule("Valvilio.ProductDetails");
-            Site.Setting(page, "PDBuyNowPage", Site.AddShop(shopSettings).TabID);
-            for (int i = 0; i < settings.Length; i += 2)
-                Site.Setting(page, (string)settings[i], settings[i + 1]);
-            return page;
-        }
-
         /// <summary>A browser (signed in as the user, if one is given) on the product on the page (by default a new one).</summary>
         static Browser Open(int product, ModuleInfo page = null, string user = null)
         {
             var browser = new Browser(inProcess: true);
             if (user != null)
                 browser.SignIn(user);
-            browser.Open((page ?? Page(new object[0])).TabID, "&ProductID=" + product);
+            browser.Open((page ?? Site.AddProductPage(new object[0])).TabID, "&ProductID=" + product);
             return browser;
         }
 
@@ -71,7 +56,7 @@ namespace Valvilio.Tests
         [Fact]
         public void OptionsOfEveryKindNameAndPriceTheCartLineAndUploadTheFile()
         {
-            string model = "Shirt " + Tag(), file = "logo-" + Tag() + ".png";
+            string model = "Shirt " + Site.Tag(), file = "logo-" + Site.Tag() + ".png";
             int product = Site.AddProduct(model, 20, "Weight = 1, QuantityOnHand = 100");
             int size = Group(product, "Size", "DropdownList", "VariantRequired = true");
             Option(size, "S");
@@ -115,7 +100,7 @@ namespace Valvilio.Tests
         [Fact]
         public void AConditionalGroupShowsAndCountsOnlyAfterItsOptionIsChosen()
         {
-            int product = Site.AddProduct("Coat " + Tag(), 50, "Weight = 2");
+            int product = Site.AddProduct("Coat " + Site.Tag(), 50, "Weight = 2");
             int size = Group(product, "Size", "DropdownList");
             int small = Option(size, "S");
             int lining = Group(product, "Lining", "DropdownList", "Hide = true");
@@ -137,14 +122,14 @@ namespace Valvilio.Tests
         [Fact]
         public void TheOptionGridAddsALinePerOptionAtTheMembersPrice()
         {
-            string model = "Seeds " + Tag(), role = "Growers" + Tag(), member = "grower-" + Tag();
+            string model = "Seeds " + Site.Tag(), role = "Growers" + Site.Tag(), member = "grower-" + Site.Tag();
             int product = Site.AddProduct(model, 0);
             int pack = Group(product, "Pack", "Grid");
             int small = Option(pack, "Small", 10), large = Option(pack, "Large", 15);
             Site.AddUser(member, role);
             Site.Table("INSERT INTO VariantMemberPricing (ProductID, VariantID, RoleName, MemberPrice) VALUES (@p0, @p1, @p2, 8)", product, small, role);
 
-            var page = Page(new object[] { "ShowVariantGridMemberPrice", "True" });
+            var page = Site.AddProductPage(new object[] { "ShowVariantGridMemberPrice", "True" });
             var browser = Open(product, page);
             browser.Click("Add to cart", "grdVariantGrid$ctl02$txtQty", "3", "grdVariantGrid$ctl03$txtQty", "1");
             Assert.Equal(new[] { new object[] { model + ", Pack=Small", model + "-SKU", 3m, 10m, 0m }, new object[] { model + ", Pack=Large", model + "-SKU", 1m, 15m, 0m } },
@@ -159,7 +144,7 @@ namespace Valvilio.Tests
         [Fact]
         public void MatrixCellsAddALinePerCellAtTheStoredPrice()
         {
-            string model = "Tiles " + Tag();
+            string model = "Tiles " + Site.Tag();
             int product = Site.AddProduct(model, 0, "Weight = 0.5");
             Site.Table("INSERT INTO VMatrix (ProductID, XOuterLabel, YOuterLabel, xAxisTitle1, xAxisTitle2, Footer) VALUES (@p0, 'Colour', 'Size', 'White', 'Black', 'Per box')",
                 product);
@@ -179,7 +164,7 @@ namespace Valvilio.Tests
             Assert.Equal(new[] { new object[] { model + " - Small white", "T-W-" + product, 2m, 20m, 0.5m }, new object[] { model + " - Small black", "T-B-" + product, 1m, 22m, 0.5m } },
                 Cart(browser).Select(Line));
 
-            browser = Open(product, Page(new object[] { "DefaultCountry", "US" }, "EnablePopup", true));
+            browser = Open(product, Site.AddProductPage(new object[] { "DefaultCountry", "US" }, "EnablePopup", true));
             browser.Change("__EVENTTARGET", "AddToMiniCart", "__EVENTARGUMENT", big.ToString(), "hdAddMiniCartClick", "True");
             Assert.Contains("showPayPopup();", browser.Html);
             browser.Raise("ibAddToCartPopup", "", "hdPopupQty", "3");
@@ -189,11 +174,11 @@ namespace Valvilio.Tests
         [Fact]
         public void ABundleAddsItsItemsPricedByThePrimaryProductWhereItSaysSo()
         {
-            string trowelName = "Trowel " + Tag(), glovesName = "Gloves " + Tag();
+            string trowelName = "Trowel " + Site.Tag(), glovesName = "Gloves " + Site.Tag();
             int trowel = Site.AddProduct(trowelName, 12, "Weight = 0.4"), gloves = Site.AddProduct(glovesName, 8, "Weight = 0.2");
             int bundle = Site.Id("SELECT coalesce(max(BundleID), 0) + 1 FROM BundleDetails");
             Site.Table("INSERT INTO BundleDetails (BundleID, ProductID, UnitCost, Weight) VALUES (@p0, @p1, 9, 0.4), (@p0, @p2, 6, 0.2)", bundle, trowel, gloves);
-            string model = "Tool set " + Tag();
+            string model = "Tool set " + Site.Tag();
             int set = Site.AddProduct(model, 50, "Weight = 3, BundleID = @p1", bundle);
 
             var browser = Open(set);
@@ -212,7 +197,7 @@ namespace Valvilio.Tests
         [Fact]
         public void OrderAsIsRepeatsTheOptionsOfTheUsersLastOrder()
         {
-            string model = "Shirt " + Tag(), user = "buyer-" + Tag();
+            string model = "Shirt " + Site.Tag(), user = "buyer-" + Site.Tag();
             int product = Site.AddProduct(model, 20, "Weight = 1");
             Site.Table("INSERT INTO VariantInventory VALUES (@p0, 'Size=L, Color=Blue', 'SHIRT-LB', 5)", product);
             Site.AddUser(user);
@@ -221,7 +206,7 @@ namespace Valvilio.Tests
             Site.Table("INSERT INTO StoreOrderDetails (OrderID, ProductID, ProductName, Quantity, UnitCost) VALUES (@p0, @p1, @p2, 1, 27)",
                 order, product, model + ", Size=L, Color=Blue");
 
-            var page = Page(new object[0], "ShowOrderAsIs", "ShowOrderAsIsAll");
+            var page = Site.AddProductPage(new object[0], "ShowOrderAsIs", "ShowOrderAsIsAll");
             Assert.DoesNotContain("Order again", Open(product, page).Html);
             var browser = Open(product, page, user);
             Assert.Contains("Size: L", Regex.Replace(Regex.Replace(browser.Html, "<[^>]*>", ""), "(&nbsp;|\\s)+", " "));

@@ -10,20 +10,6 @@ namespace Valvilio.Tests
     /// <summary>The product page in a registry, booking or reservation store, and its wish list and edit links.</summary>
     public class ProductStoreTests
     {
-        static string Tag()
-        {
-            return Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
-        static ModuleInfo Page(object[] shopSettings, params object[] settings)
-        {
-            var page = Site.AddModule("Valvilio.ProductDetails");
-            Site.Setting(page, "PDBuyNowPage", Site.AddShop(shopSettings).TabID);
-            for (int i = 0; i < settings.Length; i += 2)
-                Site.Setting(page, (string)settings[i], settings[i + 1]);
-            return page;
-        }
-
         static Browser Open(ModuleInfo page, int product, string user = null, bool inProcess = false)
         {
             var browser = new Browser(inProcess);
@@ -35,7 +21,7 @@ namespace Valvilio.Tests
 
         static string User(params string[] roles)
         {
-            string name = "store-user-" + Tag();
+            string name = "store-user-" + Site.Tag();
             Site.AddUser(name, roles);
             return name;
         }
@@ -44,7 +30,7 @@ namespace Valvilio.Tests
         static int Vendor(string login = null)
         {
             return Site.Id("INSERT INTO Vendors (VendorName, DNNLogin, StartDate, EndDate) VALUES (@p0, @p1, '2027-03-01', '2027-03-05') RETURNING VendorID",
-                "Vendor " + Tag(), login);
+                "Vendor " + Site.Tag(), login);
         }
 
         static string BookingMessage(Browser browser)
@@ -56,8 +42,8 @@ namespace Valvilio.Tests
         public void ARegistrantAddsAProductToTheRegistryAndRemovesIt()
         {
             string registrant = User("SCRegistrant");
-            int vendor = Vendor(registrant), product = Site.AddProduct("Vase " + Tag(), 10);
-            var page = Page(new object[] { "VendorStoreType", "EnableRegistry" });
+            int vendor = Vendor(registrant), product = Site.AddProduct("Vase " + Site.Tag(), 10);
+            var page = Site.AddProductPage(new object[] { "VendorStoreType", "EnableRegistry" });
             Assert.DoesNotContain("Add to registry", Open(page, product).Html);
             var browser = Open(page, product, registrant);
             browser.Click("Add to registry", "txtQuantity", "3");
@@ -69,7 +55,7 @@ namespace Valvilio.Tests
             Assert.Equal(0L, Site.Scalar("SELECT count(*) FROM VendorProducts WHERE VendorID = @p0", vendor));
 
             string thanks = "/Default.aspx?tabid=" + page.TabID + "&added=1";
-            browser = Open(Page(new object[] { "VendorStoreType", "EnableRegistry", "VendorSuccessRedirectURL", thanks }), product, registrant);
+            browser = Open(Site.AddProductPage(new object[] { "VendorStoreType", "EnableRegistry", "VendorSuccessRedirectURL", thanks }), product, registrant);
             browser.Click("Add to registry");
             Assert.Equal(thanks, browser.Address.PathAndQuery);
         }
@@ -77,12 +63,12 @@ namespace Valvilio.Tests
         [Fact]
         public void BookingsMarkTheEventDaysAndPutTheBookingIntoTheSessionWithTheProduct()
         {
-            string model = "Gloves " + Tag();
+            string model = "Gloves " + Site.Tag();
             int product = Site.AddProduct(model, 8, "Booking = true, QuantityOnHand = 2"), vendor = Vendor();
             int vendorProduct = Site.Id("INSERT INTO VendorProducts (VendorID, ProductID, ProductName) VALUES (@p0, @p1, @p2) RETURNING VendorProductID", vendor, product, model);
             Site.Table("INSERT INTO VendorBookings (VendorID, VendorProductID, StartDate, EndDate, BookQtyReserved, BookQtyPurchased) VALUES " +
                 "(@p0, @p1, '2027-03-02', '2027-03-02', 0, 2), (@p0, @p1, '2027-03-03', '2027-03-03', 1, 1)", vendor, vendorProduct);
-            var page = Page(new object[] { "VendorStoreType", "EnableBookings" });
+            var page = Site.AddProductPage(new object[] { "VendorStoreType", "EnableBookings" });
             var browser = Open(page, product, null, true);
             Assert.Equal(new[] { "Available 1", "Purchased 2", "Reserved 3", "Available 4", "Available 5" },
                 Regex.Matches(browser.Html, "class=\"scBooking(\\w+)\">(\\d+)<").Cast<Match>().Select(m => m.Groups[1].Value + " " + m.Groups[2].Value));
@@ -97,7 +83,7 @@ namespace Valvilio.Tests
             Assert.Equal(product, browser.Session("ProductID"));
             Assert.Equal(model + " (3/4/2027 10:00:00 AM - 3/5/2027 10:00:00 AM)", ((DataTable)browser.Session("_ProductList")).Rows[0]["ProductName"]);
 
-            int unsold = Site.AddProduct("Tent " + Tag(), 50, "Booking = true");
+            int unsold = Site.AddProduct("Tent " + Site.Tag(), 50, "Booking = true");
             browser = Open(page, unsold, null, true);
             browser.Click("Book now", "RadDatePicker1", "2027-03-04T10:00", "RadDatePicker2", "2027-03-05T10:00");
             Assert.Equal("This product has no vendor to book with.", BookingMessage(browser));
@@ -107,8 +93,8 @@ namespace Valvilio.Tests
         public void ARegistrantReservesTheProductOfTheChosenVendor()
         {
             string registrant = User("SCRegistrant");
-            int product = Site.AddProduct("Chair " + Tag(), 5, "Booking = true, QuantityOnHand = 10"), vendor = Vendor();
-            var page = Page(new object[] { "VendorStoreType", "EnableReservations" });
+            int product = Site.AddProduct("Chair " + Site.Tag(), 5, "Booking = true, QuantityOnHand = 10"), vendor = Vendor();
+            var page = Site.AddProductPage(new object[] { "VendorStoreType", "EnableReservations" });
             var browser = new Browser(inProcess: true);
             browser.SignIn(registrant);
             browser.SetSession("SearchVID", vendor);
@@ -123,8 +109,8 @@ namespace Valvilio.Tests
         [Fact]
         public void TheWishListGoesToTheShopsSavedCartAndTheEditLinkShowsToThoseAllowed()
         {
-            int product = Site.AddProduct("Lamp " + Tag(), 30);
-            var page = Page(new object[0], "ShowAddToWishlistBtnPD", true);
+            int product = Site.AddProduct("Lamp " + Site.Tag(), 30);
+            var page = Site.AddProductPage(new object[0], "ShowAddToWishlistBtnPD", true);
             var browser = Open(page, product, User());
             Assert.DoesNotContain("Edit product", browser.Html);
             browser.Click("Add to wishlist");

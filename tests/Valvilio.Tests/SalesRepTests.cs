@@ -10,11 +10,6 @@ namespace Valvilio.Tests
 {
     public class SalesRepTests
     {
-        static string Tag()
-        {
-            return Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
         /// <summary>The SalesRep page of a shop whose setting SaveDNNProfileField names "RepName" (or is unset), and a
         /// signed-in user whose RepName is the rep's organisation.</summary>
         static ModuleInfo RepPage(Browser browser, string org, bool profileFieldSet = true)
@@ -22,7 +17,7 @@ namespace Valvilio.Tests
             var shop = profileFieldSet ? Site.AddShop("SaveDNNProfileField", "RepName") : Site.AddShop();
             var page = Site.AddModule("Valvilio.SalesRep");
             Site.Setting(page, "SRBuyNowPage", shop.TabID);
-            var user = Site.AddUser("rep-" + Tag());
+            var user = Site.AddUser("rep-" + Site.Tag());
             Site.Table("INSERT INTO UserProfile (UserID, PropertyName, PropertyValue) VALUES (@p0, 'RepName', @p1)", user.UserID, org);
             browser.SignIn(user.Username);
             return page;
@@ -79,7 +74,7 @@ namespace Valvilio.Tests
         [Fact]
         public void DashboardGreetsTheRepWithTheMonthsQuantityAndOpensTheReport()
         {
-            string rep = "North " + Tag();
+            string rep = "North " + Site.Tag();
             Order(rep, DateTime.Now, 5);
             Order(rep, ThisMonth, 7);
             Order(rep, ThisMonth.AddDays(-1), 30);
@@ -97,12 +92,12 @@ namespace Valvilio.Tests
         public void DashboardAsksToLogInWhenAnonymousOrWithoutTheProfileFieldSetting()
         {
             var browser = new Browser();
-            var page = RepPage(browser, "West " + Tag(), profileFieldSet: false);
+            var page = RepPage(browser, "West " + Site.Tag(), profileFieldSet: false);
             browser.Open(page.TabID);
             Assert.Contains("Please log in as a sales rep to see your sales.", browser.Html);
             Assert.DoesNotContain("Commission report", browser.Html);
             var anonymous = new Browser();
-            anonymous.Open(RepPage(new Browser(), "East " + Tag()).TabID);
+            anonymous.Open(RepPage(new Browser(), "East " + Site.Tag()).TabID);
             Assert.Contains("Please log in as a sales rep to see your sales.", anonymous.Html);
             Assert.DoesNotContain("Quantity ordered", anonymous.Html);
         }
@@ -110,7 +105,7 @@ namespace Valvilio.Tests
         [Fact]
         public void CommissionReportShowsTheChosenMonthWithFooterSumsSortingAndPages()
         {
-            string rep = AddRep("South " + Tag());
+            string rep = AddRep("South " + Site.Tag());
             Tier(rep, 1, 10, 5);
             Tier(rep, 11, 100, 8);
             int[] orders = Enumerable.Range(0, 11).Select(i => Order(rep, ThisMonth.AddHours(i), 1)).ToArray();
@@ -142,7 +137,7 @@ namespace Valvilio.Tests
         [Fact]
         public void TheTierIsChosenByTheRepsWholeMonthQuantityWithBothBoundsIncluded()
         {
-            string rep = AddRep("Central " + Tag());
+            string rep = AddRep("Central " + Site.Tag());
             Tier(rep, 1, 9, 5);
             Tier(rep, 10, 20, 8);
             Tier(AddRep("Other " + rep), 1, 20, 30);
@@ -173,7 +168,7 @@ namespace Valvilio.Tests
         /// <summary>An administrator's browser on the shop's control.</summary>
         static Browser Admin(ModuleInfo shop, string control)
         {
-            string admin = "store-admin-" + Tag();
+            string admin = "store-admin-" + Site.Tag();
             Site.AddUser(admin, "Administrators");
             var browser = new Browser();
             browser.SignIn(admin);

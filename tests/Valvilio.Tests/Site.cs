@@ -75,6 +75,23 @@ namespace Valvilio.Tests
             return shop;
         }
 
+        /// <summary>A product detail page selling for a new shop with the shop's settings, with the given settings
+        /// (name, value, ...).</summary>
+        public static ModuleInfo AddProductPage(object[] shopSettings, params object[] settings)
+        {
+            var page = AddModule("Valvilio.ProductDetails");
+            Setting(page, "PDBuyNowPage", AddShop(shopSettings).TabID);
+            for (int i = 0; i < settings.Length; i += 2)
+                Setting(page, (string)settings[i], settings[i + 1]);
+            return page;
+        }
+
+        /// <summary>A short text no other test makes, for names that must be unique.</summary>
+        public static string Tag()
+        {
+            return Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
         /// <summary>A new product of the portal; more columns are set by "Column = @p1, ..." and their values.</summary>
         public static int AddProduct(string name, decimal unitCost, string columns = null, params object[] values)
         {

@@ -10,11 +10,6 @@ namespace Valvilio.Tests
 {
     public class VendorTests
     {
-        static string Tag()
-        {
-            return Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
         /// <summary>A vendor module on a new page, with the given settings (name, value, ...).</summary>
         static ModuleInfo Menu(params object[] settings)
         {
@@ -27,7 +22,7 @@ namespace Valvilio.Tests
         /// <summary>A browser signed in as a new user holding the roles; its user name.</summary>
         static Browser User(out string name, params string[] roles)
         {
-            name = "vendor-user-" + Tag();
+            name = "vendor-user-" + Site.Tag();
             Site.AddUser(name, roles);
             var browser = new Browser();
             browser.SignIn(name);
@@ -168,7 +163,7 @@ namespace Valvilio.Tests
         [Fact]
         public void VendorFormAddsWithLogoAndWelcomeMailThenEdits()
         {
-            string subject = "Welcome " + Tag();
+            string subject = "Welcome " + Site.Tag();
             var menu = Menu("VendorSendFromEmail", "vendors@example.com", "VendorEmailSubject", subject, "ShowUDTB1", "True", "UDTB1", "Website");
             string admin;
             var browser = User(out admin, "Administrators");
@@ -179,7 +174,7 @@ namespace Valvilio.Tests
             browser.Change("ddlCountry", "CA");
             Assert.Contains(">Ontario<", browser.Html);
             browser.Change("ddlCountry", "US");
-            string logo = "logo-" + Tag() + ".png";
+            string logo = "logo-" + Site.Tag() + ".png";
             browser.Upload("btnSubmit", "FileUpload1", logo, "the logo", "txtVendorName", "Rita's Registry " + subject, "txtFirstName1", "Rita", "txtLastName1", "Reed",
                 "txtStartDate", "1/10/2027", "txtParentAddress", "1 Main St", "txtParentCity", "Boston", "ddlParentState", "MA", "txtParentZip", "02101",
                 "txtParentEmail", "rita@example.com", "txtPhone1", "555 1234", "txtDNNLogin", "rita-" + subject, "txtUDTB1", "rita.example");
@@ -206,9 +201,9 @@ namespace Valvilio.Tests
         public void VendorProductsAreAddedOnceEditedAndDeletedWithOrderedAndRemainingQuantities()
         {
             var menu = Menu();
-            string vendorName = "Products " + Tag();
+            string vendorName = "Products " + Site.Tag();
             int vendor = Vendor(vendorName);
-            string product = "Lamp " + Tag();
+            string product = "Lamp " + Site.Tag();
             int productId = Site.AddProduct(product, 20);
             string name;
             var browser = User(out name, "Administrators");
@@ -239,8 +234,8 @@ namespace Valvilio.Tests
         {
             var shop = Site.AddShop();
             var menu = Menu("VendorBuyNowPage", shop.TabID);
-            int vendor = Vendor("Bookings " + Tag());
-            string product = "Tent " + Tag();
+            int vendor = Vendor("Bookings " + Site.Tag());
+            string product = "Tent " + Site.Tag();
             int productId = Site.AddProduct(product, 50);
             int vendorProduct = VendorProduct(vendor, productId, product);
             string insert = "INSERT INTO VendorBookings (VendorID, VendorProductID, StartDate, EndDate, BookQtyReserved, BookQtyPurchased) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)";
