@@ -207,9 +207,15 @@ namespace Valvilio.Tests
         public string Raise(string id, string argument, params string[] idsAndValues)
         {
             var fields = Fields(idsAndValues);
-            fields["__EVENTTARGET"] = Regex.Match(Html, "__doPostBack\\((?:&#39;|')([^&']*\\$" + Regex.Escape(id) + ")(?:&#39;|')").Groups[1].Value;
+            fields["__EVENTTARGET"] = PostBackTarget(id);
             fields["__EVENTARGUMENT"] = argument;
             return PostBack(fields);
+        }
+
+        /// <summary>The full name of the control of that id that a postback link on the page posts back to; "" when none.</summary>
+        string PostBackTarget(string id)
+        {
+            return Regex.Match(Html, "__doPostBack\\((?:&#39;|')([^&']*\\$" + Regex.Escape(id) + ")(?:&#39;|')").Groups[1].Value;
         }
 
         /// <summary>Posts the form back, with the given fields changed (control id, value, ...), through the named button.</summary>
@@ -229,9 +235,9 @@ namespace Valvilio.Tests
         public string Upload(string button, string fileField, string fileName, string content, params string[] idsAndValues)
         {
             var fields = Fields(idsAndValues);
-            var link = Regex.Match(Html, "__doPostBack\\(&#39;([^&]*\\$" + Regex.Escape(button) + ")&#39;");
-            if (link.Success)
-                fields["__EVENTTARGET"] = link.Groups[1].Value;
+            string target = PostBackTarget(button);
+            if (target != "")
+                fields["__EVENTTARGET"] = target;
             else
                 fields[Name(button)] = "";
             string boundary = Guid.NewGuid().ToString("N"), part = "--" + boundary + "\r\nContent-Disposition: form-data; name=\"";
