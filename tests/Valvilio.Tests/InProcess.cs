@@ -90,6 +90,7 @@ namespace Valvilio.Tests
         }
 
         /// <summary>Puts the value into the session under the key, as another part of the shop would.</summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void SetSession(string session, string key, object value)
         {
             SessionStateItemCollection items;
@@ -99,6 +100,7 @@ namespace Valvilio.Tests
         }
 
         /// <summary>The session's value under the key, or that value's member named by the expression.</summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public object Session(string session, string key, string expression)
         {
             object value = _sessions[session][key];
