@@ -442,7 +442,7 @@ CREATE TABLE IF NOT EXISTS Vendors (
 );
 CREATE TABLE IF NOT EXISTS VendorProducts (
     VendorProductID serial PRIMARY KEY,
-    VendorID int NOT NULL REFERENCES Vendors ON DELETE CASCADE,
+    VendorID int NOT NULL,
     ProductID int NOT NULL,
     ProductName varchar(500),
     PortalID int NOT NULL DEFAULT 0,

@@ -223,6 +223,7 @@ namespace Valvilio.DNN.Modules.BuyNow
 
         public void DeleteVendor(int vendorId)
         {
+            Data.Execute("DELETE FROM VendorProducts WHERE VendorID = @p0", vendorId);
             Data.Execute("DELETE FROM Vendors WHERE VendorID = @p0", vendorId);
         }
 

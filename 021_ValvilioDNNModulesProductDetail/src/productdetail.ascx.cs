@@ -62,7 +62,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
                         {
                             objDR.BeginEdit();
                             objDR["Quantity"] = Convert.ToDecimal(objDR["Quantity"]) + Quantity;
-                            objDR["Weight"] = myWeight;
+                            objDR["Weight"] = inBundle ? myWeight : GetWeight();
                             if (newProductName.Contains("="))
                             {
                                 int startingIndex = newProductName.IndexOf(",");
@@ -79,7 +79,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
                            if (hdValvilioDiscounts.Value == "ProductDiscounts")
                             {
                                 MyQtyDiscount qtyDiscount = new MyQtyDiscount();
-                                objDR["UnitCost"] = qtyDiscount.GetProductQtyDiscount(ProductID, Convert.ToDecimal(objDR["Quantity"]), price);
+                                objDR["UnitCost"] = qtyDiscount.GetProductQtyDiscount(ProductID, Convert.ToDecimal(objDR["Quantity"]), myProductName == "" && !inBundle ? GetPrice() : price);
                             }
 
                             objDR.EndEdit();
@@ -630,6 +630,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
             int vid = ValvilioTools.ConvertToInteger(hdVendorID.Value);
 
             objValvilioController.DeleteVendorProduct1(vid, productid);
+            hdVendorProductID.Value = "";
 
             btnAddToRegistryContainer.Visible = true;
             btnRemoveItemContainer.Visible = false;

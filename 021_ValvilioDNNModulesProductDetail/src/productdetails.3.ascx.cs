@@ -316,6 +316,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
                         break;
                     case "DropdownList":
                     case "Icon":
+                        Show = true;
                         if (Convert.ToBoolean(dt.Rows[0]["Hide"]))
                         {
                             _ConditionalVariants = (DataTable)Session["_ConditionalVariants"];

@@ -100,23 +100,29 @@ namespace Valvilio.Tests
         [Fact]
         public void AConditionalGroupShowsAndCountsOnlyAfterItsOptionIsChosen()
         {
-            int product = Site.AddProduct("Coat " + Site.Tag(), 50, "Weight = 2");
+            string model = "Coat " + Site.Tag();
+            int product = Site.AddProduct(model, 50, "Weight = 2");
             int size = Group(product, "Size", "DropdownList");
             int small = Option(size, "S");
             int lining = Group(product, "Lining", "DropdownList", "Hide = true");
             Option(lining, "Silk", 7, 0.3m);
             int large = Option(size, "L", 5, 0, "ConditionalGroupID = @p1", lining);
+            Option(Group(product, "Pattern", "DropdownList"), "Camo", 4, 0.5m);
+            Site.Table("INSERT INTO QtyDiscounts (ProductID, QtyFrom, QtyTo, Discount) VALUES (@p0, 3, 6, 10)", product);
 
-            var browser = Open(product);
+            var page = Site.AddProductPage(new object[] { "ValvilioDiscounts", "ProductDiscounts" });
+            var browser = Open(product, page);
             Assert.DoesNotContain("Lining:", browser.Html);
             browser.Change("ddlSize" + product, large.ToString());
             Assert.Contains("Lining:", browser.Html);
-            Assert.Equal("$62.00", Price(browser));
+            Assert.Equal("$66.00", Price(browser));
             browser.Change("ddlSize" + product, small.ToString());
             Assert.DoesNotContain("Lining:", browser.Html);
-            Assert.Equal("$50.00", Price(browser));
-            browser.Click("Add to cart");
-            Assert.Equal(new object[] { 50m, 2m }, new[] { "UnitCost", "Weight" }.Select(c => Cart(browser).Single()[c]));
+            Assert.Equal("$54.00", Price(browser));
+            browser.Click("Add to cart", "txtQuantity", "2");
+            browser.Open(page.TabID, "&ProductID=" + product);
+            browser.Click("Add to cart", "txtQuantity", "2");
+            Assert.Equal(new object[] { model + ", Size=S, Pattern=Camo", model + "-SKU", 4m, 48.6m, 2.5m }, Line(Cart(browser).Single()));
         }
 
         [Fact]

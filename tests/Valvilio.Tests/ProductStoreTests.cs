@@ -53,9 +53,12 @@ namespace Valvilio.Tests
             browser.Click("Remove from registry");
             Assert.Contains("The product has been removed from your registry.", browser.Html);
             Assert.Equal(0L, Site.Scalar("SELECT count(*) FROM VendorProducts WHERE VendorID = @p0", vendor));
+            browser.Click("Add to registry");
+            Assert.Equal(1L, Site.Scalar("SELECT count(*) FROM VendorProducts WHERE VendorID = @p0", vendor));
 
+            // A registrant without a vendor record adds under vendor 0.
             string thanks = "/Default.aspx?tabid=" + page.TabID + "&added=1";
-            browser = Open(Site.AddProductPage(new object[] { "VendorStoreType", "EnableRegistry", "VendorSuccessRedirectURL", thanks }), product, registrant);
+            browser = Open(Site.AddProductPage(new object[] { "VendorStoreType", "EnableRegistry", "VendorSuccessRedirectURL", thanks }), product, User("SCRegistrant"));
             browser.Click("Add to registry");
             Assert.Equal(thanks, browser.Address.PathAndQuery);
         }
