@@ -644,7 +644,7 @@ namespace Valvilio.DNN.Modules.MyAccount
             }
             protected void ibSubmitPayment_Click(object sender, EventArgs e)
             {
-                string returnURL = EditUrl("OrderID", hdOrderID.Value, "MyAccountManageOrders", "CustomerID=" + hdCustomerID.Value, "PayHistID=" + hdPayHistID.Value);
+                string returnURL = EditUrl("OrderID", hdOrderID.Value, "MyAccountManageOrders", "CustomerID=" + hdCustomerID.Value, "PayHistID=" + hdPayHistID.Value, "BuyNowTabModuleID=" + hdBuyNowTabModuleID.Value, "Total=" + hdTotal.Value, "SubTotal=" + hdSubTotal.Value);
                 int customerID = Convert.ToInt32(hdCustomerID.Value);
                 int orderID = Convert.ToInt32(hdOrderID.Value);
                 int payhistID = Convert.ToInt32(hdPayHistID.Value);
@@ -1030,7 +1030,7 @@ namespace Valvilio.DNN.Modules.MyAccount
                         bool status = this.paymentGateway.HandlePayPalReturn(i, orderID, payhistID, paymentMessage);
                         if (status)
                         {
-                            myMail.SendMail(Convert.ToInt32(hdBuyNowTabModuleID.Value), myInfo.GetCustomerInfo(i), myInfo.GetOrderInfo(orderID, Convert.ToDecimal(hdTotal.Value), Convert.ToDecimal(hdSubTotal.Value)), myInfo.GetAccountInfo(payhistID), GetEmailLabels(), GetBuyNowSettings(), UserInfo, objRegistrationController.GetInvoiceToForOrder(orderID), "Order");
+                            myMail.SendMail(Convert.ToInt32(Request.QueryString["BuyNowTabModuleID"]), myInfo.GetCustomerInfo(i), myInfo.GetOrderInfo(orderID, Convert.ToDecimal(Request.QueryString["Total"]), Convert.ToDecimal(Request.QueryString["SubTotal"])), myInfo.GetAccountInfo(payhistID), GetEmailLabels(), GetBuyNowSettings(), UserInfo, objRegistrationController.GetInvoiceToForOrder(orderID), "Order");
                             lblPayMessage.Text = paymentMessage;
                         }
                         else

@@ -132,23 +132,31 @@ namespace Valvilio.Tests
         }
 
         [Fact]
-        public void PayingThroughPayPalGoesToPayPalWithTheAmountAndReportsTheUnpaidReturn()
+        public void PayingThroughPayPalGoesToPayPalWithTheAmountAndReportsTheReturn()
         {
             var browser = new Browser();
             int customer;
             ModuleInfo shop;
-            var account = Account(browser, out customer, out shop, "Gateway", "PAYPALSTD", "PayPalID", "seller@example.com");
+            string seller = "seller" + Gateway.Number() + "@example.com";
+            var account = Account(browser, out customer, out shop, "Gateway", "PAYPALSTD", "PayPalID", seller);
             int order = Order(customer, "BillMeLater", "ShippingTotal = 10");
             browser.Open(account.TabID);
             browser.ClickInRow(">" + order + "<", "Pay now");
             Assert.DoesNotContain("txtAccountNumber", browser.Html);
             browser.Click("Pay", "ddlState", "MA");
             var payPal = browser.Visited.Single(a => a.AbsolutePath == "/paypal").Query;
-            Assert.Contains("business=seller%40example.com", payPal);
+            Assert.Contains("business=" + seller.Replace("@", "%40"), payPal);
             Assert.Contains("invoice=" + order + "&", payPal);
             Assert.Contains("amount=60.00&", payPal);
             Assert.Contains("The payment was not made.", browser.Html);
             Assert.Equal("BillMeLater", Site.Scalar("SELECT Status FROM StoreOrders WHERE OrderID = @p0", order));
+
+            Gateway.Approve(seller);
+            browser.ClickInRow(">" + order + "<", "Pay now");
+            browser.Click("Pay", "ddlState", "MA");
+            Assert.Contains("Thank you, your payment has been received.", browser.Html);
+            Assert.Equal("Open", Site.Scalar("SELECT Status FROM StoreOrders WHERE OrderID = @p0", order));
+            Assert.Contains("<td>Lamp</td><td>2</td><td>$25.00</td><td>$50.00</td>", Mail(order));
         }
 
         [Fact]
