@@ -51,6 +51,7 @@ namespace Valvilio.DNN.Modules.Vendor
                     trDNNLogin.Visible = true;
                 }
 
+                BindCountry();
                 if (Request["Mode"] != null)
                 {
                     if (Request["Mode"] == "Edit")
@@ -60,7 +61,6 @@ namespace Valvilio.DNN.Modules.Vendor
                 }
 
                 ShowUDF();
-                BindCountry();
                 BindState();
             }
 

@@ -195,6 +195,12 @@ namespace Valvilio.Tests
             browser.Submit("btnSubmit", "txtParentCity", "Salem");
             Assert.Contains("Record Saved", browser.Html);
             Assert.Equal(new object[] { "Salem", logo }, Site.Table("SELECT City, Logo FROM Vendors WHERE VendorID = @p0", row["VendorID"]).Rows[0].ItemArray);
+
+            Site.Table("UPDATE Vendors SET Country = 'CA', State = 'NS' WHERE VendorID = @p0", row["VendorID"]);
+            browser.Open(Control(menu, "AddVendor", "&VendorID=" + row["VendorID"] + "&Mode=Edit"));
+            Assert.Equal(new[] { "CA", "NS" }, new[] { "ddlCountry", "ddlParentState" }.Select(browser.Value));
+            browser.Submit("btnSubmit", "txtParentCity", "Halifax");
+            Assert.Equal(new object[] { "Halifax", "NS", "CA" }, Site.Table("SELECT City, State, Country FROM Vendors WHERE VendorID = @p0", row["VendorID"]).Rows[0].ItemArray);
         }
 
         [Fact]
