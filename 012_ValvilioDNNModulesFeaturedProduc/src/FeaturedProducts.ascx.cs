@@ -463,22 +463,6 @@ namespace Valvilio.DNN.Modules.FeaturedProducts
                     objEventLog.AddLog("Stacktrace: ", ex.StackTrace, PortalSettings, -1, EventLogController.EventLogType.HOST_ALERT);
                 }
             }
-            else
-            {
-                //Get the optional BuyNowPage (Page Name)
-                //get the shopping cart tab
-                var BuyNowPageTabID = 0;
-                int.TryParse(hdBuyNowTabID.Value, out BuyNowPageTabID);
-                if (BuyNowPageTabID <= 0)
-                {
-                    int.TryParse(Settings["FPBuyNowPage"].ToString(), out BuyNowPageTabID);
-                }
-
-                //Redirect to the cart...
-                var moduleName = "Valvilio.BuyNow";
-                var viewControlKey = "Cart";
-                NavigateToOtherTabModuleViewControl(this, BuyNowPageTabID, moduleName, viewControlKey);
-            }
         }
 
         #endregion
@@ -1090,8 +1074,19 @@ namespace Valvilio.DNN.Modules.FeaturedProducts
             }
             else
             {
+                //Get the optional BuyNowPage (Page Name)
+                //get the shopping cart tab
+                var BuyNowPageTabID = 0;
+                int.TryParse(hdBuyNowTabID.Value, out BuyNowPageTabID);
+                if (BuyNowPageTabID <= 0)
+                {
+                    int.TryParse(Settings["FPBuyNowPage"].ToString(), out BuyNowPageTabID);
+                }
+
                 //Redirect to the cart...
-                Response.Redirect(EditUrl("Cart"));
+                var moduleName = "Valvilio.BuyNow";
+                var viewControlKey = "Cart";
+                NavigateToOtherTabModuleViewControl(this, BuyNowPageTabID, moduleName, viewControlKey);
             }
         }
 

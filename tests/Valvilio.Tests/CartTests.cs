@@ -89,6 +89,18 @@ namespace Valvilio.Tests
             browser.Click(InItem(browser, product, "btnAddBasket"), InItem(browser, product, "txtQuantity"), "7");
             Assert.Contains("can be ordered in quantities of at most 6 Please try again.", browser.Html);
             Assert.Equal(5m, ((DataTable)browser.Session("_ProductList")).Rows[0]["Quantity"]);
+
+            // Without the mini cart, a bundle puts its parts into the cart too before the visitor goes to the Shop's cart.
+            int set = Site.AddProduct("Set " + Site.Tag(), 30, "Featured = true");
+            Site.Table("UPDATE Products SET BundleID = @p0 WHERE ProductID = @p0; INSERT INTO BundleDetails (BundleID, ProductID, UnitCost) VALUES (@p0, @p1, 10), (@p0, @p2, 7)",
+                set, Site.AddProduct("Part " + Site.Tag(), 12), Site.AddProduct("Part " + Site.Tag(), 9));
+            browser = new Browser();
+            browser.Open(List(shop, "FeaturedProducts").TabID);
+            browser.Click(InItem(browser, set, "btnAddBasket"));
+            Assert.Equal("?tabid=" + shop.TabID + "&ctl=Cart&mid=" + shop.ModuleID, browser.Address.Query);
+            var miniCart = Site.AddModule("Valvilio.MiniCart");
+            Site.Setting(miniCart, "MCBuyNowPage", shop.TabID);
+            Assert.Matches("lblQty\">3<.*lblTotal\">\\$47.00<", Regex.Replace(browser.Open(miniCart.TabID), "\\s+", " "));
         }
 
         [Fact]
