@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Security.Principal;
 using System.Text;
 using System.Threading;
@@ -59,52 +58,58 @@ namespace Valvilio.Tests
         /// <summary>One request to Default.aspx with that query (and form of that content type, for a post), in the named session,
         /// as the user of that name (null: a visitor). Returns the page, or the address it redirects to. The tests
         /// of several classes run at once, and their requests here one after the other.</summary>
-        [MethodImpl(MethodImplOptions.Synchronized)]
         public string Request(string query, string form, string contentType, string session, string user, out string redirect)
         {
-            SessionStateItemCollection items;
-            if (!_sessions.TryGetValue(session, out items))
-                _sessions[session] = items = new SessionStateItemCollection();
-            var output = new StringWriter();
-            var context = new HttpContext(new WorkerRequest(query, form, contentType, output));
-            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer(session, items,
-                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-            context.User = new GenericPrincipal(user == null ? new GenericIdentity("") : new GenericIdentity(user, "Forms"), new string[0]);
-            HttpContext.Current = context;
-            // The culture of the site's configuration, which ASP.NET's request pipeline would set.
-            var globalization = (GlobalizationSection)WebConfigurationManager.GetSection("system.web/globalization");
-            Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo(globalization.Culture);
-            Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo(globalization.UICulture);
-            try
+            lock (_sessions)
             {
-                ((IHttpHandler)PageParser.GetCompiledPageInstance("~/Default.aspx", HttpRuntime.AppDomainAppPath + "Default.aspx", context)).ProcessRequest(context);
+                SessionStateItemCollection items;
+                if (!_sessions.TryGetValue(session, out items))
+                    _sessions[session] = items = new SessionStateItemCollection();
+                var output = new StringWriter();
+                var context = new HttpContext(new WorkerRequest(query, form, contentType, output));
+                SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer(session, items,
+                    new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+                context.User = new GenericPrincipal(user == null ? new GenericIdentity("") : new GenericIdentity(user, "Forms"), new string[0]);
+                HttpContext.Current = context;
+                // The culture of the site's configuration, which ASP.NET's request pipeline would set.
+                var globalization = (GlobalizationSection)WebConfigurationManager.GetSection("system.web/globalization");
+                Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo(globalization.Culture);
+                Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo(globalization.UICulture);
+                try
+                {
+                    ((IHttpHandler)PageParser.GetCompiledPageInstance("~/Default.aspx", HttpRuntime.AppDomainAppPath + "Default.aspx", context)).ProcessRequest(context);
+                }
+                catch (Exception e)
+                {
+                    // Not every exception of System.Web crosses application domains.
+                    throw new InvalidOperationException(e.ToString());
+                }
+                context.Response.Flush();
+                redirect = context.Response.RedirectLocation;
+                return output.ToString();
             }
-            catch (Exception e)
-            {
-                // Not every exception of System.Web crosses application domains.
-                throw new InvalidOperationException(e.ToString());
-            }
-            context.Response.Flush();
-            redirect = context.Response.RedirectLocation;
-            return output.ToString();
         }
 
         /// <summary>Puts the value into the session under the key, as another part of the shop would.</summary>
-        [MethodImpl(MethodImplOptions.Synchronized)]
         public void SetSession(string session, string key, object value)
         {
-            SessionStateItemCollection items;
-            if (!_sessions.TryGetValue(session, out items))
-                _sessions[session] = items = new SessionStateItemCollection();
-            items[key] = value;
+            lock (_sessions)
+            {
+                SessionStateItemCollection items;
+                if (!_sessions.TryGetValue(session, out items))
+                    _sessions[session] = items = new SessionStateItemCollection();
+                items[key] = value;
+            }
         }
 
         /// <summary>The session's value under the key, or that value's member named by the expression.</summary>
-        [MethodImpl(MethodImplOptions.Synchronized)]
         public object Session(string session, string key, string expression)
         {
-            object value = _sessions[session][key];
-            return expression == null || value == null ? value : DataBinder.Eval(value, expression);
+            lock (_sessions)
+            {
+                object value = _sessions[session][key];
+                return expression == null || value == null ? value : DataBinder.Eval(value, expression);
+            }
         }
 
         public override object InitializeLifetimeService()
