@@ -7,6 +7,7 @@
 // unless a test has approved that card or account number by POST /control/approve (body: the
 // number). Each approved payment gets a transaction id and an authorisation code and is kept in
 // memory; capture, void, refund, settle and status calls act on it, and are refused for an unknown id.
+// A 3-D Secure check finds only an approved card enrolled.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -209,6 +210,25 @@ namespace Valvilio.Stubs.PaymentGateway
             return payment;
         }
 
+        /// <summary>The last payment with the call's reference (RefID); null when there is none.</summary>
+        static Payment FindByReference(Call call)
+        {
+            var payment = Payments.Values.LastOrDefault(x => x.Order == call["RefID"]);
+            if (payment == null)
+                call.Message = "Refused: unknown reference " + call["RefID"];
+            return payment;
+        }
+
+        /// <summary>The answer to a credit of the payment (null: refused); the credit id then stands for the payment, so that
+        /// the credit's status is found by it.</summary>
+        static XElement Credit(Call c, Payment p, int? creditId)
+        {
+            if (creditId != null)
+                Payments[creditId.Value] = p;
+            return Answer(c, CreditCardNs, c.Op + "Result", true, "CreditID", creditId, "TransID", p?.Id, "Status", p != null ? "Approved" : "Declined",
+                "Message", c.Message);
+        }
+
         static XElement Exact(Call c)
         {
             string tag = c["Transaction_Tag"];
@@ -235,7 +255,9 @@ namespace Valvilio.Stubs.PaymentGateway
                     p = p == null ? null : Charge(c, p.Number, "approved", p.Order);
                     break;
                 case "S3DCheckTransaction":
-                    return Answer(c, "urn:Interface", "return", false, "status", "not enrolled", "errorcode", "000", "errormessage", "");
+                    bool noCard = string.IsNullOrEmpty(c["cardNumber"]);
+                    return Answer(c, "urn:Interface", "return", false, "status", noCard ? null : Approved.Contains(c["cardNumber"]) ? "enrolled" : "not enrolled",
+                        "errorcode", noCard ? "005" : "000", "errormessage", noCard ? "Refused: no card number" : "");
                 case "OrderStatus":
                     p = Payments.Values.LastOrDefault(x => x.Order == c["orderID"]);
                     return Answer(c, "urn:Interface", "return", false, "errorcode", p != null ? "000" : "005",
@@ -251,14 +273,29 @@ namespace Valvilio.Stubs.PaymentGateway
             Payment p;
             switch (c.Op)
             {
-                case "CreditCardSale": case "VerifyAccount": p = Charge(c, c["CardNumber"], "Approved"); break;
-                case "VoidCreditCardSale": p = Find(c, c["TransID"], "Voided"); break;
-                case "CloseBatch": p = Find(c, c["TransID"], "Settled"); break;
+                case "CreditCardSale": case "VerifyAccount": case "DebitCardSale": case "CreditCardSaleUser": case "CreditCardVoiceAuthorization":
+                case "CreditCardVoiceAuthorizationUser": case "CreditCardSaleAll": case "CreditCardSaleAllRSP": case "CCSale": case "CCSaleRSP":
+                    p = Charge(c, c["CardNumber"], "Approved", c["RefID"]); break;
+                case "VoidCreditCardSale": case "VoidDebitCardSale": p = Find(c, c["TransID"], "Voided"); break;
+                case "CloseBatch": case "CreditCardAutoSettle": p = Find(c, c["TransID"], "Settled"); break;
+                case "ReleaseBatch":
+                    p = null;
+                    foreach (var open in Payments.Values.Where(x => x.State == "Approved").ToList())
+                        (p = open).State = "Settled";
+                    if (p == null)
+                        c.Message = "Refused: no open transactions in the batch";
+                    break;
                 case "GetBankCardDebitStatus": p = Find(c, c["TransID"]); break;
-                case "CreditCardCredit":
+                case "GetTransactionDetails": p = FindByReference(c); break;
+                case "CreditCardCredit": case "DebitCardCredit": p = Find(c, c["TransID"]); return Credit(c, p, p != null ? ++lastId : (int?)null);
+                case "BlindCredit": p = Charge(c, c["CardNumber"], "Approved", c["RefID"]); return Credit(c, p, p?.Id);
+                case "GetBankCardCreditStatus": p = Find(c, c["CreditID"]); return Credit(c, p, p != null ? int.Parse(c["CreditID"]) : (int?)null);
+                case "CreditCardAutoRefundorVoid":
                     p = Find(c, c["TransID"]);
-                    return Answer(c, CreditCardNs, c.Op + "Result", true, "CreditID", p != null ? ++lastId : (int?)null,
-                        "TransID", p?.Id, "Status", p != null ? "Approved" : "Declined", "Message", c.Message);
+                    if (p == null || p.State == "Settled")
+                        return Credit(c, p, p != null ? ++lastId : (int?)null);
+                    p.State = "Voided";
+                    break;
                 default: throw new NotSupportedException(c.Op + " is not answered by the stand-in");
             }
             return Answer(c, CreditCardNs, c.Op + "Result", true, "TransID", p?.Id, "AuthCode", p?.AuthCode,
@@ -270,11 +307,13 @@ namespace Valvilio.Stubs.PaymentGateway
             Payment p;
             switch (c.Op)
             {
-                case "ACHDebit": case "ACHCredit": case "ACHVerify": p = Charge(c, c["BankAccountNo"], "APPROVED"); break;
+                case "ACHDebit": case "ACHCredit": case "ACHVerify": case "ACHVerifyCredit": case "ACHVerifyDebit": case "ACHVerifyDebitRecurring":
+                    p = Charge(c, c["BankAccountNo"], "APPROVED", c["RefID"]); break;
                 case "ACHVoidTransaction": p = Find(c, c["TransID"], "VOIDED"); break;
                 case "ACHTransactionStatus": p = Find(c, c["TransID"]); break;
-                case "ACHRecurring":
-                    p = Charge(c, c["BankAccountNo"], "APPROVED");
+                case "GetTransactionDetails": p = FindByReference(c); break;
+                case "ACHRecurring": case "ACHVerifyRecurring":
+                    p = Charge(c, c["BankAccountNo"], "APPROVED", c["RefID"]);
                     return Answer(c, CheckVerifyNs, c.Op + "Result", true, "RecurringID", p?.Id, "Status", p?.State ?? "DENIED", "Message", c.Message);
                 default: throw new NotSupportedException(c.Op + " is not answered by the stand-in");
             }

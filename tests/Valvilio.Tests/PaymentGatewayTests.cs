@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Xml.Serialization;
 using FirstDataGlobalLive;
@@ -90,11 +91,15 @@ namespace Valvilio.Tests
         }
 
         [Fact]
-        public void S3DCheckTransactionAnswersNotEnrolled()
+        public void S3DCheckTransactionFindsOnlyAnApprovedCardEnrolledAndRefusesNoCard()
         {
             var check = ugs.S3DCheckTransaction(new UGSPay.DirectRequest { cardNumber = Gateway.Number() });
             Assert.Equal("000", check.errorcode);
             Assert.Equal("not enrolled", check.status);
+            Assert.Equal("enrolled", ugs.S3DCheckTransaction(new UGSPay.DirectRequest { cardNumber = Gateway.Approve(Gateway.Number()) }).status);
+            var none = ugs.S3DCheckTransaction(new UGSPay.DirectRequest { cardNumber = "" });
+            Assert.Equal("005", none.errorcode);
+            Assert.StartsWith("Refused", none.errormessage);
         }
 
         [Fact]
@@ -177,6 +182,56 @@ namespace Valvilio.Tests
             Assert.Equal(com.StatusCode.Approved, status.Status);
             Assert.Equal(id, status.TransID.ToString());
         }
+
+        [Fact]
+        public void TheOtherSalesCreditsSettlementsAndDetailsActOnApprovedCardsAndKnownIds()
+        {
+            string declined = Gateway.Number(), reference = "ref-" + Gateway.Number();
+            Func<string, com.BankCardDebitStatus>[] sales =
+            {
+                number => cards.DebitCardSale(Merchant, Key, reference, "10.00", number, "1230", "Test Buyer", null, "10001", null, null, null, null, null, null, null, null),
+                number => cards.CreditCardSaleUser(Merchant, Key, 10m, number, "Test Buyer", "1230", reference, null, "10001", null, "user"),
+                number => cards.CreditCardVoiceAuthorization(Merchant, Key, 10m, number, "Test Buyer", "1230", reference, null, "10001", null, "V1"),
+                number => cards.CreditCardVoiceAuthorizationUser(Merchant, Key, 10m, number, "Test Buyer", "1230", reference, null, "10001", null, "V1", "user"),
+                number => cards.CreditCardSaleAll(Merchant, Key, "10.00", "0", null, number, "Test Buyer", "1230", "123", reference, null, "10001", null, null, null, null, null, null),
+                number => cards.CreditCardSaleAllRSP(Merchant, Key, "10.00", "0", null, number, "Test Buyer", "1230", "123", reference, null, "10001", null, null, null, null, null, null),
+                number => cards.CCSale(Merchant, Key, "10.00", null, "0", null, number, "Test Buyer", "1230", "123", reference, null, "10001",
+                    null, null, null, null, null, null, null, null, null, null, null, null, null, null),
+                number => cards.CCSaleRSP(Merchant, Key, "10.00", null, "0", null, number, "Test Buyer", "1230", "123", reference, null, "10001",
+                    null, null, null, null, null, null, null, null, null, null, null, null, null, null),
+            };
+            int last = 0;
+            foreach (var sale in sales)
+            {
+                Assert.Equal(com.StatusCode.Declined, sale(declined).Status);
+                var approved = sale(card);
+                Assert.Equal(com.StatusCode.Approved, approved.Status);
+                Assert.NotEmpty(approved.AuthCode);
+                last = approved.TransID;
+            }
+            Assert.Equal(last, cards.GetTransactionDetails(Merchant, Key, reference, null, "10.00").TransID);
+            Assert.StartsWith("Refused", cards.GetTransactionDetails(Merchant, Key, "unknown", null, "10.00").Message);
+
+            Assert.Equal(com.StatusCode.Declined, cards.BlindCredit(Merchant, Key, null, 5m, declined, "Test Buyer", "1230", "123", reference, null, "10001", null).Status);
+            Assert.True(cards.BlindCredit(Merchant, Key, null, 5m, card, "Test Buyer", "1230", "123", reference, null, "10001", null).CreditID > 0);
+            string id = sales[0](card).TransID.ToString();
+            var credit = cards.DebitCardCredit(Merchant, Key, 5m, id, reference);
+            Assert.Equal(com.StatusCode.Approved, credit.Status);
+            Assert.Equal(id, cards.GetBankCardCreditStatus(credit.CreditID.ToString(), Merchant, Key).TransID.ToString());
+            Assert.Equal(com.StatusCode.Declined, cards.GetBankCardCreditStatus("1", Merchant, Key).Status);
+            Assert.Equal(com.StatusCode.Voided, cards.VoidDebitCardSale(Merchant, Key, id).Status);
+
+            // Auto refund or void: a sale not yet settled is voided, a settled one refunded; auto-settle and release settle.
+            Assert.Equal(com.StatusCode.Voided, cards.CreditCardAutoRefundorVoid(Merchant, Key, Sale().TransID.ToString()).Status);
+            id = Sale().TransID.ToString();
+            Assert.Equal(com.StatusCode.Settled, cards.CreditCardAutoSettle(Merchant, Key, 10m, id).Status);
+            Assert.True(cards.CreditCardAutoRefundorVoid(Merchant, Key, id).CreditID > 0);
+            Assert.Equal(com.StatusCode.Declined, cards.CreditCardAutoRefundorVoid(Merchant, Key, "1").Status);
+            id = Sale().TransID.ToString();
+            Assert.Equal(com.StatusCode.Settled, cards.ReleaseBatch(Merchant, Key).Status);
+            Assert.Equal(com.StatusCode.Settled, cards.GetBankCardDebitStatus(id, Merchant, Key).Status);
+            Assert.Equal(com.StatusCode.Declined, cards.ReleaseBatch(Merchant, Key).Status);
+        }
     }
 
     [Collection("Payment services")]
@@ -219,6 +274,37 @@ namespace Valvilio.Tests
                 com.BillingCycles.Monthly, "Test Buyer", null, null, null, "10001", null, com.CheckType.Personal);
             Assert.Equal("APPROVED", recurring.Status);
             Assert.True(recurring.RecurringID > 0);
+        }
+
+        [Fact]
+        public void TheVerifyVariantsActLikeACHVerifyAndACHRecurringAndDetailsAreFoundByReference()
+        {
+            string declined = Gateway.Number(), reference = "ref-" + Gateway.Number();
+            Func<string, com.CheckStatus>[] verifications =
+            {
+                number => checks.ACHVerifyCredit(Merchant, Key, null, reference, 10m, "1001", Route, number, com.AccountType.Checking, null, null, null, null,
+                    "Test Buyer", null, null, null, null, "10001", null, com.CheckType.Personal),
+                number => checks.ACHVerifyDebit(Merchant, Key, null, reference, 10m, "1001", Route, number, com.AccountType.Checking, null, null, null, null,
+                    "Test Buyer", null, null, null, null, "10001", null, com.CheckType.Personal),
+                number => checks.ACHVerifyDebitRecurring(Merchant, Key, null, reference, 10m, "1001", Route, number, com.AccountType.Checking, null, null, null,
+                    "Test Buyer", null, null, null, null, "10001", null, com.CheckType.Personal, 0),
+            };
+            int last = 0;
+            foreach (var verification in verifications)
+            {
+                Assert.Equal("DENIED", verification(declined).Status);
+                var approved = verification(account);
+                Assert.Equal("APPROVED", approved.Status);
+                last = approved.TransID;
+            }
+            Func<string, com.RecurringStatus> recurring = number => checks.ACHVerifyRecurring(Merchant, Key, null, "other", 10m, "1001", Route, number,
+                com.AccountType.Checking, "2030-01-01", 12, com.BillingCycles.Monthly, null, null, "Test Buyer", null, null, null, "10001", null, com.CheckType.Personal, false);
+            Assert.Equal("DENIED", recurring(declined).Status);
+            Assert.True(recurring(account).RecurringID > 0);
+
+            var details = checks.GetTransactionDetails(Merchant, Key, reference, null, 10m);
+            Assert.Equal(new object[] { 1, last }, new object[] { details.Success, details.TransID });
+            Assert.Equal(0, checks.GetTransactionDetails(Merchant, Key, "unknown", null, 10m).Success);
         }
 
         [Fact]

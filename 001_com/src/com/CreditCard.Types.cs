@@ -1,4 +1,5 @@
-// Generated types that CreditCard.cs uses and that were missing: only the members the example, the stand-in's answers and the tests use.
+// Generated types that CreditCard.cs uses and that were missing: only the members the example, the stand-in's answers and the tests use;
+// a result type has the members of the status type that fits its call.
 namespace com {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.1")]
@@ -47,7 +48,7 @@ namespace com {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.paymentresources.com/webservices/")]
-    public class ReleaseBatchSettleStatus {
+    public class ReleaseBatchSettleStatus : BankCardSettleStatus {
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.1")]
@@ -211,7 +212,7 @@ namespace com {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.paymentresources.com/webservices/")]
-    public class BankCardDebitStatusRsp {
+    public class BankCardDebitStatusRsp : BankCardDebitStatus {
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.1")]
@@ -219,7 +220,7 @@ namespace com {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.paymentresources.com/webservices/")]
-    public class TransDetailResponse {
+    public class TransDetailResponse : BankCardDebitStatus {
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.1")]
@@ -227,7 +228,7 @@ namespace com {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.paymentresources.com/webservices/")]
-    public class CCSaleDebitResponse {
+    public class CCSaleDebitResponse : BankCardDebitStatus {
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.1")]
@@ -235,7 +236,7 @@ namespace com {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.paymentresources.com/webservices/")]
-    public class CCSaleDebitResponseRSP {
+    public class CCSaleDebitResponseRSP : BankCardDebitStatus {
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.1")]
@@ -243,7 +244,7 @@ namespace com {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.paymentresources.com/webservices/")]
-    public class BankCardRefundStatus {
+    public class BankCardRefundStatus : BankCardCreditStatus {
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.1")]
