@@ -17,7 +17,8 @@ SELECT t.TabID, m.ModuleID FROM tabs t JOIN modules m
 
 -- The shop's settings (store currency, no tax, cards kept for the shop to charge, the sender of its
 -- mails), and the shop page for the featured products and the product details, which can't show
--- without one, and the product details page for the featured products.
+-- without one, and for the mini cart, which reads the shop's tax settings through it, and the
+-- product details page for the featured products.
 INSERT INTO TabModuleSettings (TabModuleID, SettingName, SettingValue)
 SELECT tm.TabModuleID, s.Name, s.Value FROM TabModules tm JOIN Modules m USING (ModuleID)
     CROSS JOIN (VALUES ('StoreCurrency', 'en-US'), ('ValvilioTax', ''), ('Gateway', 'MANUAL'), ('SendFromEmail', 'shop@localhost')) s (Name, Value)
@@ -26,6 +27,7 @@ ON CONFLICT DO NOTHING;
 INSERT INTO TabModuleSettings (TabModuleID, SettingName, SettingValue)
 SELECT tm.TabModuleID, s.Name, (SELECT t.TabID FROM Tabs t WHERE t.TabName = s.Page ORDER BY t.TabID LIMIT 1)::text
 FROM TabModules tm JOIN Modules m USING (ModuleID) JOIN (VALUES ('Valvilio.FeaturedProducts', 'FPBuyNowPage', 'Shop'),
-    ('Valvilio.FeaturedProducts', 'FPProductDetailPage', 'ProductDetails'), ('Valvilio.ProductDetails', 'PDBuyNowPage', 'Shop')) s (Module, Name, Page)
+    ('Valvilio.FeaturedProducts', 'FPProductDetailPage', 'ProductDetails'), ('Valvilio.ProductDetails', 'PDBuyNowPage', 'Shop'),
+    ('Valvilio.MiniCart', 'MCBuyNowPage', 'Shop')) s (Module, Name, Page)
     ON s.Module = m.ModuleName
 ON CONFLICT DO NOTHING;
