@@ -51,11 +51,12 @@ namespace Valvilio.DNN.Modules.BuyNow
             {
                 
 
-                // Clearing the saved filter and sort on first load means a fresh visit starts
-                // unsorted and unfiltered, even if an earlier visit in the same session left them
-                // set.
+                // Clearing the saved filter, sort and sort toggle on first load means a fresh visit
+                // starts unsorted and unfiltered, even if an earlier visit in the same session left
+                // them set.
                 Session["sdavefilter"] = null;
                 Session["sdavesort"] = null;
+                Session["Column"] = null;
 
                 BindData();
             }
@@ -156,6 +157,8 @@ namespace Valvilio.DNN.Modules.BuyNow
         {
             DataSet ds;
 
+            // Queries again when the session lost the cached DataSet.
+            if (Session["dsContacts"] == null) BindData();
             ds = (DataSet)Session["dsContacts"];
 
             DataView dvContacts = new DataView(ds.Tables[0]);
@@ -212,7 +215,10 @@ namespace Valvilio.DNN.Modules.BuyNow
         {
             if (Session["dsContacts"] != null)
             {
-                // Uses the same full range that BindData uses when both dates are empty.
+                // Uses the same full range that BindData uses when both dates are empty, and empties
+                // them so that a page change keeps to it.
+                txtFromDate.Text = "";
+                txtToDate.Text = "";
                 DateTime dtDateFrom = Convert.ToDateTime("01/01/1900");
                 DateTime dtDateTo = DateTime.Now;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Specialized;
+using System.Linq;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;
@@ -64,12 +65,13 @@ namespace Valvilio.DNN.Modules.AffiliateTracking
 			
 			objEventLog.AddLog("Customer name", logCustomerName, PortalSettings, -1, DotNetNuke.Services.Log.EventLog.EventLogController.EventLogType.ADMIN_ALERT);
 			
-			if (Request["ccustname"] != null)
+			if (Request["ccustname"] != null && IsVerifiedClickbankPost(form))
 			{
 				//If Clickbank, create their account
 				var customer = new CustomerInfo();
-				customer.FirstName = "Sam";
-				customer.LastName = Request["ccustname"].ToString();
+				string name = Request["ccustname"].ToString().Trim();
+				customer.FirstName = name.Substring(0, Math.Max(name.LastIndexOf(' '), 0));
+				customer.LastName = name.Substring(name.LastIndexOf(' ') + 1);
 				if (Request["ccuststate"] != null)
 				{
 					customer.State = Request["ccuststate"].ToString();
@@ -171,9 +173,9 @@ namespace Valvilio.DNN.Modules.AffiliateTracking
 					newuser = UserController.GetUserByName(PortalId, newuser.Username);
 					//Add users to the correct role
 					ProductsInfo objProduct = new ProductsInfo();
-					objProduct = product.GetProductBySku(Request["cproditem"].ToString());
+					objProduct = product.GetProductBySku(Request["cproditem"]);
 					RoleInfo role = new RoleInfo();
-					if (newuser != null && objProduct.AddDnnRole != null && objProduct.AddDnnRole.ToString().Length > 0)
+					if (newuser != null && objProduct != null && objProduct.AddDnnRole != null && objProduct.AddDnnRole.ToString().Length > 0)
 					{
 						//There is a role to be added
 						string roles = objProduct.AddDnnRole.ToString();
@@ -183,14 +185,20 @@ namespace Valvilio.DNN.Modules.AffiliateTracking
 						roles = roles.Remove(roles.Length - 1, 1);
 						rolearray = roles.ToString().Split(',');
 
-						expires = expires.Remove(expires.Length - 1, 1);
-						expires.ToString().Split(',');
+						if (expires.Length > 0)
+						{
+							expires = expires.Remove(expires.Length - 1, 1);
+						}
+						string[] expirearray = expires.ToString().Split(',');
 
 						if (rolearray[0].Length > 0)
 						{
+							int i = 0, days;
 							foreach (string role1 in rolearray)
 							{
-								roleController.AddUserRole(PortalId, newuser.UserID, Convert.ToInt32(role1), Null.NullDate);
+								//each role lasts the days at its place in the list; none or 0: for good
+								DateTime expiryDate = i < expirearray.Length && int.TryParse(expirearray[i++], out days) && days > 0 ? DateTime.Now.AddDays(days) : Null.NullDate;
+								roleController.AddUserRole(PortalId, newuser.UserID, Convert.ToInt32(role1), expiryDate);
 							}
 						}
 					}
@@ -221,10 +229,34 @@ namespace Valvilio.DNN.Modules.AffiliateTracking
 			newuser.Membership.Email = customer.Email;
 			newuser.IsSuperUser = false;
 			newuser.Membership.Approved = true;
-			newuser.Membership.Password = "password";
+			newuser.Membership.Password = Membership.GeneratePassword(12, 2);
 
 			newuser.DisplayName = customer.FirstName + " " + customer.LastName;
 			return newuser;
+		}
+
+		/// <summary>
+		/// Whether ClickBank sent the post: its cverify must be the first 8 characters, upper case, of the
+		/// SHA-1 hex of the values of every other posted field in the order of their names, each followed
+		/// by "|", then the secret key of the ClickBank account (setting ClickBankSecretKey).
+		/// </summary>
+		private bool IsVerifiedClickbankPost(NameValueCollection form)
+		{
+			string secretKey = Convert.ToString(Settings["ClickBankSecretKey"]);
+			if (string.IsNullOrEmpty(secretKey) || form["cverify"] == null)
+			{
+				return false;
+			}
+			var pop = new System.Text.StringBuilder();
+			foreach (string name in form.AllKeys.Where(n => n != "cverify").OrderBy(n => n, StringComparer.Ordinal))
+			{
+				pop.Append(form[name]).Append('|');
+			}
+			using (var sha1 = System.Security.Cryptography.SHA1.Create())
+			{
+				string hash = BitConverter.ToString(sha1.ComputeHash(System.Text.Encoding.UTF8.GetBytes(pop + secretKey))).Replace("-", "");
+				return hash.Substring(0, 8) == form["cverify"];
+			}
 		}
 	}
 }

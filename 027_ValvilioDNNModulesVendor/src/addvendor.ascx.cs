@@ -81,6 +81,11 @@ namespace Valvilio.DNN.Modules.Vendor
             }
 
             Valvilio.DNN.Modules.BuyNow.VendorInfo objVendor = sc.GetVendorByID(VendorID);
+            //** others than administrators edit only the record of their own login
+            if (objVendor == null || !RoleManager.IsAdministrator() && (sc.GetVendorByDNNLogin(UserInfo.Username)?.VendorID ?? 0) != objVendor.VendorID)
+            {
+                return;
+            }
 
             lblVendorID.Text = objVendor.VendorID.ToString();
             txtVendorName.Text = objVendor.VendorName ;
@@ -113,6 +118,7 @@ namespace Valvilio.DNN.Modules.Vendor
             txtAddress1.Text = objVendor.Address2 ;
             txtParentCity.Text = objVendor.City ;
             ddlParentState.SelectedValue = objVendor.State ;
+            txtState.Text = objVendor.State ;
             ddlCountry .SelectedValue = objVendor.Country ;
            
             txtParentZip.Text = objVendor.Zip ;
@@ -235,7 +241,7 @@ namespace Valvilio.DNN.Modules.Vendor
                 NewVendor.Address1 = txtParentAddress.Text ;
                 NewVendor.Address2 = txtAddress1.Text ;
                 NewVendor.City = txtParentCity.Text ;
-                NewVendor.State = ddlParentState.SelectedItem.Value;
+                NewVendor.State = txtState.Visible ? txtState.Text : ddlParentState.SelectedItem.Value;
                 NewVendor.Country = ddlCountry.SelectedItem.Value;
                
                 NewVendor.Zip = txtParentZip.Text;
@@ -255,9 +261,9 @@ namespace Valvilio.DNN.Modules.Vendor
                 //File Upload
                 if (FileUpload1.HasFile && IsAllowedUpload(FileUpload1.FileName))
                 {
-                    NewVendor.Logo = Path.GetFileName(FileUpload1.FileName) ;                                       
+                    NewVendor.Logo = Guid.NewGuid().ToString("N") + "_" + Path.GetFileName(FileUpload1.FileName) ;                                       
                 }
-                FUpload();
+                FUpload(NewVendor.Logo);
                 //END Logo
                 if (lblVendorID.Text != null && lblVendorID.Text != "" && lblVendorID.Text != "")
                 {
@@ -278,6 +284,7 @@ namespace Valvilio.DNN.Modules.Vendor
 
                     if (string.IsNullOrEmpty(smtpServer))
                     {
+                        lblMsg.Text = "Record Saved";
                         return;
                     }
 
@@ -425,12 +432,12 @@ namespace Valvilio.DNN.Modules.Vendor
             txtState.Focus();
         }
 
-        private void FUpload()
+        private void FUpload(string logo)
         {
             string CreateAssetFolder = "";
             string storeAssetFullFolder = "";
             string strStmpath = "";
-            if (FileUpload1.FileName != null && FileUpload1.FileName != "" && IsAllowedUpload(FileUpload1.FileName))
+            if (!string.IsNullOrEmpty(logo))
             {
                 if (!Directory.Exists(Server.MapPath(base.PortalSettings.HomeDirectory + "ValvilioCart//Images//")))
                 {
@@ -438,7 +445,7 @@ namespace Valvilio.DNN.Modules.Vendor
                 }
 
                 CreateAssetFolder = base.PortalSettings.HomeDirectory + "ValvilioCart//Images//";
-                storeAssetFullFolder = CreateAssetFolder + Path.GetFileName(FileUpload1.FileName);
+                storeAssetFullFolder = CreateAssetFolder + logo;
 
                 if (!Directory.Exists(Server.MapPath(CreateAssetFolder)))
                 {

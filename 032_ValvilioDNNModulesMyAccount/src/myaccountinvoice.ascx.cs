@@ -44,6 +44,11 @@ namespace Valvilio.DNN.Modules.MyAccount
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Settings["MyAccountBuyNowPage"] != null && Settings["MyAccountBuyNowPage"].ToString() != "" && Settings["MyAccountBuyNowPage"].ToString() != "<None Specified>")
+            {
+                int.TryParse(Settings["MyAccountBuyNowPage"].ToString(), out buyNowTabID);
+            }
+
             //** currency settings
             if (Session["CurrencyFormat"] == null && scToolBox.GetValvilioSettingString(buyNowTabID, "StoreCurrency") != null)
             {
@@ -61,13 +66,15 @@ namespace Valvilio.DNN.Modules.MyAccount
             //for payment history,invoice#
             if (Request.QueryString["OrderID"] != null)
             {
-                if (Settings["MyAccountBuyNowPage"] != null && Settings["MyAccountBuyNowPage"].ToString() != "" && Settings["MyAccountBuyNowPage"].ToString() != "<None Specified>")
-                {
-                    int.TryParse(Settings["MyAccountBuyNowPage"].ToString(), out buyNowTabID);
-                }
-
                 orderID = Convert.ToInt32(Request.QueryString["OrderID"]);
-                LoadData(orderID);
+
+                //** only the signed-in customer's own order
+                CustomerInfo customer = objRegistrationController.GetCustomer(UserInfo.Username);
+                StoreOrdersInfo order = objProductsController.GetStoreOrders(orderID);
+                if (customer != null && order != null && order.CustomerID == customer.CustomerID)
+                {
+                    LoadData(orderID);
+                }
 
             }
         }

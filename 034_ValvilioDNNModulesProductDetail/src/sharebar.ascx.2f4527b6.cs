@@ -110,6 +110,9 @@ namespace Valvilio.DNN.Modules.ProductDetail {
         }
         
         protected void btnProductEmailSend_Click(object sender, global::System.EventArgs e) {
+            if (!global::System.Web.HttpContext.Current.User.Identity.IsAuthenticated) {
+                Response.Redirect(global::DotNetNuke.Common.Globals.NavigateURL("Login") + "?ReturnUrl=" + Server.UrlEncode(Request.RawUrl), true);
+            }
             string mailTo = txtEmailTo.Text;
             string body = global::System.Web.HttpUtility.HtmlEncode(txtEmailMessage.Text);
             string mailFrom = string.Empty;

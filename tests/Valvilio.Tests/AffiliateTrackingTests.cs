@@ -1,6 +1,8 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using DotNetNuke.Entities.Modules;
 using Xunit;
 
@@ -46,13 +48,17 @@ namespace Valvilio.Tests
             Assert.Equal("def", browser.Session("AffiliateId"));
         }
 
-        /// <summary>ClickBank's notice of a sale of the product with that SKU to the customer of that e-mail.</summary>
-        static ModuleInfo ClickBankSale(string sku, string email)
+        /// <summary>ClickBank's notice, signed with the secret key (by default the module's), of a sale of the product
+        /// with that SKU to the customer of that e-mail.</summary>
+        static ModuleInfo ClickBankSale(string sku, string email, string key = "SECRET7")
         {
             var module = Site.AddModule("Valvilio.AffiliateTracking");
-            new Browser().Post("Default.aspx?tabid=" + module.TabID, "ccustname", "Smith", "ccuststate", "CA", "ccustcc", "US", "ccustemail", email,
-                "ctransamount", "19.95", "ctranspaymentmethod", "VISA", "ctransreceipt", "R-" + sku, "ctransaffiliate", "aff7",
-                "cprodtitle", "Guide", "cproditem", sku);
+            Site.Setting(module, "ClickBankSecretKey", "SECRET7");
+            var fields = new[] { "ccustname", "Jo Smith", "ccuststate", "CA", "ccustcc", "US", "ccustemail", email, "ctransamount", "19.95",
+                "ctranspaymentmethod", "VISA", "ctransreceipt", "R-" + sku, "ctransaffiliate", "aff7", "cprodtitle", "Guide", "cproditem", sku };
+            string pop = string.Concat(Enumerable.Range(0, fields.Length / 2).OrderBy(i => fields[2 * i], StringComparer.Ordinal).Select(i => fields[2 * i + 1] + "|"));
+            string verify = BitConverter.ToString(SHA1.Create().ComputeHash(Encoding.UTF8.GetBytes(pop + key))).Replace("-", "").Substring(0, 8);
+            new Browser().Post("Default.aspx?tabid=" + module.TabID, fields.Concat(new[] { "cverify", verify }).ToArray());
             return module;
         }
 
@@ -65,27 +71,41 @@ namespace Valvilio.Tests
 
             var customer = Site.Table("SELECT * FROM Customers WHERE Email = 'smith@example.com'");
             Assert.Single(customer.Rows);
-            Assert.Equal("Smith", customer.Rows[0]["LastName"]);
+            Assert.Equal(new object[] { "Jo", "Smith" }, new[] { "FirstName", "LastName" }.Select(c => customer.Rows[0][c]));
             var payment = Site.Table("SELECT * FROM PaymentHistory WHERE TransID = 'R-CB-1'");
             Assert.Single(payment.Rows);
             Assert.Equal(customer.Rows[0]["CustomerID"], payment.Rows[0]["CustomerID"]);
             Assert.Equal(19.95m, payment.Rows[0]["Amount"]);
             var order = Site.Table("SELECT o.*, d.ProductName FROM StoreOrders o JOIN StoreOrderDetails d ON d.OrderID = o.OrderID WHERE d.ProductSKU = 'CB-1'");
             Assert.Single(order.Rows);
-            Assert.Equal(new object[] { "Open", "aff7", "Smith", "CA", "US", "Guide" },
+            Assert.Equal(new object[] { "Open", "aff7", "Jo Smith", "CA", "US", "Guide" },
                 new[] { "Status", "AffiliateId", "ShipFirstName", "ShipState", "ShipCountry", "ProductName" }.Select(c => order.Rows[0][c]));
-            Assert.Equal(role, Site.Scalar("SELECT r.RoleID FROM Users u JOIN UserRoles r ON r.UserID = u.UserID WHERE u.Username = 'smith@example.com'"));
-            Assert.Equal(2L, Site.Scalar("SELECT count(*) FROM EventLog WHERE PropertyValue IN ('Smith', @p0)", "/Default.aspx?tabid=" + module.TabID));
+            var user = Site.Table("SELECT r.RoleID, r.ExpiryDate::date - current_date, u.Password = encode(sha256('password'), 'hex') " +
+                "FROM Users u JOIN UserRoles r ON r.UserID = u.UserID WHERE u.Username = 'smith@example.com'").Rows[0];
+            Assert.Equal(new object[] { role, 30, false }, user.ItemArray);
+            Assert.Equal(2L, Site.Scalar("SELECT count(*) FROM EventLog WHERE PropertyValue IN ('Jo Smith', @p0)", "/Default.aspx?tabid=" + module.TabID));
         }
 
         [Fact]
-        public void ClickBankBuyerGetsEveryRoleOfTheProductsCommaList()
+        public void ClickBankNoticeWithoutTheRightSignatureRecordsNothingAndAnUnknownSkuGivesNoRole()
+        {
+            ClickBankSale("CB-3", "forged@example.com", "OTHER");
+            Assert.Equal(0L, Site.Scalar("SELECT count(*) FROM Customers WHERE Email = 'forged@example.com'"));
+            Assert.Null(Site.Scalar("SELECT UserID FROM Users WHERE Username = 'forged@example.com'"));
+
+            ClickBankSale("NO-SUCH-SKU", "unknown@example.com");
+            Assert.Equal(0L, Site.Scalar("SELECT count(*) FROM UserRoles r JOIN Users u ON u.UserID = r.UserID WHERE u.Username = 'unknown@example.com'"));
+            Assert.NotNull(Site.Scalar("SELECT UserID FROM Users WHERE Username = 'unknown@example.com'"));
+        }
+
+        [Fact]
+        public void ClickBankBuyerGetsEveryRoleOfTheProductsCommaListForTheDaysAtItsPlace()
         {
             int first = Site.Role("Members"), second = Site.Role("Gold");
             Site.Scalar("INSERT INTO Products (ModelNumber, AddDnnRole, RoleExpireDays) VALUES ('CB-2', @p0, '30,60,')", first + "," + second + ",");
             ClickBankSale("CB-2", "jones@example.com");
-            Assert.Equal(new[] { first, second }, Site.Table("SELECT r.RoleID FROM Users u JOIN UserRoles r ON r.UserID = u.UserID " +
-                "WHERE u.Username = 'jones@example.com' ORDER BY r.RoleID").Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])));
+            Assert.Equal(new[] { first + ":30", second + ":60" }, Site.Table("SELECT r.RoleID || ':' || (r.ExpiryDate::date - current_date) FROM Users u " +
+                "JOIN UserRoles r ON r.UserID = u.UserID WHERE u.Username = 'jones@example.com' ORDER BY r.RoleID").Rows.Cast<DataRow>().Select(r => r[0]));
         }
     }
 }

@@ -201,6 +201,11 @@ namespace Valvilio.Tests
             Assert.Contains("Carla Cole<br />9 Elm St<br />Salem MA 01970<br />US", browser.Html);
             Assert.Contains("<td>Lamp</td><td>L-1</td><td>2</td><td>$25.00</td><td>$50.00</td>", browser.Html);
             Assert.Contains("<td>Tax</td><td>$5.00</td></tr><tr><td>Shipping</td><td>$0.00</td></tr><tr><td>Handling</td><td>$0.00</td></tr><tr><td>Total</td><td>$55.00</td>", browser.Html);
+
+            var other = new Browser();
+            Account(other, out customer, out shop);
+            other.Open(browser.Address.PathAndQuery);
+            Assert.DoesNotContain("Carla Cole", other.Html);
         }
 
         [Fact]

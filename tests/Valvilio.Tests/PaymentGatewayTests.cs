@@ -363,5 +363,16 @@ namespace Valvilio.Tests
             Assert.Equal("order-1", back.Item.TransactionDetails.OrderId);
             Assert.Equal(xml, Xml(serializer, back));
         }
+
+        [Fact]
+        public void RecurringPaymentCardDataIsWrittenInTheV1Namespace()
+        {
+            var xml = new StringWriter();
+            new XmlSerializer(typeof(RecurringPaymentTransactionDataType)).Serialize(xml, new RecurringPaymentTransactionDataType { Item = new CreditCardData() });
+            var document = new System.Xml.XmlDocument();
+            document.LoadXml(xml.ToString());
+            var card = document.DocumentElement.FirstChild;
+            Assert.Equal(new[] { "CreditCardData", "http://secure.linkpt.net/fdggwsapi/schemas_us/v1" }, new[] { card.LocalName, card.NamespaceURI });
+        }
     }
 }

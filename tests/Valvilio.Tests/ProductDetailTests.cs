@@ -146,8 +146,15 @@ namespace Valvilio.Tests
             var browser = new Browser();
             browser.Open(page.TabID, "&ProductID=" + Site.AddProduct("Vase " + tag, 10));
             browser.Submit("btnProductEmailSend", "txtEmailTo", "friend-" + tag + "@example.com", "txtEmailMessage", "Look at <b>this</b>");
-            string mail = Directory.GetFiles(Environment.GetEnvironmentVariable("VALVILIO_MAIL") ?? "/tmp/valvilio-test-mail").Select(File.ReadAllText)
-                .Single(m => m.Contains("To: friend-" + tag + "@example.com"));
+            Assert.Contains("&ctl=Login?ReturnUrl=", browser.Address.Query);
+            Func<string[]> mails = () => Directory.GetFiles(Environment.GetEnvironmentVariable("VALVILIO_MAIL") ?? "/tmp/valvilio-test-mail").Select(File.ReadAllText)
+                .Where(m => m.Contains("To: friend-" + tag + "@example.com")).ToArray();
+            Assert.Empty(mails());
+
+            Site.AddUser("sharer-" + tag);
+            browser.Submit("cmdLogin", "txtUsername", "sharer-" + tag, "txtPassword", "password");
+            browser.Submit("btnProductEmailSend", "txtEmailTo", "friend-" + tag + "@example.com", "txtEmailMessage", "Look at <b>this</b>");
+            string mail = mails().Single();
             Assert.Contains("From: shop-" + tag + "@example.com", mail);
             Assert.Contains("Look at &lt;b&gt;this&lt;/b&gt;", mail);
         }

@@ -231,6 +231,7 @@ namespace Valvilio.Tests
             Assert.StartsWith("Product A-SKU", Rows(browser)[1]);
             browser.Click("&gt;");
             Assert.Equal("Product K-SKU | Product K | 12 | $180.00", Rows(browser)[1]);
+            Assert.Contains(">$2,505.00<", browser.Html);
             browser.Submit("btnFilter", "txtFromDate", "3/1/2020", "txtToDate", "3/1/2020");
             Assert.Equal("Product A-SKU | Product A | 1 | $15.00", Rows(browser)[1]);
             browser.Submit("btnBack");

@@ -180,27 +180,57 @@ namespace Valvilio.Tests
                 "txtParentEmail", "rita@example.com", "txtPhone1", "555 1234", "txtDNNLogin", "rita-" + subject, "txtUDTB1", "rita.example");
             Assert.Contains("Record Saved", browser.Html);
             var row = Site.Table("SELECT * FROM Vendors WHERE VendorName = @p0", "Rita's Registry " + subject).Rows[0];
-            Assert.Equal(new object[] { "rita-" + subject, "MA", "US", new DateTime(2027, 1, 10), new DateTime(1900, 1, 1), "rita.example", logo, true },
-                new[] { "DNNLogin", "State", "Country", "StartDate", "EndDate", "UDTB1", "Logo", "Active" }.Select(c => row[c]));
+            Assert.Equal(new object[] { "rita-" + subject, "MA", "US", new DateTime(2027, 1, 10), new DateTime(1900, 1, 1), "rita.example", true },
+                new[] { "DNNLogin", "State", "Country", "StartDate", "EndDate", "UDTB1", "Active" }.Select(c => row[c]));
+            Assert.EndsWith("_" + logo, (string)row["Logo"]);
             string mail = Directory.GetFiles(Environment.GetEnvironmentVariable("VALVILIO_MAIL") ?? "/tmp/valvilio-test-mail").Select(File.ReadAllText)
                 .Single(m => m.Contains("Subject: " + subject + "\r"));
             Assert.Contains("From: vendors@example.com", mail);
             Assert.Contains("To: " + admin + "@example.com", mail);
             Assert.Contains("Thank you for registering.", mail);
-            Assert.Equal("the logo", new Browser().Open("Portals/0/ValvilioCart/Images/" + logo));
+            Assert.Equal("the logo", new Browser().Open("Portals/0/ValvilioCart/Images/" + row["Logo"]));
 
             browser.Open(Control(menu, "AddVendor", "&VendorID=" + row["VendorID"] + "&Mode=Edit"));
             Assert.Equal(new[] { "Rita's Registry " + subject, "1/10/2027", "", "MA", "rita-" + subject },
                 new[] { "txtVendorName", "txtStartDate", "txtEndDate", "ddlParentState", "txtDNNLogin" }.Select(browser.Value));
             browser.Submit("btnSubmit", "txtParentCity", "Salem");
             Assert.Contains("Record Saved", browser.Html);
-            Assert.Equal(new object[] { "Salem", logo }, Site.Table("SELECT City, Logo FROM Vendors WHERE VendorID = @p0", row["VendorID"]).Rows[0].ItemArray);
+            Assert.Equal(new object[] { "Salem", row["Logo"] }, Site.Table("SELECT City, Logo FROM Vendors WHERE VendorID = @p0", row["VendorID"]).Rows[0].ItemArray);
 
             Site.Table("UPDATE Vendors SET Country = 'CA', State = 'NS' WHERE VendorID = @p0", row["VendorID"]);
             browser.Open(Control(menu, "AddVendor", "&VendorID=" + row["VendorID"] + "&Mode=Edit"));
             Assert.Equal(new[] { "CA", "NS" }, new[] { "ddlCountry", "ddlParentState" }.Select(browser.Value));
             browser.Submit("btnSubmit", "txtParentCity", "Halifax");
             Assert.Equal(new object[] { "Halifax", "NS", "CA" }, Site.Table("SELECT City, State, Country FROM Vendors WHERE VendorID = @p0", row["VendorID"]).Rows[0].ItemArray);
+        }
+
+        [Fact]
+        public void RegistrantsEditOnlyTheirOwnRecordKeepATypedStateAndTheirOwnLogoOfASharedFileName()
+        {
+            var menu = Menu();
+            string name, other;
+            var registrant = User(out name, "SCRegistrant");
+            int own = Vendor("Own " + name, name), others = Vendor("Others " + name, "someone-" + name);
+            registrant.Open(Control(menu, "AddVendor", "&VendorID=" + others + "&Mode=Edit"));
+            Assert.Equal("", registrant.Value("txtVendorName"));
+
+            string logo = "shared-" + Site.Tag() + ".png";
+            string[] fields = { "txtParentAddress", "1 Hauptstr.", "txtParentEmail", "reg@example.com", "txtPhone1", "555 1234" };
+            registrant.Open(Control(menu, "AddVendor", "&VendorID=" + own + "&Mode=Edit"));
+            Assert.Equal("Own " + name, registrant.Value("txtVendorName"));
+            registrant.Change("ddlCountry", "DE");
+            registrant.Upload("btnSubmit", "FileUpload1", logo, "own logo", fields.Concat(new[] { "txtState", "Bayern" }).ToArray());
+            Assert.Contains("Record Saved", registrant.Html);
+            registrant.Open(Control(menu, "AddVendor", "&VendorID=" + own + "&Mode=Edit"));
+            Assert.Equal(new[] { "DE", "Bayern" }, new[] { "ddlCountry", "txtState" }.Select(registrant.Value));
+
+            var newcomer = User(out other, "SCRegistrant");
+            newcomer.Open(Control(menu, "AddVendor"));
+            newcomer.Upload("btnSubmit", "FileUpload1", logo, "newcomer logo", fields.Concat(new[] { "txtVendorName", "New " + other, "txtFirstName1", "Nina",
+                "txtLastName1", "Neu", "txtParentCity", "Boston", "ddlParentState", "MA", "txtParentZip", "02101" }).ToArray());
+            Assert.Contains("Record Saved", newcomer.Html);
+            Assert.Equal(new[] { "own logo", "newcomer logo" }, new[] { "Own " + name, "New " + other }.Select(vendor =>
+                new Browser().Open("Portals/0/ValvilioCart/Images/" + Site.Scalar("SELECT Logo FROM Vendors WHERE VendorName = @p0", vendor))));
         }
 
         [Fact]

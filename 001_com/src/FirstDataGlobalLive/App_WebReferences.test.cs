@@ -789,8 +789,8 @@ namespace FirstDataGlobalLive {
         private object itemField;
         
         [System.Xml.Serialization.XmlElementAttribute("CreditCard3DSecure", typeof(CreditCard3DSecure), Namespace="http://secure.linkpt.net/fdggwsapi/schemas_us/v1")]
-        [System.Xml.Serialization.XmlElementAttribute("TeleCheckData", typeof(TeleCheckData))]
-        [System.Xml.Serialization.XmlElementAttribute("CreditCardData", typeof(CreditCardData))]
+        [System.Xml.Serialization.XmlElementAttribute("TeleCheckData", typeof(TeleCheckData), Namespace="http://secure.linkpt.net/fdggwsapi/schemas_us/v1")]
+        [System.Xml.Serialization.XmlElementAttribute("CreditCardData", typeof(CreditCardData), Namespace="http://secure.linkpt.net/fdggwsapi/schemas_us/v1")]
         public object Item {
             get {
                 return this.itemField;
