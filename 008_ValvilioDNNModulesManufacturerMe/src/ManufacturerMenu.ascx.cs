@@ -221,13 +221,15 @@ namespace Valvilio.DNN.Modules.ManufacturerMenu
                 // instead of every product.
                 Session["SearchPID"] = "-1";
             }
+            ModuleCommunication?.Invoke( this, objCommunicationEvent );
             {
                 int iGotoPage=0;
                     
-                // Unlike PopulateRootLevel, this only checks for null, so an empty setting or
-                // "<None Specified>" makes Convert.ToInt32 throw. When the setting is missing, no
-                // redirect happens and the visitor stays on this page.
-                if( Settings["ManufacturerBuyNowPage"] != null )
+                // As in PopulateRootLevel, a missing or empty setting or "<None Specified>" means no
+                // page was chosen: no redirect happens and the visitor stays on this page.
+                if( Settings["ManufacturerBuyNowPage"] != null &&
+                    Settings["ManufacturerBuyNowPage"].ToString() != "" &&
+                    Settings["ManufacturerBuyNowPage"].ToString() != "<None Specified>" )
                 {
                     iGotoPage = Convert.ToInt32( Settings["ManufacturerBuyNowPage"] );
 

@@ -256,9 +256,9 @@ namespace Valvilio.DNN.Modules.AddressBook
             // still lists the previous country's states when its value is set.
             BindState();
 
-            // Only US restores the dropdown value here; every other country, CA included, loads
-            // StateText into the text box.
-            if (customerInfo.Country == "US")
+            // US and CA restore the dropdown value here, as CreateCustomerInfoObject reads it; every
+            // other country loads StateText into the text box.
+            if (customerInfo.Country == "US" || customerInfo.Country == "CA")
             {
                 ddlState.SelectedValue = customerInfo.State;
             }
@@ -486,6 +486,10 @@ namespace Valvilio.DNN.Modules.AddressBook
             txtDNNLogin.Text = "";
             // The role falls back to the "0" placeholder inserted on first load.
             ddlBuyerRole.SelectedValue = "0";
+            // The cleared form adds a new customer, with a password for its new login.
+            ViewState["CustomerID"] = 0;
+            trPassword.Visible = true;
+            trConfirmPassword.Visible = true;
         }
     }
 }

@@ -161,6 +161,7 @@ namespace Valvilio.DNN.Modules.FeaturedProducts
 
                     _valvilioMemberPricing = scToolBox.GetValvilioSettingString(BuyNowPageTabID, "ValvilioMemberPricing");
                 }
+                ViewState["ValvilioMemberPricing"] = _valvilioMemberPricing;
 
                 _hideAddToCart = GetSettingsValue("HideAddToCart");
                 ViewState["HideAddToCart"] = _hideAddToCart;
@@ -172,6 +173,7 @@ namespace Valvilio.DNN.Modules.FeaturedProducts
                 ViewState["HideQty"] = _hideQuantity;
 
                 _showRating = GetSettingsValue("ShowRating");
+                ViewState["ShowRating"] = _showRating;
 
                 if (Session["CurrencyFormat"] == null)
                 {
@@ -324,7 +326,7 @@ namespace Valvilio.DNN.Modules.FeaturedProducts
                             var intTempLineItemNum = (int) Session["CartLineItemNum"];
                         }
 
-                        if (Convert.ToInt32(objDR["ProductID"]) == ProductID)
+                        if (Convert.ToInt32(objDR["ProductID"]) == ProductID && Convert.ToInt32(objDR["BundleID"]) == bundleID && Convert.ToBoolean(objDR["IsRequired"]) == isRequired)
                         {
                             objDR.BeginEdit();
                             objDR["Quantity"] = Convert.ToDecimal(objDR["Quantity"]) + Quantity;
@@ -489,7 +491,7 @@ namespace Valvilio.DNN.Modules.FeaturedProducts
                 Label theQty;
                 TextBox myQtyTextBox;
 
-                if (!_hideQuantity)
+                if (!Convert.ToBoolean(ViewState["HideQty"]))
                 {
                     theQty = (Label) e.Item.FindControl("lblQty");
 
@@ -544,7 +546,7 @@ namespace Valvilio.DNN.Modules.FeaturedProducts
                         }
                     }
 
-                    if (_valvilioMemberPricing == "ShowMemberPrice")
+                    if (Convert.ToString(ViewState["ValvilioMemberPricing"]) == "ShowMemberPrice")
                     {
                         theSKU = (Label) e.Item.FindControl("lblMemberPriceLabel");
                         theSKU.Visible = true;
@@ -674,7 +676,7 @@ namespace Valvilio.DNN.Modules.FeaturedProducts
                 }
 
                 //Show / Hide Rating
-                if (_showRating)
+                if (Convert.ToBoolean(ViewState["ShowRating"]))
                 {
                     var Gauge2 = (Rating) e.Item.FindControl("Gauge2");
                     Gauge2.Visible = true;
@@ -1070,7 +1072,7 @@ namespace Valvilio.DNN.Modules.FeaturedProducts
                 args.Value = cartQuantity.ToString();
                 args.Target = cartTotal.ToString("#0.00");
 
-                ModuleCommunication(this, args);
+                ModuleCommunication?.Invoke(this, args);
             }
             else
             {

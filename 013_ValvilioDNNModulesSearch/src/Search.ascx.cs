@@ -242,18 +242,18 @@ namespace Valvilio.DNN.Modules.Search
             if (GetSettingsValue("ShowSearchCatDD"))
             {
                 trCategory.Visible = true;
-                lblCatLabel.Text = Settings["SearchCatLabel"].ToString();
+                lblCatLabel.Text = Convert.ToString(Settings["SearchCatLabel"]);
                 BindCategory();
             }
             if (GetSettingsValue("ShowSearchTB"))
             {
                 trTextBox.Visible = true;
-                lblTBLabel.Text = Settings["SearchTBLabel"].ToString();
+                lblTBLabel.Text = Convert.ToString(Settings["SearchTBLabel"]);
             }
             if (GetSettingsValue("ShowSortDD"))
             {
                 trSort.Visible = true;
-                lblSortLabel.Text = Settings["SearchSortLabel"].ToString();
+                lblSortLabel.Text = Convert.ToString(Settings["SearchSortLabel"]);
                 if (GetSettingsValue("ShowSortDD1"))
                 {
                     ddlSort.Items.Add(new ListItem(Localization.GetString("SortDropDown1.Text", this.LocalResourceFile), "DD1"));
@@ -309,6 +309,9 @@ namespace Valvilio.DNN.Modules.Search
                 case "PriceDESC":
                     s = " order by p.UnitCost DESC";
                     break;
+                case "Category":
+                    s = " order by c.CategoryName";
+                    break;
                 default:
                     s = " order by p.ModelName";
                     break;
@@ -319,7 +322,7 @@ namespace Valvilio.DNN.Modules.Search
 
         public void SearchSubmit(string dd1, string dd2, int categoryID, string tb, string sort)
         {
-            if (dd1 != "0" || dd2 != "0" || categoryID > 0 || !String.IsNullOrEmpty(tb))
+            if (dd1 != "0" || dd2 != "0" || categoryID > 0 || tb != "0")
             {
                 ArrayList alist = pc.ListSearchModuleProducts(categoryID, dd1, dd2, tb, Convert.ToInt32(hdBuyNowTabModuleID.Value), PortalId, sort);
                 if (alist.Count > 0)

@@ -183,9 +183,12 @@ namespace Valvilio.DNN.Modules.AddressBook
                    
                     DotNetNuke.Entities.Users.UserInfo user = null;
                     // The customer's login name is mapped to the portal user so DNNUserID is set
-                    // before the object is put in the session.
+                    // before the object is put in the session; a customer without one keeps 0.
                     user = UserController.GetUserByName(this.PortalId, ci.DNNLogin);
-                    ci.DNNUserID = user.UserID;
+                    if (user != null)
+                    {
+                        ci.DNNUserID = user.UserID;
+                    }
 
                     // The stored object carries the user ID filled in just above, so anything
                     // later reading "CustomerInfo" from the session sees that ID.

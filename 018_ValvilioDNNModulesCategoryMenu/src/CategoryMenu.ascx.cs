@@ -86,9 +86,9 @@ namespace Valvilio.DNN.Modules.CategoryMenu
                             path = path + node;
                             // Each prefix's node must already exist when it is found: expanding a
                             // parent fills its children on demand, so the steps have to run from
-                            // the root down.
-                            tvCatMenu.FindNode(path).Select();
-                            tvCatMenu.FindNode(path).Expand();
+                            // the root down. A category since deleted or hidden is skipped.
+                            tvCatMenu.FindNode(path)?.Select();
+                            tvCatMenu.FindNode(path)?.Expand();
                         }
                     }
                 }
@@ -240,8 +240,8 @@ namespace Valvilio.DNN.Modules.CategoryMenu
             }
             if (catSEOURL != null && catSEOURL != "" && catSEOURL != string.Empty)
             {
-                // With no shop page set, tmpTabid stays 0 here.
-                Response.Redirect(Globals.NavigateURL(tmpTabid, "", "categoryid=" + tvCatMenu.SelectedNode.Value, catSEOURL));
+                // With no shop page set, the category opens on this page.
+                Response.Redirect(Globals.NavigateURL(this.TabId, "", "categoryid=" + tvCatMenu.SelectedNode.Value, catSEOURL));
             }
             if (ModuleCommunication != null)
             {

@@ -60,10 +60,13 @@ namespace Valvilio.DNN.Modules.QuickOrderEntry
                 ddlBuyNowPage.DataBind();
                 if (Settings["QOEBuyNowPage"] != null)
                 {
-                    // Only runs when a page was saved before; FindByValue returns null if that
-                    // page is no longer among the listed portal tabs, and the exception lands in
-                    // the catch below.
-                    ddlBuyNowPage.Items.FindByValue(Settings["QOEBuyNowPage"].ToString()).Selected = true;
+                    // Only runs when a page was saved before; a page that is no longer among the
+                    // listed portal tabs leaves the list's default selection.
+                    ListItem savedItem = ddlBuyNowPage.Items.FindByValue(Settings["QOEBuyNowPage"].ToString());
+                    if (savedItem != null)
+                    {
+                        savedItem.Selected = true;
+                    }
                 }
                 if (Settings["ShowQOEPrice"] != null)
                 {

@@ -194,7 +194,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
                             {
                                 TempCartLineItemNum = (int)Session["CartLineItemNum"];
                             }
-                            if (Convert.ToInt32(objDR["ProductID"]) == ProductID)
+                            if (Convert.ToInt32(objDR["ProductID"]) == ProductID && Convert.ToInt32(objDR["BundleID"]) == bundleID && Convert.ToBoolean(objDR["IsRequired"]) == isRequired)
                             {
                                 objDR.BeginEdit();
                                 objDR["Quantity"] = Convert.ToDecimal(objDR["Quantity"]) + Quantity;

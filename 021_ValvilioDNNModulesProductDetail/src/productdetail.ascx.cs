@@ -58,7 +58,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
                             newProductName = myProductName;
                         }
 
-                        if (Convert.ToInt32(objDR["ProductID"]) == ProductID && objDR["ProductName"].ToString() == newProductName)
+                        if (Convert.ToInt32(objDR["ProductID"]) == ProductID && objDR["ProductName"].ToString() == newProductName && Convert.ToInt32(objDR["BundleID"]) == bundleID && Convert.ToBoolean(objDR["IsRequired"]) == isRequired)
                         {
                             objDR.BeginEdit();
                             objDR["Quantity"] = Convert.ToDecimal(objDR["Quantity"]) + Quantity;

@@ -50,6 +50,8 @@ namespace Valvilio.Tests
             browser.Open(book.TabID);
             Assert.Equal(new[] { "Pat East " + tag, "Pat West " + tag }, Choices(browser).Where(c => c.Contains(tag)));
             Assert.Contains("Manage customers", browser.Html);
+            browser.Click("Select", "ddlCustomer", Regex.Match(browser.Html, "value=\"(\\d+)\">Pat West").Groups[1].Value);
+            Assert.Contains("You are now ordering for this customer.", browser.Html);
         }
 
         static Browser Admin(ModuleInfo book, string control)
@@ -97,6 +99,22 @@ namespace Valvilio.Tests
             browser.Submit("btnAddShipTo", "txtCity", "Salem");
             Assert.Contains("The customer was updated.", browser.Html);
             Assert.Equal("Salem", Site.Scalar("SELECT City FROM Customers WHERE DNNLogin = @p0", login));
+
+            Site.Table("UPDATE Customers SET Country = 'CA', State = 'NS' WHERE DNNLogin = @p0", login);
+            browser.ClickInRow(login, "Edit");
+            Assert.Equal("NS", browser.Value("ddlState"));
+            browser.Submit("btnAddShipTo", "txtCity", "Halifax");
+            Assert.Equal(new object[] { "Halifax", "NS" }, Site.Table("SELECT City, State FROM Customers WHERE DNNLogin = @p0", login).Rows[0].ItemArray);
+
+            browser.ClickInRow(login, "Edit");
+            browser.Submit("btnAddCustomerNav");
+            browser.Change("ddlCountry", "US");
+            string second = "ab-" + Guid.NewGuid().ToString("N");
+            browser.Submit("btnAddShipTo", form.Select(f => f == login ? second : f).ToArray());
+            Assert.Contains("The customer and its login were added.", browser.Html);
+            Assert.Equal("Halifax", Site.Scalar("SELECT City FROM Customers WHERE DNNLogin = @p0", login));
+            Assert.Equal(true, Site.Scalar("SELECT u.Password = encode(sha256('secret'), 'hex') FROM Users u JOIN Customers c ON c.DNNLogin = u.Username " +
+                "WHERE u.Username = @p0", second));
 
             browser.ClickInRow(login, "Delete");
             Assert.DoesNotContain(login, browser.Html);

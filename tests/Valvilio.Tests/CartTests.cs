@@ -58,22 +58,28 @@ namespace Valvilio.Tests
             int product = Site.AddProduct("Lamp " + Guid.NewGuid().ToString("N"), 100, "SalePrice = 80, Featured = true");
             Site.Id("INSERT INTO ProductReviews (ProductID, Rate) VALUES (@p0, 4), (@p0, 5) RETURNING ReviewID", product);
             var browser = new Browser();
-            browser.Open(List(shop, "FeaturedProducts", "ShowSalePricesFP", true, "ShowProductSKU", true, "ShowRating", true).TabID);
-            string item = Regex.Match(browser.Html, "value=\"" + product + "\" />.*?</td>", RegexOptions.Singleline).Value;
-            Assert.Matches("class=\"ValvilioPriceStrike\"[^>]*>\\$100.00<", item);
-            Assert.Matches("lblSalePrice2[^>]*>\\$80.00<", item);
-            Assert.Matches("lblPriceLabel2[^>]*>\\$80.00<", item);
-            Assert.Matches("lblEUVATIncPrice2[^>]*>\\(\\$95.20 incl. VAT\\)<", item);
-            Assert.Matches("lblProductSKU_[^>]*>Lamp [^<]*-SKU<", item);
-            Assert.Equal(4, Regex.Matches(item, "&#9733;").Count);
-            Assert.Contains("no_picture_small.jpg", item);
+            browser.Open(List(shop, "FeaturedProducts", "ShowSalePricesFP", true, "ShowProductSKU", true, "ShowRating", true, "HideQuantity", true, "MiniCart", true).TabID);
+            // The same after a postback (an add to cart, the mini cart option on and no mini cart on the page).
+            for (int load = 0; load < 2; load++)
+            {
+                string item = Regex.Match(browser.Html, "value=\"" + product + "\" />.*?</td>", RegexOptions.Singleline).Value;
+                Assert.Matches("class=\"ValvilioPriceStrike\"[^>]*>\\$100.00<", item);
+                Assert.Matches("lblSalePrice2[^>]*>\\$80.00<", item);
+                Assert.Matches("lblPriceLabel2[^>]*>\\$80.00<", item);
+                Assert.Matches("lblEUVATIncPrice2[^>]*>\\(\\$95.20 incl. VAT\\)<", item);
+                Assert.Matches("lblProductSKU_[^>]*>Lamp [^<]*-SKU<", item);
+                Assert.Equal(4, Regex.Matches(item, "&#9733;").Count);
+                Assert.Contains("no_picture_small.jpg", item);
+                Assert.DoesNotContain("txtQuantity", item);
+                browser.Click(InItem(browser, product, "btnAddBasket"));
+            }
         }
 
         [Fact]
         public void AddToCartPutsTheProductInTheSessionCartAddsToItsQuantityAndTellsTheMiniCart()
         {
-            var shop = Site.AddShop();
-            int product = Site.AddProduct("Mug " + Guid.NewGuid().ToString("N"), 12.5m, "Featured = true, MinOrderQty = 2, MaxOrderQty = 6");
+            var shop = Site.AddShop("ValvilioMemberPricing", "ShowMemberPrice");
+            int product = Site.AddProduct("Mug " + Guid.NewGuid().ToString("N"), 12.5m, "Featured = true, MinOrderQty = 2, MaxOrderQty = 6, MemberPrice = 11");
             var list = List(shop, "FeaturedProducts", "MiniCart", true);
             Site.AddModule("Valvilio.MiniCart", list.TabID);
             var browser = new Browser(inProcess: true);
@@ -81,6 +87,7 @@ namespace Valvilio.Tests
             browser.Click(InItem(browser, product, "btnAddBasket"), InItem(browser, product, "txtQuantity"), "2");
             browser.Click(InItem(browser, product, "btnAddBasket"), InItem(browser, product, "txtQuantity"), "3");
             Assert.Matches("lblQty\">5<.*lblTotal\">\\$62.50<", Regex.Replace(browser.Html, "\\s+", " "));
+            Assert.Matches("lblMemberPrice_[^>]*>\\$11.00<", browser.Html);
             var cart = (DataTable)browser.Session("_ProductList");
             Assert.Equal(new object[] { product, 5m, 12.5m }, new[] { "ProductID", "Quantity", "UnitCost" }.Select(c => cart.Rows.Cast<DataRow>().Single()[c]));
 
@@ -91,16 +98,20 @@ namespace Valvilio.Tests
             Assert.Equal(5m, ((DataTable)browser.Session("_ProductList")).Rows[0]["Quantity"]);
 
             // Without the mini cart, a bundle puts its parts into the cart too before the visitor goes to the Shop's cart.
-            int set = Site.AddProduct("Set " + Site.Tag(), 30, "Featured = true");
+            // A part already in the cart on its own keeps its line and price.
+            int set = Site.AddProduct("Set " + Site.Tag(), 30, "Featured = true"), part = Site.AddProduct("Part " + Site.Tag(), 12, "Featured = true");
             Site.Table("UPDATE Products SET BundleID = @p0 WHERE ProductID = @p0; INSERT INTO BundleDetails (BundleID, ProductID, UnitCost) VALUES (@p0, @p1, 10), (@p0, @p2, 7)",
-                set, Site.AddProduct("Part " + Site.Tag(), 12), Site.AddProduct("Part " + Site.Tag(), 9));
+                set, part, Site.AddProduct("Part " + Site.Tag(), 9));
             browser = new Browser();
-            browser.Open(List(shop, "FeaturedProducts").TabID);
+            var plainList = List(shop, "FeaturedProducts");
+            browser.Open(plainList.TabID);
+            browser.Click(InItem(browser, part, "btnAddBasket"));
+            browser.Open(plainList.TabID);
             browser.Click(InItem(browser, set, "btnAddBasket"));
             Assert.Equal("?tabid=" + shop.TabID + "&ctl=Cart&mid=" + shop.ModuleID, browser.Address.Query);
             var miniCart = Site.AddModule("Valvilio.MiniCart");
             Site.Setting(miniCart, "MCBuyNowPage", shop.TabID);
-            Assert.Matches("lblQty\">3<.*lblTotal\">\\$47.00<", Regex.Replace(browser.Open(miniCart.TabID), "\\s+", " "));
+            Assert.Matches("lblQty\">4<.*lblTotal\">\\$59.00<", Regex.Replace(browser.Open(miniCart.TabID), "\\s+", " "));
         }
 
         [Fact]

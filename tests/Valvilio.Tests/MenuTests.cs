@@ -65,6 +65,9 @@ namespace Valvilio.Tests
             browser.Open(menu.TabID);
             Assert.Contains(">Winter boots</a>", browser.Html);
             Assert.Contains("alt=\"Collapse Boots\"", browser.Html);
+            Site.Table("DELETE FROM Categories WHERE CategoryName = 'Winter boots' AND TabModuleID = @p0", shop.TabModuleID);
+            browser.Open(menu.TabID);
+            Assert.Contains(">Boots</a>", browser.Html);
 
             browser.Click("Sandals");
             Assert.Equal("?tabid=" + shop.TabID + "&categoryid=" + sandals + "&sandals", browser.Address.Query);
@@ -82,6 +85,8 @@ namespace Valvilio.Tests
             browser.Click("Boots");
             Assert.Equal("?tabid=" + shop.TabID, browser.Address.Query);
             Assert.Contains(">Winter boots</a>", browser.Html);
+            browser.Click("Sandals");
+            Assert.Equal("?tabid=" + shop.TabID + "&categoryid=" + sandals + "&sandals", browser.Address.Query);
         }
 
         [Fact]
@@ -160,6 +165,12 @@ namespace Valvilio.Tests
             browser.Click(acme);
             Assert.Equal(first + "," + second, browser.Session("SearchPID"));
             Assert.Equal("?tabid=" + shop.TabID + "&manid=" + acme, System.Uri.UnescapeDataString(browser.Address.Query));
+
+            Site.Setting(menu, "ManufacturerBuyNowPage", "<None Specified>");
+            browser = new Browser(inProcess: true);
+            browser.Open(menu.TabID);
+            browser.Click(acme);
+            Assert.Equal(first + "," + second, browser.Session("SearchPID"));
         }
 
         [Fact]
@@ -188,6 +199,12 @@ namespace Valvilio.Tests
             Assert.Equal(module.TabID.ToString(), browser.Value("ddlBuyNowPage"));
             Assert.True(browser.Fields().ContainsKey(browser.Name("chkShowQOEPrice")));
             Assert.False(browser.Fields().ContainsKey(browser.Name("chkShowQOETotal")));
+
+            var gone = Site.AddModule("Valvilio.BuyNow");
+            Site.Setting(module, "QOEBuyNowPage", gone.TabID);
+            Site.Table("UPDATE Tabs SET IsDeleted = true WHERE TabID = @p0", gone.TabID);
+            browser.Open(module.TabID, "&ctl=Settings&mid=" + module.ModuleID);
+            Assert.True(browser.Fields().ContainsKey(browser.Name("chkShowQOEPrice")));
         }
     }
 }

@@ -194,10 +194,13 @@ namespace Valvilio.Tests
             Assert.Equal(new object[] { 2m, 50m, 3m, 2m, 9m, 0.4m, 2m, 6m, 0.2m }, lines.SelectMany(l => new[] { l["Quantity"], l["UnitCost"], l["Weight"] }));
             Assert.All(lines, l => Assert.Equal(bundle, l["BundleID"]));
 
+            // A trowel already in the cart on its own keeps its line, price and weight.
             Site.Table("UPDATE Products SET UsePriPriceWght = true WHERE ProductID = @p0", set);
-            browser = Open(set);
+            browser = Open(trowel);
             browser.Click("Add to cart");
-            Assert.Equal(new object[] { 50m, 3m, 0m, 0m, 0m, 0m }, Cart(browser).SelectMany(l => new[] { l["UnitCost"], l["Weight"] }));
+            browser.Open(Site.AddProductPage(new object[0]).TabID, "&ProductID=" + set);
+            browser.Click("Add to cart");
+            Assert.Equal(new object[] { 12m, 0.4m, 50m, 3m, 0m, 0m, 0m, 0m }, Cart(browser).SelectMany(l => new[] { l["UnitCost"], l["Weight"] }));
         }
 
         [Fact]

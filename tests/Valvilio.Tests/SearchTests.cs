@@ -97,6 +97,14 @@ namespace Valvilio.Tests
             browser.Open(search.TabID);
             browser.Click("Search", "ddlDD1", "Blue", "ddlDD2", "Leather");
             Assert.Contains("No products match your search.", browser.Html);
+
+            // Without the category list, sorted by category: Hats before Shoes.
+            int straw = Site.AddProduct("Straw hat", 20, "CategoryID = (SELECT CategoryID FROM Products WHERE ProductID = @p1)", products[2]);
+            var byCategory = SearchBox(shop, "SearchLayout", "MultiRow", "ShowSearchTB", true, "SearchTBLabel", "Keyword", "ShowSortDD", true,
+                "SearchSortLabel", "Sort", "ShowSortCat", true);
+            browser.Open(byCategory.TabID);
+            browser.Click("Search", "txtSearchTB", "h", "ddlSort", "Category");
+            Assert.Equal(new[] { products[2], straw }, ((string)browser.Session("SearchPID")).Split(',').Take(2).Select(int.Parse).OrderBy(id => id));
         }
 
         [Fact]
