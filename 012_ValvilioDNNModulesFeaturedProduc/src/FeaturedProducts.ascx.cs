@@ -1045,6 +1045,11 @@ namespace Valvilio.DNN.Modules.FeaturedProducts
                         }
                     }
                 }
+                else
+                {
+                    // A bundle without items is added as the product alone.
+                    AddToCart(Convert.ToInt32(hdProdID.Value), howmanyCopies, latestprice, false, 0, false);
+                }
             }
             else
             {

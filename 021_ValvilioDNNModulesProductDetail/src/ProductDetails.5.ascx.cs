@@ -153,6 +153,11 @@ namespace Valvilio.DNN.Modules.ProductDetail
                         }
                     }
                 }
+                else
+                {
+                    //a bundle without items is added as the product alone
+                    AddToCartRelated(Convert.ToInt32(myPID), Quantity, price, false, 0, false, "", "");
+                }
             }
             else
             {
@@ -494,7 +499,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
                 if (scToolBox.GetValvilioSettingString(mybuynowTabID, "PortalSharing") == "ChildPortal")
                 {
                     string path = PortalSettings.HomeDirectory;
-                    int startIndex = path.IndexOf(this.PortalId.ToString() + "/");
+                    int startIndex = path.LastIndexOf("/" + this.PortalId.ToString() + "/") + 1;
                     path = path.Remove(startIndex, path.Length - startIndex);
                     return path + masterPortalID + "/ValvilioCart//Images//" + img;
                 }
@@ -601,8 +606,10 @@ namespace Valvilio.DNN.Modules.ProductDetail
             if (hdValvilioDiscounts.Value == "ProductDiscounts")
             {
                 MyQtyDiscount qtyDiscount = new MyQtyDiscount();
-                double currentPrice = double.Parse(lblPrice.Text, NumberStyles.Any);
-                decimal discountedPrice = qtyDiscount.GetProductQtyDiscount(productid, System.Convert.ToDecimal(txtQuantity.Text), System.Convert.ToDecimal(currentPrice));
+                decimal currentPrice = GetPrice();
+                decimal quantity;
+                decimal.TryParse(txtQuantity.Text, out quantity);
+                decimal discountedPrice = qtyDiscount.GetProductQtyDiscount(productid, quantity, System.Convert.ToDecimal(currentPrice));
                 if ((Session["EUVATEnable"] != null) && (bool)Session["EUVATEnable"])
                 {
                     lblPrice.Text = GetDisplayPrice(discountedPrice, GetProductTaxRate());

@@ -247,7 +247,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
                 if (txtPDTB.Text != string.Empty && txtPDTB.Text != "" && txtPDTB.Text != null)
                 {
                     Session["PDTextbox"] = this.txtPDTB.Text;
-                    objDR["ModelName"] = newProductName + ", " + this.txtPDTB.Text;
+                    objDR["ModelName"] += ", " + this.txtPDTB.Text;
                     objDR["ProductName"] += ", " + this.txtPDTB.Text;
                 }
 

@@ -497,9 +497,9 @@ namespace Valvilio.DNN.Modules.ProductDetail
                         // page, so a later icon group rebinds it.
                         AddIconTable(Convert.ToInt32(dstable.Rows[0]["VariantGroupID"]));
 
-                        // Any icon image option other than none hides the product picture and
-                        // shows the partial custom-image area.
-                        if (dstable.Rows[0]["IconImageOption"].ToString() != "NoCustomImageOptions")
+                        // Any icon image option other than none (or empty) hides the product picture
+                        // and shows the partial custom-image area.
+                        if (dstable.Rows[0]["IconImageOption"].ToString() != "NoCustomImageOptions" && dstable.Rows[0]["IconImageOption"].ToString() != "")
                         {
                             tdProductImage.Visible = false;
                             tdCustomImagePart.Visible = true;

@@ -751,6 +751,11 @@ namespace Valvilio.DNN.Modules.ProductDetail
                             }
                         }
                     }
+                    else
+                    {
+                        // A bundle without items is added as the product alone.
+                        AddToCart(productid, dcmQty, userPrice, false, 0, false, prodWeight, pri.CategoryID, strPrivateLabelManufacturer);
+                    }
                 }
             }
             else

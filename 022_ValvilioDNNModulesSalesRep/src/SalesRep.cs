@@ -38,8 +38,9 @@ namespace Valvilio.DNN.Modules.SalesRep
 			{
 				// The related purchase page's tab id comes from module settings; its settings name
 				// which profile field holds the representative's name, and without that setting
-				// the signed-in view is skipped.
-				int my_buynow_tab_id = Convert.ToInt32(Settings["SRBuyNowPage"]);
+				// the signed-in view is skipped. An empty or "<None Specified>" setting names no page.
+				int my_buynow_tab_id = 0;
+				int.TryParse(Convert.ToString(Settings["SRBuyNowPage"]), out my_buynow_tab_id);
 
 				String SaveDNNProfileField = scToolBox.GetValvilioSettingString(my_buynow_tab_id, "SaveDNNProfileField");
 
@@ -75,9 +76,9 @@ namespace Valvilio.DNN.Modules.SalesRep
 					// Only the last row's total is kept; an empty result leaves "0".
 					foreach (DataRow drProject in dsMonthOrders.Tables[0].Rows)
 					{
-						// The "0,0" format groups thousands, so 12345 shows as "12,345", and zero
-						// shows as "00".
-						OneValue = String.Format("{0:0,0}", drProject["MonthlyQtyTotal"]);
+						// The "#,0" format groups thousands, so 12345 shows as "12,345", and zero
+						// shows as "0".
+						OneValue = String.Format("{0:#,0}", drProject["MonthlyQtyTotal"]);
 					}
 
 					if (String.IsNullOrEmpty(OneValue))

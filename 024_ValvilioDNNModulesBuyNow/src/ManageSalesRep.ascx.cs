@@ -121,15 +121,19 @@ namespace Valvilio.DNN.Modules.BuyNow
             txtAddress1.Text = sr.Address1;
             txtAddress2.Text = sr.Address2;
             txtCity.Text = sr.City;
+            ddlCountry.ClearSelection();
+            if (ddlCountry.Items.FindByValue(sr.Country.ToString()) != null)
+                ddlCountry.Items.FindByValue(sr.Country.ToString()).Selected = true;
+
+            // The states of the rep's country are bound before the rep's state is chosen, or
+            // typed for a country without a state list.
+            BindState();
+            txtState.Text = sr.State;
             ddlState.ClearSelection();
             // FindByValue is checked first because setting Selected on a missing item would throw;
             // a state or country not in the list just leaves nothing selected.
             if (ddlState.Items.FindByValue(sr.State.ToString()) != null)
                 ddlState.Items.FindByValue(sr.State.ToString()).Selected = true;
-
-            ddlCountry.ClearSelection();
-            if (ddlCountry.Items.FindByValue(sr.Country.ToString()) != null)
-                ddlCountry.Items.FindByValue(sr.Country.ToString()).Selected = true;
             txtZip.Text = sr.Zip;
             txtIDNumber.Text = sr.IDNumber;
             txtEmail.Text = sr.Email;
@@ -297,9 +301,9 @@ namespace Valvilio.DNN.Modules.BuyNow
             txtAddress2.Text = string.Empty;
             txtCity.Text = string.Empty;
             ddlState.ClearSelection();
-            // ClearSelection leaves the dropdown items in place, so the lists need no rebinding
-            // after a save.
-            ddlCountry.ClearSelection();
+            // The default country is chosen again, with its states, for the next rep.
+            BindCountry();
+            BindState();
             txtZip.Text = string.Empty;
             txtIDNumber.Text = string.Empty;
             txtEmail.Text = string.Empty;
@@ -399,8 +403,8 @@ namespace Valvilio.DNN.Modules.BuyNow
 
         private void BindSalesRepDD()
         {
-            // The same rep list feeds the commission dropdown, but it is bound only on first load,
-            // so reps added later do not show up here until the page is loaded again.
+            // The same rep list feeds the commission dropdown; it is bound on first load and again
+            // on each switch to the commissions view, so reps added or deleted since show there.
             ddlSalesRep.DataSource = sc.ListSalesRep(PortalId);
             ddlSalesRep.DataTextField = "OrgName";
             ddlSalesRep.DataValueField = "SalesRepID";
@@ -440,6 +444,7 @@ namespace Valvilio.DNN.Modules.BuyNow
 
         protected void btnCommissions_Click(object sender, EventArgs e)
         {
+            BindSalesRepDD();
             mvMain.SetActiveView(viewCommissions);
             ButtonStyles("btnCommissions");
         }

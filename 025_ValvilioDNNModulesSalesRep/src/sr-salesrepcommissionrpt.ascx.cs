@@ -277,7 +277,8 @@ namespace Valvilio.DNN.Modules.SalesRep
         /// </summary>
         private void BindSortData()
         {
-            //retreiving the stored session dataset
+            //retreiving the stored session dataset, built again when the session lost it
+            if (Session["dsContacts"] == null) BindData(GetRepProfileField());
             DataSet DS = (DataSet)Session["dsContacts"];
             //converting the dataset to dataview and sorting
             DataView dav = new DataView(DS.Tables[0]);
@@ -297,17 +298,16 @@ namespace Valvilio.DNN.Modules.SalesRep
             dt.Columns.Add("CustomerName", typeof(System.String));
             dt.Columns.Add("ProductName", typeof(System.String));
 
-            // These columns have no set type, so they are typed as string and the decimals are
-            // stored as text; sorting on them then orders by text, not by number.
-            DataColumn decimalWithDBNull = new DataColumn("Total");
+            // These columns are decimal, so sorting on them orders by number.
+            DataColumn decimalWithDBNull = new DataColumn("Total", typeof(decimal));
             decimalWithDBNull.AllowDBNull = true;
             dt.Columns.Add(decimalWithDBNull);
 
-            decimalWithDBNull = new DataColumn("WholesaleTotal");
+            decimalWithDBNull = new DataColumn("WholesaleTotal", typeof(decimal));
             decimalWithDBNull.AllowDBNull = true;
             dt.Columns.Add(decimalWithDBNull);
 
-            decimalWithDBNull = new DataColumn("CommissionPercent");
+            decimalWithDBNull = new DataColumn("CommissionPercent", typeof(decimal));
             decimalWithDBNull.AllowDBNull = true;
             dt.Columns.Add(decimalWithDBNull);
             

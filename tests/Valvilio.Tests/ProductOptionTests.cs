@@ -119,6 +119,12 @@ namespace Valvilio.Tests
             browser.Change("ddlSize" + product, small.ToString());
             Assert.DoesNotContain("Lining:", browser.Html);
             Assert.Equal("$54.00", Price(browser));
+            browser.Change("txtQuantity", "3");
+            Assert.Equal("$48.60", Price(browser));
+            browser.Change("txtQuantity", "4");
+            Assert.Equal("$48.60", Price(browser));
+            browser.Change("txtQuantity", "four");
+            Assert.Equal("$54.00", Price(browser));
             browser.Click("Add to cart", "txtQuantity", "2");
             browser.Open(page.TabID, "&ProductID=" + product);
             browser.Click("Add to cart", "txtQuantity", "2");

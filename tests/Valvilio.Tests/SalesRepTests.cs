@@ -96,6 +96,9 @@ namespace Valvilio.Tests
             browser.Open(page.TabID);
             Assert.Contains("Please log in as a sales rep to see your sales.", browser.Html);
             Assert.DoesNotContain("Commission report", browser.Html);
+            Site.Setting(page, "SRBuyNowPage", "<None Specified>");
+            browser.Open(page.TabID);
+            Assert.Contains("Please log in as a sales rep to see your sales.", browser.Html);
             var anonymous = new Browser();
             anonymous.Open(RepPage(new Browser(), "East " + Site.Tag()).TabID);
             Assert.Contains("Please log in as a sales rep to see your sales.", anonymous.Html);
@@ -189,13 +192,16 @@ namespace Valvilio.Tests
             browser.Submit("btnAddSalesRep", "txtCity", "Cambridge");
             browser.Change("ddlCountry", "DE");
             browser.Submit("btnAddSalesRep", "txtOrgName", "South Sales", "txtState", "Bayern");
+            browser.ClickInRow("South Sales", "Edit");
+            Assert.Equal(new[] { "DE", "Bayern" }, new[] { "ddlCountry", "txtState" }.Select(browser.Value));
+            browser.Submit("btnAddSalesRep", "txtCity", "");
             Assert.Equal(new[] { "North Sales | Cambridge | MA | US | R-1", "South Sales | Bayern | DE" }, Site.Table("SELECT concat_ws(' | ', OrgName, " +
                 "nullif(City, ''), State, Country, nullif(IDNumber, '')) FROM SalesRep WHERE PortalID = @p0 ORDER BY OrgName", portal).Rows.Cast<DataRow>().Select(r => r[0]));
             browser.ClickInRow("South Sales", "Delete");
             Assert.Equal(new[] { "North Sales" }, Rows(browser, "grdSalesRep").Skip(1).Select(r => r.Split('|')[1].Trim()));
 
-            browser.Open(browser.Address.PathAndQuery);
             browser.Submit("btnCommissions");
+            Assert.DoesNotContain("South Sales", browser.Html);
             string north = Regex.Match(browser.Html, "value=\"(\\d+)\">North Sales").Groups[1].Value;
             browser.Submit("btnAddCommission", "ddlSalesRep", north, "txtQtyFrom", "1", "txtQtyTo", "10", "txtCommissionPercent", "5");
             Assert.Contains("Sales Rep Commission Saved", browser.Html);
