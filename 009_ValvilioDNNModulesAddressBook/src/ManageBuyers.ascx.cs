@@ -55,6 +55,11 @@ namespace Valvilio.DNN.Modules.AddressBook
 
         protected void btnAddBuyer_Click(object sender, EventArgs e)
          {
+            // The form's validators decide on the server too, whether or not the browser ran them.
+            if (!Page.IsValid)
+            {
+                return;
+            }
             BuyerInfo objbuyer = new BuyerInfo();
             objbuyer.FirstName = txtFirstName.Text;
             objbuyer.LastName = txtLastName.Text;

@@ -712,8 +712,8 @@ namespace Valvilio.DNN.Modules.FeaturedProducts
             var EUVATEnable = false;
             Session["EUVATEnable"] = EUVATEnable;
 
-            if (ds.Tables[0].Rows[0]["SettingValue"].ToString() == "EUVAT" ||
-                ds.Tables[0].Rows[0]["SettingValue"].ToString() == "EUVATBYPRODUCT")
+            if (SettingValue(ds) == "EUVAT" ||
+                SettingValue(ds) == "EUVATBYPRODUCT")
             {
                 EUVATEnable = true;
                 Session["EUVATEnable"] = EUVATEnable;
@@ -721,23 +721,31 @@ namespace Valvilio.DNN.Modules.FeaturedProducts
 
                 ds = objValvilioController.GetMyTabModuleSetting(objMI.TabModuleID, "EUVATInputPricesVATInc");
                 var EUVATInputPricesVATInc = false;
-                bool.TryParse(ds.Tables[0].Rows[0]["SettingValue"].ToString(),
+                bool.TryParse(SettingValue(ds),
                     out EUVATInputPricesVATInc);
                 Session["EUVATInputPricesVATInc"] = EUVATInputPricesVATInc;
 
                 ds = objValvilioController.GetMyTabModuleSetting(objMI.TabModuleID, "EUVATPriceShowOption");
                 var EUVATPriceShowOption = 0;
-                int.TryParse(ds.Tables[0].Rows[0]["SettingValue"].ToString(),
+                int.TryParse(SettingValue(ds),
                     out EUVATPriceShowOption);
                 Session["EUVATPriceShowOption"] = EUVATPriceShowOption;
 
                 ds = objValvilioController.GetMyTabModuleSetting(objMI.TabModuleID, "EUVATRate");
                 var EUVATRate = (decimal) 0;
-                decimal.TryParse(ds.Tables[0].Rows[0]["SettingValue"].ToString(), NumberStyles.Float,
+                decimal.TryParse(SettingValue(ds), NumberStyles.Float,
                     CultureInfo.InvariantCulture,
                     out EUVATRate);
                 Session["EUVATRate"] = EUVATRate;
             }
+        }
+
+        /// <summary>
+        ///     The value of the setting read by GetMyTabModuleSetting; "" when it was never saved.
+        /// </summary>
+        private static string SettingValue(DataSet setting)
+        {
+            return setting.Tables[0].Rows.Count > 0 ? setting.Tables[0].Rows[0]["SettingValue"].ToString() : "";
         }
 
         #endregion

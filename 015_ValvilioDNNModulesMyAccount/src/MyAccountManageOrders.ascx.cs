@@ -321,7 +321,7 @@ namespace Valvilio.DNN.Modules.MyAccount
 
                 if (this.PrevOrderRowIndex >= 0)
                 {
-                    GridViewRow PrevRow = grdOrders.Rows[PrevOrderRowIndex];
+                    GridViewRow PrevRow = PrevOrderRowIndex < grdOrders.Rows.Count ? grdOrders.Rows[PrevOrderRowIndex] : null;
                     if (PrevRow != null)
                         PrevRow.CssClass = "UnSelectedRowStyle";
                     Row.CssClass = "SelectedRowStyle";
@@ -380,7 +380,7 @@ namespace Valvilio.DNN.Modules.MyAccount
 
                 if (this.PrevOrderRowIndex >= 0)
                 {
-                    GridViewRow PrevRow = grdOrders.Rows[PrevOrderRowIndex];
+                    GridViewRow PrevRow = PrevOrderRowIndex < grdOrders.Rows.Count ? grdOrders.Rows[PrevOrderRowIndex] : null;
                     if (PrevRow != null)
                         PrevRow.CssClass = "UnSelectedRowStyle";
                     Row.CssClass = "SelectedRowStyle";
@@ -611,6 +611,7 @@ namespace Valvilio.DNN.Modules.MyAccount
                 objStoreOrder = objProCon.GetStoreOrders(id);
 
                 string st = ((DropDownList)row.FindControl("ddlStatus")).SelectedItem.Text;
+                string oldStatus = objStoreOrder.Status;
                 objStoreOrder.Status = st;
                 objProCon.UpdateStoreOrders(objStoreOrder);
                 grdOrders.EditIndex = -1;
@@ -619,11 +620,20 @@ namespace Valvilio.DNN.Modules.MyAccount
                 {
                     authOnly = Convert.ToBoolean(Settings["AuthOnly"]);
                 }
-                if (objStoreOrder.Status != "BillMeLater" && st == "Shipped")
+                if (oldStatus != "BillMeLater" && st == "Shipped")
                 {
                     if (authOnly)
                     {
-                        ProcessTransaction(id);
+                        PaymentStatusInfo ps = ProcessTransaction(id);
+                        // A capture the gateway does not approve leaves the order as it was, with
+                        // the gateway's answer shown.
+                        if (ps.Status != "True")
+                        {
+                            objStoreOrder.Status = oldStatus;
+                            objProCon.UpdateStoreOrders(objStoreOrder);
+                            dvPayMessage.Visible = true;
+                            lblPayMessage.Text = ps.Notes;
+                        }
                     }
                 }
                 bindgrdOrders();

@@ -49,13 +49,20 @@ namespace Valvilio.DNN.Modules.Vendor
                 if (Settings["VendorBuyNowPage"] != null)
                 {
                     // FindByValue returns null when the stored page id is not among the listed
-                    // tabs, such as a deleted page, and the dereference then throws; the catch
-                    // below turns that into a module load error for the whole panel.
-                    ddlBuyNowPage.Items.FindByValue(Settings["VendorBuyNowPage"].ToString()).Selected = true;
+                    // tabs, such as a deleted page; the list then keeps its default selection.
+                    ListItem savedItem = ddlBuyNowPage.Items.FindByValue(Settings["VendorBuyNowPage"].ToString());
+                    if (savedItem != null)
+                    {
+                        savedItem.Selected = true;
+                    }
                 }
                 if (Settings["ExitButtonPage"] != null)
                 {
-                    ddlExitButtonPage.Items.FindByValue(Settings["ExitButtonPage"].ToString()).Selected = true;
+                    ListItem savedItem = ddlExitButtonPage.Items.FindByValue(Settings["ExitButtonPage"].ToString());
+                    if (savedItem != null)
+                    {
+                        savedItem.Selected = true;
+                    }
                 }
                 if (Settings["VendorType"] != null)
                 {

@@ -70,7 +70,8 @@ namespace Valvilio.DNN.Modules.Vendor {
           Int32.TryParse(Request["VendorID"], out iVendorID);
           ViewState.Add("VendorID", iVendorID);
           VendorInfo vi = sc.GetVendorByID(Convert.ToInt32(ViewState["VendorID"]));
-          lblVendorName.Text = vi.VendorName + ": " + vi.FirstName1 + " " + vi.LastName1 + " ";
+          if (vi != null)
+            lblVendorName.Text = vi.VendorName + ": " + vi.FirstName1 + " " + vi.LastName1 + " ";
         }
         else if (RoleManager.IsAdministrator()) {
           grdVendorProduct.Columns[3].Visible = true;
@@ -84,7 +85,8 @@ namespace Valvilio.DNN.Modules.Vendor {
             ViewState.Add("VendorID", vi.VendorID);
 
           vi = sc.GetVendorByID(Convert.ToInt32(ViewState["VendorID"]));
-          lblVendorName.Text = vi.VendorName + ": " + vi.FirstName1 + " " + vi.LastName1 + " ";
+          if (vi != null)
+            lblVendorName.Text = vi.VendorName + ": " + vi.FirstName1 + " " + vi.LastName1 + " ";
           grdVendorProduct.Columns[1].HeaderText = "Registrant Name";
 
         }
@@ -250,7 +252,7 @@ namespace Valvilio.DNN.Modules.Vendor {
       if (e.Row.RowType == DataControlRowType.DataRow)
       {
         Label lblProductID = (Label)e.Row.FindControl("lblProductID") as Label;
-        VendorProductInfo vrp = sc.GetOrderCountByVID(Convert.ToInt32(ddlVendor.SelectedValue), Convert.ToInt32(lblProductID.Text));
+        VendorProductInfo vrp = sc.GetOrderCountByVID(Convert.ToInt32(((Label)e.Row.FindControl("lblVendorID")).Text), Convert.ToInt32(lblProductID.Text));
         decimal lcl = 0;
         if (vrp != null)
         {
@@ -359,6 +361,11 @@ namespace Valvilio.DNN.Modules.Vendor {
       txtQtyLimit.Text = string.Empty;
       txtQtyPurchased.Text = string.Empty;
       txtQtyRefunded.Text = string.Empty;
+      txtQtyReturned.Text = string.Empty;
+      txtReturnDate.Text = string.Empty;
+      txtReturnShipper.Text = string.Empty;
+      txtReturnNotes.Text = string.Empty;
+      txtAdjustedNotes.Text = string.Empty;
       txtComments.Text = string.Empty;
       VendorProductId = 0;
     }

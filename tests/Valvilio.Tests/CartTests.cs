@@ -200,6 +200,16 @@ namespace Valvilio.Tests
         }
 
         [Fact]
+        public void TaxAndVatSettingsNeverSavedCountAsNone()
+        {
+            var browser = new Browser();
+            Assert.Contains("lblQty\">0<", MiniCart(browser, Site.AddModule("Valvilio.BuyNow")));
+            var shop = Site.AddShop("ValvilioTax", "EUVAT", "EUVATRate", "20");
+            Buy(browser, shop, Site.AddProduct("Clock", 100, "Featured = true"));
+            Assert.Matches("lblQty\">1<.*lblTotal\">\\$100.00<.*lblTotalEUVATInc\">\\(\\$120.00 incl. VAT\\)<", MiniCart(browser, shop));
+        }
+
+        [Fact]
         public void CheckoutGoesToTheShopsCartOrWarnsWithoutAShopPage()
         {
             var shop = Site.AddShop();

@@ -53,9 +53,11 @@ namespace Valvilio.Tests
             browser.Open(account.TabID);
             Assert.Contains("0-10 of 12", Text(browser));
             Assert.DoesNotContain(">" + orders[11] + "<", Regex.Match(browser.Html, "grdOrders.*?</table>", RegexOptions.Singleline).Value);
+            browser.Click(orders[9].ToString());
             browser.Click("Next");
             Assert.Contains("10-12 of 12", Text(browser));
             Assert.Contains(">" + orders[11] + "<", browser.Html);
+            browser.Click(orders[11].ToString());
             browser.Click("First");
             Assert.Contains(">" + orders[0] + "<", browser.Html);
             browser.Click("Last");
@@ -182,6 +184,20 @@ namespace Valvilio.Tests
             Assert.Equal("Shipped", Site.Scalar("SELECT Status FROM StoreOrders WHERE OrderID = @p0", order));
             Assert.Equal("'1'~'1'~'1'~'This transaction has been approved.'~'" + authorisation + "'~'Y'~'" + authorisation.Substring(1) + "'",
                 Site.Scalar("SELECT PropertyValue FROM EventLog WHERE PropertyName = 'Transacion String' AND PropertyValue LIKE @p0", "%" + authorisation + "%"));
+
+            // A declined capture leaves the order open and says why; an unpaid bill-me-later order is shipped without one.
+            int declined = Order(customer, "BillMeLater"), unpaid = Order(customer, "BillMeLater");
+            browser.Open(account.TabID);
+            browser.ClickInRow(">" + declined + "<", "Pay now");
+            browser.Click("Pay", "txtAccountNumber", Gateway.Number());
+            browser.ClickInRow(">" + declined + "<", "Edit");
+            browser.ClickInRow("ddlStatus", "Update", "ddlStatus", "Shipped");
+            Assert.Equal("Open", Site.Scalar("SELECT Status FROM StoreOrders WHERE OrderID = @p0", declined));
+            Assert.Contains("Refused: unknown authorization", browser.Html);
+            browser.ClickInRow(">" + unpaid + "<", "Edit");
+            browser.ClickInRow("ddlStatus", "Update", "ddlStatus", "Shipped");
+            Assert.Equal("Shipped", Site.Scalar("SELECT Status FROM StoreOrders WHERE OrderID = @p0", unpaid));
+            Assert.Equal(0L, Site.Scalar("SELECT count(*) FROM EventLog WHERE PropertyName = 'Order ID' AND PropertyValue = @p0", unpaid.ToString()));
         }
 
         [Fact]

@@ -87,6 +87,8 @@ namespace Valvilio.Tests
             newcomer.Open(menu.TabID);
             newcomer.Click("Exit");
             Assert.Equal("?tabid=" + exit.TabID, newcomer.Address.Query);
+            newcomer.Open(Control(menu, "VendorProducts"));
+            Assert.Contains("btnAddProductNav", newcomer.Html);
         }
 
         [Fact]
@@ -121,6 +123,9 @@ namespace Valvilio.Tests
             Assert.Equal(new[] { shop.TabID.ToString(), menu.TabID.ToString(), "GiftRegistrant", "Colour", "Size", "gifts@example.com", "Welcome" },
                 new[] { "ddlBuyNowPage", "ddlExitButtonPage", "rblVendorType", "txtUDTB2", "txtUDTB5", "txtSendFromEmail", "txtVendorEmailSubject" }
                     .Select(browser.Value));
+            Site.Table("UPDATE Tabs SET IsDeleted = true WHERE TabID = @p0", shop.TabID);
+            browser.Open(Control(menu, "Settings"));
+            Assert.Equal("gifts@example.com", browser.Value("txtSendFromEmail"));
             Assert.Equal(new[] { false, true, false }, new[] { "chkShowUDTB1", "chkShowUDTB2", "chkShowUDTB5" }.Select(c => browser.Fields().ContainsKey(browser.Name(c))));
         }
 
@@ -248,12 +253,15 @@ namespace Valvilio.Tests
             browser.Submit("btnAddProduct", "ddlProduct", productId.ToString(), "txtQtyLimit", "5", "txtQtyPurchased", "1", "txtReturnShipper", "UPS");
             Assert.Contains("Product Saved Successfully", browser.Html);
             browser.Submit("btnAddProductNav");
+            Assert.Equal("", browser.Value("txtReturnShipper"));
             browser.Submit("btnAddProduct", "ddlProduct", productId.ToString(), "txtQtyLimit", "2");
             Assert.Contains("Product already added to event.", browser.Html);
             Assert.Equal(1L, Site.Scalar("SELECT count(*) FROM VendorProducts WHERE VendorID = @p0", vendor));
 
             int order = Site.Id("INSERT INTO StoreOrders (VendorID) VALUES (@p0) RETURNING OrderID", vendor);
             Site.Table("INSERT INTO StoreOrderDetails (OrderID, ProductID, Quantity) VALUES (@p0, @p1, 2)", order, productId);
+            browser.Open(Control(menu, "VendorProducts", "&VendorID=" + vendor));
+            Assert.Equal(new[] { "Edit | " + vendorName + " | " + product + " | 5 | 2.00 | 1 | 0 | 2.00 | Delete" }, Rows(browser, "grdVendorProduct"));
             browser.Submit("btnEditProductNav");
             browser.Change("ddlVendor", vendor.ToString());
             Assert.Equal(new[] { "Edit | " + vendorName + " | " + product + " | 5 | 2.00 | 1 | 0 | 2.00 | Delete" }, Rows(browser, "grdVendorProduct"));
