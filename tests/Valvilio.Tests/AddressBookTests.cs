@@ -69,8 +69,9 @@ namespace Valvilio.Tests
         public void ManagingCustomersMakesTheLoginFirstAndFollowsTheCountrysStates()
         {
             var book = Site.AddModule("Valvilio.AddressBook");
+            int portal = Site.NewPortal(book);
             string login = "ab-" + Guid.NewGuid().ToString("N");
-            int role = Site.Role("SCBUYER-North");
+            int role = Site.Id("INSERT INTO Roles (RoleName, PortalID) VALUES ('SCBUYER-North', @p0) RETURNING RoleID", portal);
             var browser = Admin(book, "IbManageABCustomers");
             browser.Submit("btnAddCustomerNav");
             browser.Change("ddlCountry", "CA");
