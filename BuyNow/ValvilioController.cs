@@ -26,6 +26,12 @@ namespace Valvilio.DNN.Modules.BuyNow
             return Data.DataSet("SELECT SettingValue FROM TabModuleSettings WHERE TabModuleID = @p0 AND SettingName = @p1", tabModuleId, settingName);
         }
 
+        /// <summary>The value in a GetMyTabModuleSetting result; "" when the setting was never saved.</summary>
+        public static string SettingValue(DataSet setting)
+        {
+            return setting.Tables[0].Rows.Count > 0 ? setting.Tables[0].Rows[0]["SettingValue"].ToString() : "";
+        }
+
         public ProductReviewInfo GetProductReviewAvg(int productId)
         {
             return Data.Fill<ProductReviewInfo>("SELECT count(*) AS TotalReviews, coalesce(sum(Rate), 0) AS TotalStars FROM ProductReviews WHERE ProductID = @p0", productId);

@@ -712,8 +712,8 @@ namespace Valvilio.DNN.Modules.FeaturedProducts
             var EUVATEnable = false;
             Session["EUVATEnable"] = EUVATEnable;
 
-            if (SettingValue(ds) == "EUVAT" ||
-                SettingValue(ds) == "EUVATBYPRODUCT")
+            if (ValvilioController.SettingValue(ds) == "EUVAT" ||
+                ValvilioController.SettingValue(ds) == "EUVATBYPRODUCT")
             {
                 EUVATEnable = true;
                 Session["EUVATEnable"] = EUVATEnable;
@@ -721,31 +721,23 @@ namespace Valvilio.DNN.Modules.FeaturedProducts
 
                 ds = objValvilioController.GetMyTabModuleSetting(objMI.TabModuleID, "EUVATInputPricesVATInc");
                 var EUVATInputPricesVATInc = false;
-                bool.TryParse(SettingValue(ds),
+                bool.TryParse(ValvilioController.SettingValue(ds),
                     out EUVATInputPricesVATInc);
                 Session["EUVATInputPricesVATInc"] = EUVATInputPricesVATInc;
 
                 ds = objValvilioController.GetMyTabModuleSetting(objMI.TabModuleID, "EUVATPriceShowOption");
                 var EUVATPriceShowOption = 0;
-                int.TryParse(SettingValue(ds),
+                int.TryParse(ValvilioController.SettingValue(ds),
                     out EUVATPriceShowOption);
                 Session["EUVATPriceShowOption"] = EUVATPriceShowOption;
 
                 ds = objValvilioController.GetMyTabModuleSetting(objMI.TabModuleID, "EUVATRate");
                 var EUVATRate = (decimal) 0;
-                decimal.TryParse(SettingValue(ds), NumberStyles.Float,
+                decimal.TryParse(ValvilioController.SettingValue(ds), NumberStyles.Float,
                     CultureInfo.InvariantCulture,
                     out EUVATRate);
                 Session["EUVATRate"] = EUVATRate;
             }
-        }
-
-        /// <summary>
-        ///     The value of the setting read by GetMyTabModuleSetting; "" when it was never saved.
-        /// </summary>
-        private static string SettingValue(DataSet setting)
-        {
-            return setting.Tables[0].Rows.Count > 0 ? setting.Tables[0].Rows[0]["SettingValue"].ToString() : "";
         }
 
         #endregion

@@ -313,14 +313,14 @@ namespace Valvilio.DNN.Modules.MiniCart
 
                 // Only the values "EUVAT" and "EUVATBYPRODUCT" turn on EU VAT. Any other tax
                 // setting leaves it off, and none of the other VAT settings are loaded.
-                if ((SettingValue(myset) == "EUVAT") || (SettingValue(myset) == "EUVATBYPRODUCT"))
+                if ((ValvilioController.SettingValue(myset) == "EUVAT") || (ValvilioController.SettingValue(myset) == "EUVATBYPRODUCT"))
                     {
-                    Session["ValvilioTax"] = SettingValue(myset);
+                    Session["ValvilioTax"] = ValvilioController.SettingValue(myset);
                     EUVATEnable = true;
                     Session["EUVatEnable"] = EUVATEnable;
 
                     myset = objValvilioController.GetMyTabModuleSetting(objectModuleInfo.TabModuleID, "EUVATBusinessCountry");
-                    Session["EUVATBusinessCountry"] = SettingValue(myset);
+                    Session["EUVATBusinessCountry"] = ValvilioController.SettingValue(myset);
 
                     myset = objValvilioController.GetMyTabModuleSetting(objectModuleInfo.TabModuleID, "EUVATBusinessVATNumber");
                     if (myset.Tables[0].Rows.Count > 0)
@@ -332,39 +332,31 @@ namespace Valvilio.DNN.Modules.MiniCart
                     bool EUVATAllowVATExempt = false;
                     // TryParse leaves the flag false when the stored value is missing or isn't a
                     // boolean.
-                    bool.TryParse(SettingValue(myset), out EUVATAllowVATExempt);
+                    bool.TryParse(ValvilioController.SettingValue(myset), out EUVATAllowVATExempt);
                     Session["EUVATAllowVATExempt"] = EUVATAllowVATExempt;
 
                     myset = objValvilioController.GetMyTabModuleSetting(objectModuleInfo.TabModuleID, "EUVATOnlineVATCheck");
                     bool EUVATOnlineVATCheck = false;
-                    bool.TryParse(SettingValue(myset), out EUVATOnlineVATCheck);
+                    bool.TryParse(ValvilioController.SettingValue(myset), out EUVATOnlineVATCheck);
                     Session["EUVATOnlineVATCheck"] = EUVATOnlineVATCheck;
 
                     myset = objValvilioController.GetMyTabModuleSetting(objectModuleInfo.TabModuleID, "EUVATInputPricesVATInc");
                     bool EUVATInputPricesVATInc = false;
-                    bool.TryParse(SettingValue(myset), out EUVATInputPricesVATInc);
+                    bool.TryParse(ValvilioController.SettingValue(myset), out EUVATInputPricesVATInc);
                     Session["EUVATInputPricesVATInc"] = EUVATInputPricesVATInc;
 
                     myset = objValvilioController.GetMyTabModuleSetting(objectModuleInfo.TabModuleID, "EUVATPriceShowOption");
                     int EUVATPriceShowOption = 0;
-                    int.TryParse(SettingValue(myset), out EUVATPriceShowOption);
+                    int.TryParse(ValvilioController.SettingValue(myset), out EUVATPriceShowOption);
                     Session["EUVATPriceShowOption"] = EUVATPriceShowOption;
 
                     myset = objValvilioController.GetMyTabModuleSetting(objectModuleInfo.TabModuleID, "EUVATRate");
                     decimal EUVATRate = 0;
                     // Invariant culture is used so a rate stored as "20.5" parses the same
                     // whatever the site culture is. If parsing fails, the rate stays 0.
-                    decimal.TryParse(SettingValue(myset), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out EUVATRate);
+                    decimal.TryParse(ValvilioController.SettingValue(myset), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out EUVATRate);
                     Session["EUVATRate"] = EUVATRate;
                     }
-                }
-
-            /// <summary>
-            /// The value of the setting read by GetMyTabModuleSetting; "" when it was never saved.
-            /// </summary>
-            private static string SettingValue(DataSet setting)
-                {
-                return setting.Tables[0].Rows.Count > 0 ? setting.Tables[0].Rows[0]["SettingValue"].ToString() : "";
                 }
 
             public NumberFormatInfo GetMyCurrency()
