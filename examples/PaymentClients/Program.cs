@@ -1,4 +1,4 @@
-// Example: one call of each kind through the payment service proxies of 001_com, pointed by their
+// Example: one call of each kind through the payment service proxies, pointed by their
 // appSettings keys (App.config) at the stand-in, printing what comes back; then one FirstDataGlobalLive
 // order request serialized. The stand-in declines payments from cards no test approved, so here the
 // charges are declined and the calls on their (absent) transaction ids are refused.

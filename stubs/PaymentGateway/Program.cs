@@ -1,5 +1,5 @@
 // Stand-in for the payment services that can't be had here: one HTTP server on 127.0.0.1:PORT
-// (mono PaymentGateway.exe PORT) answering the SOAP calls of the 001_com proxies (E-xact, UGSPay,
+// (mono PaymentGateway.exe PORT) answering the SOAP calls of the payment service proxies (E-xact, UGSPay,
 // CreditCard, CheckVerify), dispatched on SOAPAction and answered in each service's wire format,
 // and the form posts of Authorize.Net (/authorizenet) and PayPal Website Payments Standard (/paypal:
 // the payment page, which sends the payer back to the shop, and the payment data transfer check).

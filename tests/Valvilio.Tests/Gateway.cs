@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Valvilio.Tests
 {
-    /// <summary>The payment services stand-in (scripts/test.sh starts it) and the 001_com proxies pointed at it.</summary>
+    /// <summary>The payment services stand-in (scripts/test.sh starts it) and the payment service proxies pointed at it.</summary>
     static class Gateway
     {
         public static readonly string Url = Environment.GetEnvironmentVariable("VALVILIO_GATEWAY") ?? "http://127.0.0.1:8099/";

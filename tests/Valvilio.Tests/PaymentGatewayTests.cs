@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Valvilio.Tests
 {
-    // The payment service proxies of 001_com, unmodified, against the stand-in (stubs/PaymentGateway).
+    // The payment service proxies, unmodified, against the stand-in (stubs/PaymentGateway).
     [Collection("Payment services")]
     public class ExactTests
     {

@@ -1,4 +1,4 @@
-// Generated types that App_WebReferences.1.cs uses and that were missing: only the members the example, the stand-in's answers and the tests use.
+// Generated types that Service.cs uses and that were missing: only the members the example, the stand-in's answers and the tests use.
 namespace Exact {
     
     /// <remarks/>

@@ -1,4 +1,4 @@
-// Generated types that App_WebReferences.test.cs uses and that were missing: only the members the example, the stand-in's answers and the tests use.
+// Generated types that FDGGWSApi.cs uses and that were missing: only the members the example, the stand-in's answers and the tests use.
 namespace FirstDataGlobalLive {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.1")]
