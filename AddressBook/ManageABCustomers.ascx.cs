@@ -158,8 +158,8 @@ namespace Valvilio.DNN.Modules.AddressBook
 
                 objUser.Membership.Password = txtNewPassword.Text;
                 // CreateUser takes the user by ref; only Success counts as created.
-                DotNetNuke.Security.Membership.UserCreateStatus test = UserController.CreateUser(ref objUser);
-                if (test == DotNetNuke.Security.Membership.UserCreateStatus.Success)
+                DotNetNuke.Security.Membership.UserCreateStatus createStatus = UserController.CreateUser(ref objUser);
+                if (createStatus == DotNetNuke.Security.Membership.UserCreateStatus.Success)
                 {
                     return true;
                 }
