@@ -403,13 +403,13 @@ namespace Valvilio.DNN.Modules.Search
 
         private bool GetSettingsValue(string key)
         {
-            bool boolAdd = false;
+            bool value = false;
 
             if (!String.IsNullOrEmpty(key) && Settings[key] != null)
             {
-                bool.TryParse(Settings[key].ToString(), out boolAdd);
+                bool.TryParse(Settings[key].ToString(), out value);
             }
-            return boolAdd;
+            return value;
         }
 
         private void ShowTrialVersion()
