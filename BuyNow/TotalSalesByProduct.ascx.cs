@@ -63,14 +63,14 @@ namespace Valvilio.DNN.Modules.BuyNow
             string strCal;
 
 
-            strCal = DotNetNuke.Common.Utilities.Calendar.InvokePopupCal((TextBox)txtFromDate);
+            strCal = DotNetNuke.Common.Utilities.Calendar.InvokePopupCal(txtFromDate);
             calendar.Attributes.Add("OnClick", strCal);
             // Setting ReadOnly as an HTML attribute stops typing but still lets the
             // calendar-filled value post back. The server-side ReadOnly property would ignore
             // posted changes.
             txtFromDate.Attributes.Add("ReadOnly", "true");
 
-            strCal = DotNetNuke.Common.Utilities.Calendar.InvokePopupCal((TextBox)txtToDate);
+            strCal = DotNetNuke.Common.Utilities.Calendar.InvokePopupCal(txtToDate);
             calendar1.Attributes.Add("OnClick", strCal);
             txtToDate.Attributes.Add("ReadOnly", "true");
 
