@@ -54,7 +54,7 @@ namespace Valvilio.DNN.Modules.SalesRep
 					String MonthString;
 
 					//get orders total
-					String OneValue = "0";
+					String MonthlyQtyTotal = "0";
 					DataSet dsMonthOrders;
 
 					//Get current month
@@ -71,23 +71,23 @@ namespace Valvilio.DNN.Modules.SalesRep
 
 					String YearString = DateTime.Now.Year.ToString();
 
-					OneValue = "0";
+					MonthlyQtyTotal = "0";
 					dsMonthOrders = sc.SalesRepMonthlyQtyTotalByRep(PortalId, MonthString, YearString, SaveDNNProfileField);
 					// Only the last row's total is kept; an empty result leaves "0".
-					foreach (DataRow drProject in dsMonthOrders.Tables[0].Rows)
+					foreach (DataRow drMonthOrder in dsMonthOrders.Tables[0].Rows)
 					{
 						// The "#,0" format groups thousands, so 12345 shows as "12,345", and zero
 						// shows as "0".
-						OneValue = String.Format("{0:#,0}", drProject["MonthlyQtyTotal"]);
+						MonthlyQtyTotal = String.Format("{0:#,0}", drMonthOrder["MonthlyQtyTotal"]);
 					}
 
-					if (String.IsNullOrEmpty(OneValue))
+					if (String.IsNullOrEmpty(MonthlyQtyTotal))
 					{
-						OneValue = "0";
+						MonthlyQtyTotal = "0";
 					}
 
 					lblWelcomeRep.Text = String.Format(Localization.GetString("WelcomRepMessage.Text", LocalResourceFile), SaveDNNProfileField);
-					lblTotal.Text = String.Format(Localization.GetString("RepMonthlyOrdersMsg.Text", LocalResourceFile), OneValue);
+					lblTotal.Text = String.Format(Localization.GetString("RepMonthlyOrdersMsg.Text", LocalResourceFile), MonthlyQtyTotal);
 
 				}
 				else
@@ -153,8 +153,7 @@ namespace Valvilio.DNN.Modules.SalesRep
 		public NumberFormatInfo GetMyCurrency()
 		{
 			// Returns null when the session has no currency format stored.
-			var MyNumFormat = ((NumberFormatInfo)(Session["CurrencyFormat"]));
-			return MyNumFormat;
+			return (NumberFormatInfo)Session["CurrencyFormat"];
 		}
 	}
 
