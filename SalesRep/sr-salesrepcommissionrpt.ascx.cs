@@ -100,17 +100,17 @@ namespace Valvilio.DNN.Modules.SalesRep
             {
                 DataSet ds = new DataSet();
                 ds = sr.GetRepCommissionPercent(dataRow["DNNProfileField"].ToString(), Convert.ToDecimal(dataRow["MonthlyQtyTotal"]), PortalId);
-                foreach (DataRow dr0 in ds.Tables[0].Rows)
+                foreach (DataRow drCommission in ds.Tables[0].Rows)
                 {
                     dr = RepCommission.NewRow();
                     dr["DNNProfileField"] = dataRow["DNNProfileField"];
-                    dr["CommissionPercent"] = Convert.ToDecimal(dr0["CommissionPercent"]);
+                    dr["CommissionPercent"] = Convert.ToDecimal(drCommission["CommissionPercent"]);
                     RepCommission.Rows.Add(dr);
                 }
             }
             
-            DataSet DS0 = sr.SalesRepCommissionReport(PortalId, strMonthOfYear, strYearOfMonth, saveDNNProfileField);
-            var ordersQuery = DS0.Tables[0];
+            DataSet dsOrders = sr.SalesRepCommissionReport(PortalId, strMonthOfYear, strYearOfMonth, saveDNNProfileField);
+            var ordersQuery = dsOrders.Tables[0];
 
             // An inner join: an order whose rep has no row in RepCommission is left out of the
             // report, and a rep with several commission rows makes each order appear once per row.
