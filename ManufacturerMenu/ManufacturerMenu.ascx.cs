@@ -204,16 +204,16 @@ namespace Valvilio.DNN.Modules.ManufacturerMenu
             
             if( al.Count > 0 )
             {
-                System.Configuration.CommaDelimitedStringCollection myDS = new System.Configuration.CommaDelimitedStringCollection();
+                System.Configuration.CommaDelimitedStringCollection productIds = new System.Configuration.CommaDelimitedStringCollection();
 
                 foreach( ProductsInfo objInfo in al )
                 {
-                    myDS.Add(objInfo.ProductID.ToString());
+                    productIds.Add(objInfo.ProductID.ToString());
                 }
 
                 // Gives a comma-separated list of ids, for example products 4, 9 and 12 become
                 // "4,9,12".
-                Session["SearchPID"] = myDS.ToString();
+                Session["SearchPID"] = productIds.ToString();
             }
             else
             {
