@@ -27,7 +27,7 @@ namespace Valvilio.DNN.Modules.AffiliateTracking
 	{
 		EventLogController objEventLog = new EventLogController();
 		RoleController roleController = new RoleController();
-		ProductsController product = new ProductsController();
+		ProductsController productsController = new ProductsController();
 		
 		protected void Page_Load(System.Object sender, System.EventArgs e)
 		{
@@ -173,7 +173,7 @@ namespace Valvilio.DNN.Modules.AffiliateTracking
 					newuser = UserController.GetUserByName(PortalId, newuser.Username);
 					//Add users to the correct role
 					ProductsInfo objProduct = new ProductsInfo();
-					objProduct = product.GetProductBySku(Request["cproditem"]);
+					objProduct = productsController.GetProductBySku(Request["cproditem"]);
 					RoleInfo role = new RoleInfo();
 					if (newuser != null && objProduct != null && objProduct.AddDnnRole != null && objProduct.AddDnnRole.ToString().Length > 0)
 					{
@@ -194,11 +194,11 @@ namespace Valvilio.DNN.Modules.AffiliateTracking
 						if (rolearray[0].Length > 0)
 						{
 							int i = 0, days;
-							foreach (string role1 in rolearray)
+							foreach (string roleId in rolearray)
 							{
 								//each role lasts the days at its place in the list; none or 0: for good
 								DateTime expiryDate = i < expirearray.Length && int.TryParse(expirearray[i++], out days) && days > 0 ? DateTime.Now.AddDays(days) : Null.NullDate;
-								roleController.AddUserRole(PortalId, newuser.UserID, Convert.ToInt32(role1), expiryDate);
+								roleController.AddUserRole(PortalId, newuser.UserID, Convert.ToInt32(roleId), expiryDate);
 							}
 						}
 					}
