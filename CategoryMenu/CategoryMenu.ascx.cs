@@ -77,13 +77,13 @@ namespace Valvilio.DNN.Modules.CategoryMenu
                     string path = "";
                     if (!(selectedPath == null) && !(selectedPath == ""))
                     {
-                        foreach (string node in selectedPath.Split('/'))
+                        foreach (string categoryId in selectedPath.Split('/'))
                         {
                             if (!(path.Length == 0))
                             {
                                 path = path + "/";
                             }
-                            path = path + node;
+                            path = path + categoryId;
                             // Each prefix's node must already exist when it is found: expanding a
                             // parent fills its children on demand, so the steps have to run from
                             // the root down. A category since deleted or hidden is skipped.
@@ -132,14 +132,14 @@ namespace Valvilio.DNN.Modules.CategoryMenu
             // Kept in view state because child levels load on later postbacks, when
             // PopulateRootLevel does not run again.
             ViewState["myTab"] = myTab;
-            int myRole = 0;
+            int userId = 0;
             if (System.Web.HttpContext.Current.User.Identity.IsAuthenticated)
             {
                 // Anonymous visitors are queried with 0; signed-in users pass their UserId as the
                 // role argument.
-                myRole = this.UserId;
+                userId = this.UserId;
             }
-            DataSet ds = objProductsController.ListCategoryMenuByRole(myTab, myRole);
+            DataSet ds = objProductsController.ListCategoryMenuByRole(myTab, userId);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 PopulateNodes(ds, tvCatMenu.Nodes);
