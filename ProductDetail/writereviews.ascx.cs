@@ -74,34 +74,29 @@ namespace Valvilio.DNN.Modules.ProductDetail
         protected void Rating1_Changed(object sender, AjaxControlToolkit.RatingEventArgs e)
         {
             System.Threading.Thread.Sleep(500);
-            var ratingText = Convert.ToInt16(e.Value);
+            var rating = Convert.ToInt16(e.Value);
             var smileyFileName = string.Empty;
 
             // Ratings outside 1 to 5 match no case and do nothing.
-            switch (ratingText)
+            switch (rating)
             {
                 case 1:
 
-                    var strBadSmileyImage = "Not_Useful.Text";
-                    Localization.GetString(strBadSmileyImage, this.LocalResourceFile);
+                    Localization.GetString("Not_Useful.Text", this.LocalResourceFile);
                     break;
                 case 2:
-                    var strSameSmileyImage = "Average.Text";
-                    Localization.GetString(strSameSmileyImage, this.LocalResourceFile);
+                    Localization.GetString("Average.Text", this.LocalResourceFile);
                     break;
                 case 3:
 
-                    var strUsefulSmileyImage = "Useful.Text";
-                    Localization.GetString(strUsefulSmileyImage, this.LocalResourceFile);
+                    Localization.GetString("Useful.Text", this.LocalResourceFile);
                     break;
                 case 4:
 
-                    var strGoodSmileyImage = "Informative.Text";
-                    Localization.GetString(strGoodSmileyImage, this.LocalResourceFile);
+                    Localization.GetString("Informative.Text", this.LocalResourceFile);
                     break;
                 case 5:
-                    var strGreatSmileyImage = "Excellent.Text";
-                    Localization.GetString(strGreatSmileyImage, this.LocalResourceFile);
+                    Localization.GetString("Excellent.Text", this.LocalResourceFile);
                     break;
             }
         }
