@@ -512,7 +512,7 @@ namespace Valvilio.DNN.Modules.MyAccount
                     Label l = (Label)e.Row.FindControl("lblStatus");
                     if (l.Text == "BillMeLater")
                     {
-                        Control c = (Control)e.Row.FindControl("lkBuy");
+                        Control c = e.Row.FindControl("lkBuy");
                         c.Visible = true;
                     }
                 }
@@ -701,7 +701,7 @@ namespace Valvilio.DNN.Modules.MyAccount
                 //In case of download type
                 if ((e.Row.RowType == DataControlRowType.DataRow) && (e.Row.DataItem != null))
                 {
-                    Control lb = (Control)e.Row.FindControl("lnkDownloadNow");
+                    Control lb = e.Row.FindControl("lnkDownloadNow");
                     try
                     {
                         if (ViewState["phStatus"] != null)
