@@ -658,17 +658,17 @@ namespace Valvilio.DNN.Modules.MyAccount
                 int customerID = Convert.ToInt32(hdCustomerID.Value);
                 int orderID = Convert.ToInt32(hdOrderID.Value);
                 int payhistID = Convert.ToInt32(hdPayHistID.Value);
-                CustomerInfo i = myInfo.GetCustomerInfo(customerID);
-                if (i != null)
+                CustomerInfo customer = myInfo.GetCustomerInfo(customerID);
+                if (customer != null)
                 {
                     switch (hdGateway.Value)
                     {
                         case "PAYPALSTD":
-                            paymentGateway.RedirectPayPalStandard(Convert.ToInt32(hdBuyNowTabID.Value), i, Convert.ToInt32(hdOrderID.Value), Convert.ToDecimal(hdTotal.Value), returnURL);
+                            paymentGateway.RedirectPayPalStandard(Convert.ToInt32(hdBuyNowTabID.Value), customer, Convert.ToInt32(hdOrderID.Value), Convert.ToDecimal(hdTotal.Value), returnURL);
                             break; ;
                         case "MANUAL":
-                            paymentGateway.ProcessManual(Convert.ToInt32(hdBuyNowTabID.Value), i, orderID, Convert.ToDecimal(hdTotal.Value), txtAccountNumber.Text, ddlExpireMonth.SelectedValue + ddlExpireYear.SelectedValue);
-                            myMail.SendMail(Convert.ToInt32(hdBuyNowTabModuleID.Value), i, myInfo.GetOrderInfo(orderID, Convert.ToDecimal(hdTotal.Value), Convert.ToDecimal(hdSubTotal.Value)), myInfo.GetAccountInfo(payhistID), GetEmailLabels(), GetBuyNowSettings(), UserInfo, objRegistrationController.GetInvoiceToForOrder(orderID), "Order");
+                            paymentGateway.ProcessManual(Convert.ToInt32(hdBuyNowTabID.Value), customer, orderID, Convert.ToDecimal(hdTotal.Value), txtAccountNumber.Text, ddlExpireMonth.SelectedValue + ddlExpireYear.SelectedValue);
+                            myMail.SendMail(Convert.ToInt32(hdBuyNowTabModuleID.Value), customer, myInfo.GetOrderInfo(orderID, Convert.ToDecimal(hdTotal.Value), Convert.ToDecimal(hdSubTotal.Value)), myInfo.GetAccountInfo(payhistID), GetEmailLabels(), GetBuyNowSettings(), UserInfo, objRegistrationController.GetInvoiceToForOrder(orderID), "Order");
                             bindgrdOrders();
                             grdOrderDetails.Visible = false;
                             ClearPaymentForm();
@@ -745,8 +745,8 @@ namespace Valvilio.DNN.Modules.MyAccount
                 // Calculate the Total Price
                 if (e.Row.RowType == DataControlRowType.DataRow)
                 {
-                    Label items_ExpandedPrice = (Label)e.Row.FindControl("lblExtendedPrice");
-                    decimal decPrice = decimal.Parse(items_ExpandedPrice.Text, System.Globalization.NumberStyles.Currency, this.GetMyCurrency());
+                    Label lblExtendedPrice = (Label)e.Row.FindControl("lblExtendedPrice");
+                    decimal decPrice = decimal.Parse(lblExtendedPrice.Text, System.Globalization.NumberStyles.Currency, this.GetMyCurrency());
                     totalPrice = totalPrice + decPrice;
                 }
             }
@@ -1034,13 +1034,13 @@ namespace Valvilio.DNN.Modules.MyAccount
                 switch (bankHostedRedirect)
                 {
                     case "PayPal":
-                        int i = Convert.ToInt32(Request.QueryString["CustomerID"]);
+                        int customerID = Convert.ToInt32(Request.QueryString["CustomerID"]);
                         int orderID = Convert.ToInt32(Request.QueryString["OrderID"]);
                         int payhistID = Convert.ToInt32(Request.QueryString["PayHistID"]);
-                        bool status = this.paymentGateway.HandlePayPalReturn(i, orderID, payhistID, paymentMessage);
+                        bool status = this.paymentGateway.HandlePayPalReturn(customerID, orderID, payhistID, paymentMessage);
                         if (status)
                         {
-                            myMail.SendMail(Convert.ToInt32(Request.QueryString["BuyNowTabModuleID"]), myInfo.GetCustomerInfo(i), myInfo.GetOrderInfo(orderID, Convert.ToDecimal(Request.QueryString["Total"]), Convert.ToDecimal(Request.QueryString["SubTotal"])), myInfo.GetAccountInfo(payhistID), GetEmailLabels(), GetBuyNowSettings(), UserInfo, objRegistrationController.GetInvoiceToForOrder(orderID), "Order");
+                            myMail.SendMail(Convert.ToInt32(Request.QueryString["BuyNowTabModuleID"]), myInfo.GetCustomerInfo(customerID), myInfo.GetOrderInfo(orderID, Convert.ToDecimal(Request.QueryString["Total"]), Convert.ToDecimal(Request.QueryString["SubTotal"])), myInfo.GetAccountInfo(payhistID), GetEmailLabels(), GetBuyNowSettings(), UserInfo, objRegistrationController.GetInvoiceToForOrder(orderID), "Order");
                             lblPayMessage.Text = paymentMessage;
                         }
                         else
