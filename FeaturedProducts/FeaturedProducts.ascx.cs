@@ -772,13 +772,13 @@ namespace Valvilio.DNN.Modules.FeaturedProducts
 
         private bool GetSettingsValue(string key)
         {
-            var hide = false;
+            var result = false;
             if (!string.IsNullOrEmpty(key) && Settings[key] != null)
             {
-                bool.TryParse(Settings[key].ToString(), out hide);
+                bool.TryParse(Settings[key].ToString(), out result);
             }
 
-            return hide;
+            return result;
         }
 
         #region btnSelect_Onclick
