@@ -477,58 +477,58 @@ namespace Valvilio.DNN.Modules.FeaturedProducts
             if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
             {
                 //get SKU
-                Label theSKU;
+                Label theLabel;
 
                 if (_showProductSKU)
                 {
-                    theSKU = (Label) e.Item.FindControl("lblProductSKU");
-                    theSKU.Visible = true;
-                    theSKU = (Label) e.Item.FindControl("lblProductSKULabel");
-                    theSKU.Visible = true;
+                    theLabel = (Label) e.Item.FindControl("lblProductSKU");
+                    theLabel.Visible = true;
+                    theLabel = (Label) e.Item.FindControl("lblProductSKULabel");
+                    theLabel.Visible = true;
                 }
 
                 //get quantity
                 Label theQty;
-                TextBox myQtyTextBox;
+                TextBox theTextBox;
 
                 if (!Convert.ToBoolean(ViewState["HideQty"]))
                 {
                     theQty = (Label) e.Item.FindControl("lblQty");
 
-                    myQtyTextBox = (TextBox) e.Item.FindControl("txtQuantity");
+                    theTextBox = (TextBox) e.Item.FindControl("txtQuantity");
 
                     if (theQty != null)
                     {
                         theQty.Visible = true;
                     }
 
-                    if (myQtyTextBox != null)
+                    if (theTextBox != null)
                     {
-                        myQtyTextBox.Visible = true;
+                        theTextBox.Visible = true;
                     }
                 }
 
-                theSKU = (Label) e.Item.FindControl("lblPrice2");
+                theLabel = (Label) e.Item.FindControl("lblPrice2");
                 var lblEUVATIncPrice2 = (Label) e.Item.FindControl("lblEUVATIncPrice2");
-                myQtyTextBox = (TextBox) e.Item.FindControl("txtPrice2");
+                theTextBox = (TextBox) e.Item.FindControl("txtPrice2");
 
-                if (theSKU != null && Convert.ToBoolean(ViewState["HidePrice"]))
+                if (theLabel != null && Convert.ToBoolean(ViewState["HidePrice"]))
                 {
-                    theSKU.Visible = false;
+                    theLabel.Visible = false;
 
-                    theSKU = (Label) e.Item.FindControl("lblPriceLabel2");
-                    theSKU.Visible = false;
+                    theLabel = (Label) e.Item.FindControl("lblPriceLabel2");
+                    theLabel.Visible = false;
 
-                    theSKU = (Label) e.Item.FindControl("lblEUVATIncPrice2");
-                    theSKU.Visible = false;
+                    theLabel = (Label) e.Item.FindControl("lblEUVATIncPrice2");
+                    theLabel.Visible = false;
 
-                    myQtyTextBox.Visible = false;
+                    theTextBox.Visible = false;
                 }
                 else
                 {
                     var oldprice = Convert.ToDecimal(DataBinder.Eval(e.Item.DataItem, "UnitCost"));
-                    theSKU.Text = oldprice.ToString("C", GetMyCurrency());
-                    theSKU.Visible = true;
+                    theLabel.Text = oldprice.ToString("C", GetMyCurrency());
+                    theLabel.Visible = true;
 
                     if (_showSalePrice)
                     {
@@ -537,24 +537,24 @@ namespace Valvilio.DNN.Modules.FeaturedProducts
                         {
                             if (Convert.ToDecimal(DataBinder.Eval(e.Item.DataItem, "SalePrice")) > 0)
                             {
-                                theSKU.CssClass = "ValvilioPriceStrike";
-                                theSKU = (Label) e.Item.FindControl("lblSalePrice2");
-                                theSKU.Visible = true;
+                                theLabel.CssClass = "ValvilioPriceStrike";
+                                theLabel = (Label) e.Item.FindControl("lblSalePrice2");
+                                theLabel.Visible = true;
                                 oldprice = Convert.ToDecimal(DataBinder.Eval(e.Item.DataItem, "SalePrice"));
-                                theSKU.Text = oldprice.ToString("C", GetMyCurrency());
+                                theLabel.Text = oldprice.ToString("C", GetMyCurrency());
                             }
                         }
                     }
 
                     if (Convert.ToString(ViewState["ValvilioMemberPricing"]) == "ShowMemberPrice")
                     {
-                        theSKU = (Label) e.Item.FindControl("lblMemberPriceLabel");
-                        theSKU.Visible = true;
+                        theLabel = (Label) e.Item.FindControl("lblMemberPriceLabel");
+                        theLabel.Visible = true;
 
-                        theSKU = (Label) e.Item.FindControl("lblMemberPrice");
-                        theSKU.Visible = true;
+                        theLabel = (Label) e.Item.FindControl("lblMemberPrice");
+                        theLabel.Visible = true;
                         oldprice = Convert.ToDecimal(DataBinder.Eval(e.Item.DataItem, "MemberPrice"));
-                        theSKU.Text = oldprice.ToString("C", GetMyCurrency());
+                        theLabel.Text = oldprice.ToString("C", GetMyCurrency());
                     }
 
                     var lblpricelabel2 = (Label) e.Item.FindControl("lblPriceLabel2");
@@ -589,10 +589,10 @@ namespace Valvilio.DNN.Modules.FeaturedProducts
                     // show the user entered price label
                     if (_showUserEnteredAmount)
                     {
-                        myQtyTextBox.Text = DataBinder.Eval(e.Item.DataItem, "UnitCost", "{0:F}");
+                        theTextBox.Text = DataBinder.Eval(e.Item.DataItem, "UnitCost", "{0:F}");
                     }
 
-                    myQtyTextBox.Visible = _showUserEnteredAmount;
+                    theTextBox.Visible = _showUserEnteredAmount;
                 }
             }
         }
