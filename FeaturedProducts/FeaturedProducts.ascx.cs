@@ -564,7 +564,7 @@ namespace Valvilio.DNN.Modules.FeaturedProducts
                     {
                         lblEUVATIncPrice2.Visible = true;
 
-                        var taxRate = (double) 0;
+                        double taxRate = 0;
                         if (DataBinder.Eval(e.Item.DataItem, "TaxRate") != DBNull.Value)
                         {
                             if (Convert.ToDecimal(DataBinder.Eval(e.Item.DataItem, "TaxRate")) > 0)
@@ -732,7 +732,7 @@ namespace Valvilio.DNN.Modules.FeaturedProducts
                 Session["EUVATPriceShowOption"] = EUVATPriceShowOption;
 
                 ds = objValvilioController.GetMyTabModuleSetting(objMI.TabModuleID, "EUVATRate");
-                var EUVATRate = (decimal) 0;
+                decimal EUVATRate = 0;
                 decimal.TryParse(ValvilioController.SettingValue(ds), NumberStyles.Float,
                     CultureInfo.InvariantCulture,
                     out EUVATRate);
@@ -923,7 +923,7 @@ namespace Valvilio.DNN.Modules.FeaturedProducts
             }
 
             var howmanyCopies = 1;
-            var latestprice = (decimal) 0.0;
+            decimal latestprice = 0;
             var theitem = (DataListItem) ((LinkButton) sender).NamingContainer;
             TextBox txtAddQty = null;
             TextBox txtAddPrice = null;
