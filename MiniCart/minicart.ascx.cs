@@ -108,9 +108,7 @@ namespace Valvilio.DNN.Modules.MiniCart
                             {
                             // The store currency setting is used as a culture name, and that
                             // culture's number format drives all "C" formatting below.
-                            NumberFormatInfo b = new CultureInfo(objStoreSet.StoreCurrency).NumberFormat;
-
-                            Session["CurrencyFormat"] = b;
+                            Session["CurrencyFormat"] = new CultureInfo(objStoreSet.StoreCurrency).NumberFormat;
                             }
                         }
 
@@ -412,8 +410,7 @@ namespace Valvilio.DNN.Modules.MiniCart
 					// returned, and the order follows the dictionary.
 					if (string.Compare(moduleItem.ModuleName, moduleName, true) == 0 && !moduleItem.IsDeleted)
 						{
-						int moduleId = moduleItem.ModuleID;
-						return moduleId;
+						return moduleItem.ModuleID;
 						}
 					}
 				// Thrown when no module with this name is on the tab.
