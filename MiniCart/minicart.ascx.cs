@@ -462,18 +462,18 @@ namespace Valvilio.DNN.Modules.MiniCart
 
             public int CompareTo(VATRates other)
                 {
-                int _CompareTo = -1;
+                int result = -1;
 
                 if (other.Rate < this.Rate)
                     {
-                    _CompareTo = 1;
+                    result = 1;
                     }
                 else if (other.Rate == this.Rate)
                     {
-                    _CompareTo = other.Rate.CompareTo(this.Rate);
+                    result = other.Rate.CompareTo(this.Rate);
                     }
 
-                return _CompareTo;
+                return result;
                 }
             }
         }
