@@ -154,7 +154,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
                 lblSalePrice.Text = pinfo.SalePrice.ToString("C", GetMyCurrency());
                 if (Session["EUVATEnable"] != null && (bool)Session["EUVATEnable"])
                 {
-                    lblSalePriceEUVATIncPrice.Text = GetDisplayPriceIncVAT((decimal)pinfo.SalePrice, pinfo.TaxRate);
+                    lblSalePriceEUVATIncPrice.Text = GetDisplayPriceIncVAT(pinfo.SalePrice, pinfo.TaxRate);
                     lblSalePriceEUVATIncPrice.Visible = true;
                 }
                 // While a sale price is shown, the VAT-inclusive label for the struck-out regular
@@ -819,7 +819,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
         private int GetConditionalVariantValue(string ctrlPrefix)
         {
             int variantValue = 0;
-            string lastFirst = "";
+            string formValue = "";
 
             // The form is read as the raw URL-encoded string and split by hand, so names and
             // values here are still encoded.
@@ -843,8 +843,8 @@ namespace Valvilio.DNN.Modules.ProductDetail
                             // variant field itself.
                             if (confirmCtrlPrefix != "ScriptManager" && confirmCtrlPrefix != "__EVENTTARGET")
                             {
-                                lastFirst = reqString[i].Split('=')[1];
-                                int.TryParse(lastFirst, out variantValue);
+                                formValue = reqString[i].Split('=')[1];
+                                int.TryParse(formValue, out variantValue);
                                 break;
 
                             }
