@@ -165,10 +165,10 @@ namespace Valvilio.DNN.Modules.ProductDetail
             }
 
             int myTabID = Convert.ToInt32(hdBuyNowTabID.Value);
-            string myBuyNowPortal = "Valvilio.BuyNow";
+            string myBuyNowModule = "Valvilio.BuyNow";
             string myPage = "Cart";
 
-            scToolBox.NavigateToPage(this, myTabID, myBuyNowPortal, myPage);
+            scToolBox.NavigateToPage(this, myTabID, myBuyNowModule, myPage);
 
         }
 
@@ -315,7 +315,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
         {
             decimal VATRate = (decimal)Session["EUVATRate"];
             decimal basevprice = 0;
-            decimal VATIncPrice = 0;
+            decimal VATExcPrice = 0;
             int myTabID = Convert.ToInt32(hdBuyNowTabID.Value);
             string EUVATcon = scToolBox.GetValvilioSettingString(myTabID, "ValvilioTax");
             if (EUVATcon == "EUVATBYPRODUCT")
@@ -332,12 +332,12 @@ namespace Valvilio.DNN.Modules.ProductDetail
             if ((bool)Session["EUVATInputPricesVATInc"])
             {
                 basevprice = productBasePrice;
-                VATIncPrice = productBasePrice / (((100 + VATRate) / 100));
+                VATExcPrice = productBasePrice / (((100 + VATRate) / 100));
             }
             else
             {
                 basevprice = productBasePrice + (productBasePrice * (VATRate / 100));
-                VATIncPrice = productBasePrice;
+                VATExcPrice = productBasePrice;
             }
             switch ((int)Session["EUVATPriceShowOption"])
             {
@@ -345,7 +345,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
                        return basevprice.ToString("C", GetMyCurrency());
                 case (int)VATPriceShowOption.ShowPriceVATExc:
                 case (int)VATPriceShowOption.ShowPriceVATIncLabel:                  
-                    return VATIncPrice.ToString("C", GetMyCurrency());
+                    return VATExcPrice.ToString("C", GetMyCurrency());
                 default:
                     return "";
             }
@@ -368,7 +368,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
             if ((bool)Session["EUVATInputPricesVATInc"])
             {
                 basevprice = productBasePrice;
-                decimal VATIncPrice = productBasePrice / (((100 + VATRate) / 100));
+                decimal VATExcPrice = productBasePrice / (((100 + VATRate) / 100));
             }
             else
             {
@@ -404,9 +404,9 @@ namespace Valvilio.DNN.Modules.ProductDetail
 
             if (Session["sLastMatrixCatID"] != null)
             {
-                string myBuyNowPortal = "Valvilio.BuyNow";
+                string myBuyNowModule = "Valvilio.BuyNow";
                 string myPage = "ProductMatrix";
-                scToolBox.NavigateToPage(this, Convert.ToInt32(hdBuyNowTabID.Value), myBuyNowPortal, myPage);
+                scToolBox.NavigateToPage(this, Convert.ToInt32(hdBuyNowTabID.Value), myBuyNowModule, myPage);
             }
             else
             {
@@ -431,10 +431,10 @@ namespace Valvilio.DNN.Modules.ProductDetail
      
             _ProductList = (DataTable)Session["_ProductList"];
 
-            string myBuyNowPortal = "Valvilio.BuyNow";
+            string myBuyNowModule = "Valvilio.BuyNow";
             string myPage = "Cart";
 
-            scToolBox.NavigateToPage(this, Convert.ToInt32(hdBuyNowTabID.Value), myBuyNowPortal, myPage);
+            scToolBox.NavigateToPage(this, Convert.ToInt32(hdBuyNowTabID.Value), myBuyNowModule, myPage);
   
         }
 
@@ -566,8 +566,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
 
         private string GetValvilioSettingString(string key)
         {
-            int result = ValvilioTools.ConvertToInteger(hdBuyNowTabID.Value);
-            return scToolBox.GetValvilioSettingString(result, key);
+            return scToolBox.GetValvilioSettingString(ValvilioTools.ConvertToInteger(hdBuyNowTabID.Value), key);
         }
 
         protected Control GetControlThatCausedPostBack(Page page)
@@ -691,9 +690,9 @@ namespace Valvilio.DNN.Modules.ProductDetail
         protected void ibEditProduct_Click(object sender, EventArgs e)
         {
             int myTabID = Convert.ToInt32(hdBuyNowTabID.Value);
-            string myBuyNowPortal = "Valvilio.BuyNow";
+            string myBuyNowModule = "Valvilio.BuyNow";
             string myPage = "AddProducts";
-            scToolBox.NavigateToPage(this, myTabID, myBuyNowPortal, myPage);
+            scToolBox.NavigateToPage(this, myTabID, myBuyNowModule, myPage);
         }
 
         protected void lkMan_Click(object sender, EventArgs e)
