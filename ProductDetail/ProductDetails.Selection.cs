@@ -218,13 +218,13 @@ namespace Valvilio.DNN.Modules.ProductDetail
 
                 DataSet ds = objValvilioController.GetVariantMemberPricingPD(productid, productVariantId, this.PortalId);
 
-                string memberPassword;
+                string roleName;
                 Label lblMemberPrice;
 
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
-                    memberPassword = dr["RoleName"].ToString();
-                    bool isMember = PortalSecurity.IsInRole(memberPassword);
+                    roleName = dr["RoleName"].ToString();
+                    bool isMember = PortalSecurity.IsInRole(roleName);
                     if (isMember)
                     {
                         lblMemberPrice = e.Row.FindControl("lblMemberPrice") as Label;
@@ -378,7 +378,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
 
             DataSet dsPV = objProCon.GetProductVariants(pri.ProductID);
             ProductVariantInfo _miPVs;
-            string pstrVariantGroupName;
+            string pstrVariantName;
             DataRow[] drcvs;
 
             foreach (DataTable dt in dsPV.Tables)
@@ -421,8 +421,8 @@ namespace Valvilio.DNN.Modules.ProductDetail
                         break;
                     case "TextBox":
                     case "MultiLineTextBox":
-                        pstrVariantGroupName = dt.Rows[0]["VariantName"].ToString();
-                        ddlName = string.Format("tbl{0}{1}", pstrVariantGroupName.Replace(" ", ""), pri.ProductID);
+                        pstrVariantName = dt.Rows[0]["VariantName"].ToString();
+                        ddlName = string.Format("tbl{0}{1}", pstrVariantName.Replace(" ", ""), pri.ProductID);
                         tbl = ControlUtil.FindChildControlById(tblVariants, ddlName) as TextBox;
 
                         if (tbl != null && !string.IsNullOrEmpty(tbl.Text))
@@ -493,12 +493,12 @@ namespace Valvilio.DNN.Modules.ProductDetail
                 {
                     DataSet dsMemberPricing = objValvilioController.GetMemberPricing(pri.ProductID, this.PortalId);
 
-                    string memberPassword;
+                    string roleName;
 
                     foreach (DataRow dr in dsMemberPricing.Tables[0].Rows)
                     {
-                        memberPassword = dr["RoleName"].ToString();
-                        bool isMember = PortalSecurity.IsInRole(memberPassword);
+                        roleName = dr["RoleName"].ToString();
+                        bool isMember = PortalSecurity.IsInRole(roleName);
                         if (isMember)
                         {
                             if (dr["MemberPriceLabel2"].ToString() != null && dr["MemberPriceLabel2"].ToString() != "" && dr["MemberPriceLabel2"].ToString() != string.Empty)
@@ -643,10 +643,10 @@ namespace Valvilio.DNN.Modules.ProductDetail
                     Response.Redirect(Globals.NavigateURL(this.PortalSettings.ActiveTab.TabID));
                     break;
                 default:
-                    int intProductDetailTabID = Convert.ToInt32(hdBuyNowTabID.Value);
+                    int intBuyNowTabID = Convert.ToInt32(hdBuyNowTabID.Value);
                     string cClassFolder = "Valvilio.BuyNow";
                     string cClass = "Cart";
-                    scToolBox.NavigateToPage(this, intProductDetailTabID, cClassFolder, cClass);
+                    scToolBox.NavigateToPage(this, intBuyNowTabID, cClassFolder, cClass);
                     break;
             }
         }
@@ -716,7 +716,7 @@ namespace Valvilio.DNN.Modules.ProductDetail
 
             ProductsInfo pri = objProdCon.GetProducts(productid);
             decimal prodWeight = pri.Weight;
-            String strPrivateLabelManufacturer = "";
+            String myProductName = "";
 
             if (!string.IsNullOrEmpty(pri.AffiliateUrl))
             {
@@ -735,32 +735,32 @@ namespace Valvilio.DNN.Modules.ProductDetail
                     {
                         if (pri.UsePriPriceWght == false)
                         {
-                            AddToCart(productid, dcmQty, userPrice, false, pri.BundleID, false, prodWeight, pri.CategoryID, strPrivateLabelManufacturer);
+                            AddToCart(productid, dcmQty, userPrice, false, pri.BundleID, false, prodWeight, pri.CategoryID, myProductName);
 
                             foreach (ProductBundleDetails b in pbd)
                             {
-                                AddToCart(b.ProductID, dcmQty, b.UnitCost, true, pri.BundleID, true, b.Weight, pri.CategoryID, strPrivateLabelManufacturer);
+                                AddToCart(b.ProductID, dcmQty, b.UnitCost, true, pri.BundleID, true, b.Weight, pri.CategoryID, myProductName);
                             }
                         }
                         else
                         {
-                            AddToCart(productid, dcmQty, userPrice, false, pri.BundleID, false, prodWeight, pri.CategoryID, strPrivateLabelManufacturer);
+                            AddToCart(productid, dcmQty, userPrice, false, pri.BundleID, false, prodWeight, pri.CategoryID, myProductName);
                             foreach (ProductBundleDetails b in pbd)
                             {
-                                AddToCart(b.ProductID, dcmQty, 0, true, pri.BundleID, true, 0, pri.CategoryID, strPrivateLabelManufacturer);
+                                AddToCart(b.ProductID, dcmQty, 0, true, pri.BundleID, true, 0, pri.CategoryID, myProductName);
                             }
                         }
                     }
                     else
                     {
                         // A bundle without items is added as the product alone.
-                        AddToCart(productid, dcmQty, userPrice, false, 0, false, prodWeight, pri.CategoryID, strPrivateLabelManufacturer);
+                        AddToCart(productid, dcmQty, userPrice, false, 0, false, prodWeight, pri.CategoryID, myProductName);
                     }
                 }
             }
             else
             {
-                AddToCart(productid, dcmQty, userPrice, false, 0, false, prodWeight, pri.CategoryID, strPrivateLabelManufacturer);
+                AddToCart(productid, dcmQty, userPrice, false, 0, false, prodWeight, pri.CategoryID, myProductName);
             }
 
             return true;
