@@ -520,12 +520,12 @@ namespace Valvilio.DNN.Modules.ProductDetail
 
                 string pname = GetProductName(pinfo.ProductID);
                 int qty = ValvilioTools.ConvertToInteger(txtQuantity.Text, 1);
-                string seu = GetValvilioSettingString("VendorSuccessRedirectURL");
+                string successUrl = GetValvilioSettingString("VendorSuccessRedirectURL");
 
                 objValvilioController.AddVendorProduct(vid, pinfo.ProductID, pname, qty, PortalId);
 
-                if (!string.IsNullOrEmpty(seu))
-                    Response.Redirect(seu);
+                if (!string.IsNullOrEmpty(successUrl))
+                    Response.Redirect(successUrl);
             }
             else
             {

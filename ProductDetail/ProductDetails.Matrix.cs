@@ -301,57 +301,57 @@ namespace Valvilio.DNN.Modules.ProductDetail
             if (GetSettingsValue("ShowQOHMatrix"))
             {
                 // One resource lookup is shared by all ten labels.
-                string myNoQtyString = DotNetNuke.Services.Localization.Localization.GetString("QtyAvailMatrix.Text", this.LocalResourceFile);
+                string myQtyAvailString = DotNetNuke.Services.Localization.Localization.GetString("QtyAvailMatrix.Text", this.LocalResourceFile);
 
                 System.Web.UI.HtmlControls.HtmlTableRow MyTableRow = e.Item.FindControl("trQOH1") as System.Web.UI.HtmlControls.HtmlTableRow;
                 MyTableRow.Visible = true;
                 Label MyLabel = e.Item.FindControl("lblQOH1") as Label;
-                MyLabel.Text = myNoQtyString;
+                MyLabel.Text = myQtyAvailString;
 
                 MyTableRow = e.Item.FindControl("trQOH2") as System.Web.UI.HtmlControls.HtmlTableRow;
                 MyTableRow.Visible = true;
                 MyLabel = e.Item.FindControl("lblQOH2") as Label;
-                MyLabel.Text = myNoQtyString;
+                MyLabel.Text = myQtyAvailString;
 
                 MyTableRow = e.Item.FindControl("trQOH3") as System.Web.UI.HtmlControls.HtmlTableRow;
                 MyTableRow.Visible = true;
                 MyLabel = e.Item.FindControl("lblQOH3") as Label;
-                MyLabel.Text = myNoQtyString;
+                MyLabel.Text = myQtyAvailString;
 
                 MyTableRow = e.Item.FindControl("trQOH4") as System.Web.UI.HtmlControls.HtmlTableRow;
                 MyTableRow.Visible = true;
                 MyLabel = e.Item.FindControl("lblQOH4") as Label;
-                MyLabel.Text = myNoQtyString;
+                MyLabel.Text = myQtyAvailString;
 
                 MyTableRow = e.Item.FindControl("trQOH5") as System.Web.UI.HtmlControls.HtmlTableRow;
                 MyTableRow.Visible = true;
                 MyLabel = e.Item.FindControl("lblQOH5") as Label;
-                MyLabel.Text = myNoQtyString;
+                MyLabel.Text = myQtyAvailString;
 
                 MyTableRow = e.Item.FindControl("trQOH6") as System.Web.UI.HtmlControls.HtmlTableRow;
                 MyTableRow.Visible = true;
                 MyLabel = e.Item.FindControl("lblQOH6") as Label;
-                MyLabel.Text = myNoQtyString;
+                MyLabel.Text = myQtyAvailString;
 
                 MyTableRow = e.Item.FindControl("trQOH7") as System.Web.UI.HtmlControls.HtmlTableRow;
                 MyTableRow.Visible = true;
                 MyLabel = e.Item.FindControl("lblQOH7") as Label;
-                MyLabel.Text = myNoQtyString;
+                MyLabel.Text = myQtyAvailString;
 
                 MyTableRow = e.Item.FindControl("trQOH8") as System.Web.UI.HtmlControls.HtmlTableRow;
                 MyTableRow.Visible = true;
                 MyLabel = e.Item.FindControl("lblQOH8") as Label;
-                MyLabel.Text = myNoQtyString;
+                MyLabel.Text = myQtyAvailString;
 
                 MyTableRow = e.Item.FindControl("trQOH9") as System.Web.UI.HtmlControls.HtmlTableRow;
                 MyTableRow.Visible = true;
                 MyLabel = e.Item.FindControl("lblQOH9") as Label;
-                MyLabel.Text = myNoQtyString;
+                MyLabel.Text = myQtyAvailString;
 
                 MyTableRow = e.Item.FindControl("trQOH10") as System.Web.UI.HtmlControls.HtmlTableRow;
                 MyTableRow.Visible = true;
                 MyLabel = e.Item.FindControl("lblQOH10") as Label;
-                MyLabel.Text = myNoQtyString;
+                MyLabel.Text = myQtyAvailString;
             }
         }
 
@@ -732,11 +732,11 @@ namespace Valvilio.DNN.Modules.ProductDetail
                 }
 
                 // This is for the "Summary" there
-                WebControls.Label lblPrice2 = e.Item.FindControl("lblSummary2") as WebControls.Label;
+                WebControls.Label lblSummary2 = e.Item.FindControl("lblSummary2") as WebControls.Label;
                 // The summary label uses the same SKU flag as the SKU row.
                 if (System.Convert.ToBoolean(this.hdShowRPSku.Value) == true)
                 {
-                    lblPrice2.Visible = true;
+                    lblSummary2.Visible = true;
                 }
 
                 WebControls.Label lblPrice = e.Item.FindControl("lblPrice2") as WebControls.Label;

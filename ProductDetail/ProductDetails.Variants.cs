@@ -539,13 +539,13 @@ namespace Valvilio.DNN.Modules.ProductDetail
             // handled.
             if (e.Item.ItemType == ListItemType.AlternatingItem || e.Item.ItemType == ListItemType.Item)
             {
-                object objVariantID = e.Item.DataItem;
+                object objDataItem = e.Item.DataItem;
                 ImageButton ibVariantIcon = e.Item.FindControl("ibIcon") as ImageButton;
-                if (ibVariantIcon != null && !string.IsNullOrEmpty(Convert.ToString(DataBinder.Eval(objVariantID, "VariantIconImage"))))
+                if (ibVariantIcon != null && !string.IsNullOrEmpty(Convert.ToString(DataBinder.Eval(objDataItem, "VariantIconImage"))))
                 {
                     // Icon files are read from the ValvilioCart/Variants folder under the portal's
                     // home directory; an empty file name leaves the button's own image unchanged.
-                    ibVariantIcon.ImageUrl = PortalSettings.HomeDirectory + "ValvilioCart//Variants//" + Convert.ToString(DataBinder.Eval(objVariantID, "VariantIconImage"));
+                    ibVariantIcon.ImageUrl = PortalSettings.HomeDirectory + "ValvilioCart//Variants//" + Convert.ToString(DataBinder.Eval(objDataItem, "VariantIconImage"));
                 }
             }
         }
