@@ -60,7 +60,7 @@ namespace Valvilio.DNN.Modules.Vendor
             string VendorType = "Vendor";
             if (Settings["VendorType"] != null)
             {
-                VendorType = (string)Settings["VendorType"].ToString();
+                VendorType = Settings["VendorType"].ToString();
             }
 
             hdVendorStoreType.Value = VendorType;
@@ -223,8 +223,7 @@ namespace Valvilio.DNN.Modules.Vendor
             {
                 if (Settings["ExitButtonPage"].ToString() != "" && Settings["ExitButtonPage"].ToString() != "<None Specified>")
                 {
-                    int i = Convert.ToInt32(Settings["ExitButtonPage"]);
-                    Response.Redirect(DotNetNuke.Common.Globals.NavigateURL(i));
+                    Response.Redirect(DotNetNuke.Common.Globals.NavigateURL(Convert.ToInt32(Settings["ExitButtonPage"])));
                 }
             }   
         }
