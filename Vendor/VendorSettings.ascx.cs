@@ -148,29 +148,29 @@ namespace Valvilio.DNN.Modules.Vendor
         {
             try
             {
-                var _pageSettings = new DotNetNuke.Entities.Modules.ModuleController();
+                var moduleController = new DotNetNuke.Entities.Modules.ModuleController();
                 // SelectedItem is null when the dropdown has no items, which throws before any
                 // setting is written.
-                _pageSettings.UpdateTabModuleSetting(TabModuleId, "VendorBuyNowPage", ddlBuyNowPage.SelectedItem.Value);
-                _pageSettings.UpdateTabModuleSetting(TabModuleId, "ExitButtonPage", ddlExitButtonPage.SelectedItem.Value);
-                _pageSettings.UpdateTabModuleSetting(TabModuleId, "VendorType", rblVendorType.SelectedValue);
+                moduleController.UpdateTabModuleSetting(TabModuleId, "VendorBuyNowPage", ddlBuyNowPage.SelectedItem.Value);
+                moduleController.UpdateTabModuleSetting(TabModuleId, "ExitButtonPage", ddlExitButtonPage.SelectedItem.Value);
+                moduleController.UpdateTabModuleSetting(TabModuleId, "VendorType", rblVendorType.SelectedValue);
 
                 // bool.ToString gives "True" or "False", the form that LoadSettings parses back
                 // with Convert.ToBoolean.
-                _pageSettings.UpdateTabModuleSetting(TabModuleId, "ShowUDTB1", chkShowUDTB1.Checked.ToString());
-                _pageSettings.UpdateTabModuleSetting(TabModuleId, "UDTB1", txtUDTB1.Text);
-                _pageSettings.UpdateTabModuleSetting(TabModuleId, "ShowUDTB2", chkShowUDTB2.Checked.ToString());
-                _pageSettings.UpdateTabModuleSetting(TabModuleId, "UDTB2", txtUDTB2.Text);
-                _pageSettings.UpdateTabModuleSetting(TabModuleId, "ShowUDTB3", chkShowUDTB3.Checked.ToString());
-                _pageSettings.UpdateTabModuleSetting(TabModuleId, "UDTB3", txtUDTB3.Text);
-                _pageSettings.UpdateTabModuleSetting(TabModuleId, "ShowUDTB4", chkShowUDTB4.Checked.ToString());
-                _pageSettings.UpdateTabModuleSetting(TabModuleId, "UDTB4", txtUDTB4.Text);
-                _pageSettings.UpdateTabModuleSetting(TabModuleId, "ShowUDTB5", chkShowUDTB5.Checked.ToString());
-                _pageSettings.UpdateTabModuleSetting(TabModuleId, "UDTB5", txtUDTB5.Text);
+                moduleController.UpdateTabModuleSetting(TabModuleId, "ShowUDTB1", chkShowUDTB1.Checked.ToString());
+                moduleController.UpdateTabModuleSetting(TabModuleId, "UDTB1", txtUDTB1.Text);
+                moduleController.UpdateTabModuleSetting(TabModuleId, "ShowUDTB2", chkShowUDTB2.Checked.ToString());
+                moduleController.UpdateTabModuleSetting(TabModuleId, "UDTB2", txtUDTB2.Text);
+                moduleController.UpdateTabModuleSetting(TabModuleId, "ShowUDTB3", chkShowUDTB3.Checked.ToString());
+                moduleController.UpdateTabModuleSetting(TabModuleId, "UDTB3", txtUDTB3.Text);
+                moduleController.UpdateTabModuleSetting(TabModuleId, "ShowUDTB4", chkShowUDTB4.Checked.ToString());
+                moduleController.UpdateTabModuleSetting(TabModuleId, "UDTB4", txtUDTB4.Text);
+                moduleController.UpdateTabModuleSetting(TabModuleId, "ShowUDTB5", chkShowUDTB5.Checked.ToString());
+                moduleController.UpdateTabModuleSetting(TabModuleId, "UDTB5", txtUDTB5.Text);
 
 
-                _pageSettings.UpdateTabModuleSetting(TabModuleId, "VendorSendFromEmail", txtSendFromEmail.Text);
-                _pageSettings.UpdateTabModuleSetting(TabModuleId, "VendorEmailSubject", txtVendorEmailSubject.Text);
+                moduleController.UpdateTabModuleSetting(TabModuleId, "VendorSendFromEmail", txtSendFromEmail.Text);
+                moduleController.UpdateTabModuleSetting(TabModuleId, "VendorEmailSubject", txtVendorEmailSubject.Text);
             }
             catch (Exception exc)
             {
