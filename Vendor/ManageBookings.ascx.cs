@@ -225,8 +225,7 @@ namespace Valvilio.DNN.Modules.Vendor {
         private int GetGridBookingId(Control ctl) {
             GridViewRow row = ctl.NamingContainer as GridViewRow;
             object keyvalue = grdBooking.DataKeys[row.RowIndex].Value;
-            int id = ValvilioTools.ConvertToInteger(keyvalue);
-            return id;
+            return ValvilioTools.ConvertToInteger(keyvalue);
         }
 
         protected void viewGridBooking_Activate(object sender, EventArgs e) {
