@@ -251,7 +251,7 @@ namespace Valvilio.DNN.Modules.Vendor {
 
       if (e.Row.RowType == DataControlRowType.DataRow)
       {
-        Label lblProductID = (Label)e.Row.FindControl("lblProductID") as Label;
+        Label lblProductID = (Label)e.Row.FindControl("lblProductID");
         VendorProductInfo vrp = sc.GetOrderCountByVID(Convert.ToInt32(((Label)e.Row.FindControl("lblVendorID")).Text), Convert.ToInt32(lblProductID.Text));
         decimal lcl = 0;
         if (vrp != null)
@@ -261,13 +261,13 @@ namespace Valvilio.DNN.Modules.Vendor {
             lcl = vrp.QtyCount;
           }
 
-          Label lblQtyCount = (Label)e.Row.FindControl("lblQtyCount") as Label;
+          Label lblQtyCount = (Label)e.Row.FindControl("lblQtyCount");
           lblQtyCount.Text = lcl.ToString();
         }
-        Label lblQtyRemain = (Label)e.Row.FindControl("lblQtyRemaining") as Label;
-        Label lblQtyLimit = (Label)e.Row.FindControl("lblQtyLimit") as Label;
-        Label lblQtyPurchased = (Label)e.Row.FindControl("lblQtyPurchased") as Label;
-        Label lblQtyRefunded = (Label)e.Row.FindControl("lblQtyRefunded") as Label;
+        Label lblQtyRemain = (Label)e.Row.FindControl("lblQtyRemaining");
+        Label lblQtyLimit = (Label)e.Row.FindControl("lblQtyLimit");
+        Label lblQtyPurchased = (Label)e.Row.FindControl("lblQtyPurchased");
+        Label lblQtyRefunded = (Label)e.Row.FindControl("lblQtyRefunded");
         decimal lcl2 = (Convert.ToDecimal(lblQtyLimit.Text)) - (lcl + (Convert.ToDecimal(lblQtyPurchased.Text) - Convert.ToDecimal(lblQtyRefunded.Text)));
         lblQtyRemain.Text = lcl2.ToString();
       }
