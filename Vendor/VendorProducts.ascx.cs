@@ -105,12 +105,12 @@ namespace Valvilio.DNN.Modules.Vendor {
         ddlVendor1.DataBind();
 
         ds = pc.ListProducts(PortalId);
-        DataTable dtPrize = ds.Tables[0];
-        DataRow drPrizeSelect = dtPrize.NewRow();
+        DataTable dtProduct = ds.Tables[0];
+        DataRow drProductSelect = dtProduct.NewRow();
 
-        drPrizeSelect["modelname"] = "-Select-";
-        drPrizeSelect["productid"] = "0";
-        dtPrize.Rows.InsertAt(drPrizeSelect, 0);
+        drProductSelect["modelname"] = "-Select-";
+        drProductSelect["productid"] = "0";
+        dtProduct.Rows.InsertAt(drProductSelect, 0);
         ddlProduct.DataSource = ds;
         ddlProduct.DataBind();
 
@@ -253,23 +253,23 @@ namespace Valvilio.DNN.Modules.Vendor {
       {
         Label lblProductID = (Label)e.Row.FindControl("lblProductID");
         VendorProductInfo vrp = sc.GetOrderCountByVID(Convert.ToInt32(((Label)e.Row.FindControl("lblVendorID")).Text), Convert.ToInt32(lblProductID.Text));
-        decimal lcl = 0;
+        decimal qtyCount = 0;
         if (vrp != null)
         {
           if (vrp.QtyCount > 0)
           {
-            lcl = vrp.QtyCount;
+            qtyCount = vrp.QtyCount;
           }
 
           Label lblQtyCount = (Label)e.Row.FindControl("lblQtyCount");
-          lblQtyCount.Text = lcl.ToString();
+          lblQtyCount.Text = qtyCount.ToString();
         }
         Label lblQtyRemain = (Label)e.Row.FindControl("lblQtyRemaining");
         Label lblQtyLimit = (Label)e.Row.FindControl("lblQtyLimit");
         Label lblQtyPurchased = (Label)e.Row.FindControl("lblQtyPurchased");
         Label lblQtyRefunded = (Label)e.Row.FindControl("lblQtyRefunded");
-        decimal lcl2 = (Convert.ToDecimal(lblQtyLimit.Text)) - (lcl + (Convert.ToDecimal(lblQtyPurchased.Text) - Convert.ToDecimal(lblQtyRefunded.Text)));
-        lblQtyRemain.Text = lcl2.ToString();
+        decimal qtyRemaining = (Convert.ToDecimal(lblQtyLimit.Text)) - (qtyCount + (Convert.ToDecimal(lblQtyPurchased.Text) - Convert.ToDecimal(lblQtyRefunded.Text)));
+        lblQtyRemain.Text = qtyRemaining.ToString();
       }
     }
 
@@ -347,11 +347,11 @@ namespace Valvilio.DNN.Modules.Vendor {
     }
 
     private bool GetSettingsValue(string key) {
-      bool flag = false;
+      bool returnValue = false;
       if (!string.IsNullOrEmpty(key) && (base.Settings[key] != null)) {
-        bool.TryParse(base.Settings[key].ToString(), out flag);
+        bool.TryParse(base.Settings[key].ToString(), out returnValue);
       }
-      return flag;
+      return returnValue;
     }
 
     public void clearTextBoxes() {
